@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
-using PointData = mm.SurveyPoints.PointData;
-using UnknownSurveyPointFormatSettings = mm.SurveyPoints.UnknownSurveyPointFormatSettings;
-using Utility = mm.SurveyPoints.Utility;
+using PointData = mm.PointData;
+using UnknownSurveyPointFormatSettings = mm.UnknownSurveyPointFormatSettings;
+using Utility = mm.Utility;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
@@ -15,10 +15,10 @@ namespace mm
     internal class ControlDialog : System.Windows.Forms.Form
         {
             private MasterForm master;
-            private mm.SurveyPoints.PointData.Formats planformat;
-            private mm.SurveyPoints.PointData.Formats controlformat;
-            private mm.SurveyPoints.UnknownSurveyPointFormatSettings planformatsettings;
-            private mm.SurveyPoints.UnknownSurveyPointFormatSettings controlformatsettings;
+            private mm.PointData.Formats planformat;
+            private mm.PointData.Formats controlformat;
+            private mm.UnknownSurveyPointFormatSettings planformatsettings;
+            private mm.UnknownSurveyPointFormatSettings controlformatsettings;
 
             private System.ComponentModel.IContainer components;
             private System.Windows.Forms.Button CloseButton;
@@ -520,37 +520,37 @@ namespace mm
             vdDocument doc = master.Document;
             e.Cancel = false;
             // OK needs a control file, plus either a plan file or the current-points option.
-            OKButton.Enabled = (!mm.SurveyPoints.Utility.StringEmpty((string)PlanFile.Tag) || PlanCurrent.Checked)
-                && !mm.SurveyPoints.Utility.StringEmpty((string)ControlFile.Tag);
+            OKButton.Enabled = (!mm.Utility.StringEmpty((string)PlanFile.Tag) || PlanCurrent.Checked)
+                && !mm.Utility.StringEmpty((string)ControlFile.Tag);
 
             bool valid;
             double value;
-            valid = mm.SurveyPoints.Utility.NumberValidate(doc, JoinDistance.Text, out value, double.NaN, mm.SurveyPoints.Utility.NumberUnit.mm, false);
+            valid = mm.Utility.NumberValidate(doc, JoinDistance.Text, out value, double.NaN, mm.Utility.NumberUnit.mm, false);
             if ((sender == null) || (sender == JoinDistance))
                 e.Cancel |= !valid;
             // An accepted value is rewritten in the standard number format, so what is shown
             // matches what is later parsed.
             if (valid && (sender == JoinDistance))
-                JoinDistance.Text = mm.SurveyPoints.Utility.NumberFormat(master, value, mm.SurveyPoints.Utility.NumberUnit.mm);
+                JoinDistance.Text = mm.Utility.NumberFormat(master, value, mm.Utility.NumberUnit.mm);
 
-            valid = mm.SurveyPoints.Utility.NumberValidate(doc, TolPlane.Text, out value, double.NaN, mm.SurveyPoints.Utility.NumberUnit.mm, false);
+            valid = mm.Utility.NumberValidate(doc, TolPlane.Text, out value, double.NaN, mm.Utility.NumberUnit.mm, false);
             if ((sender == null) || (sender == TolPlane))
                 e.Cancel |= !valid;
             if (valid && (sender == TolPlane))
-                TolPlane.Text = mm.SurveyPoints.Utility.NumberFormat(master, value, mm.SurveyPoints.Utility.NumberUnit.mm);
+                TolPlane.Text = mm.Utility.NumberFormat(master, value, mm.Utility.NumberUnit.mm);
 
-            valid = mm.SurveyPoints.Utility.NumberValidate(doc, TolHeight.Text, out value, double.NaN, mm.SurveyPoints.Utility.NumberUnit.mm, false);
+            valid = mm.Utility.NumberValidate(doc, TolHeight.Text, out value, double.NaN, mm.Utility.NumberUnit.mm, false);
             if ((sender == null) || (sender == TolHeight))
                 e.Cancel |= !valid;
             if (valid && (sender == TolHeight))
-                TolHeight.Text = mm.SurveyPoints.Utility.NumberFormat(master, value, mm.SurveyPoints.Utility.NumberUnit.mm);
+                TolHeight.Text = mm.Utility.NumberFormat(master, value, mm.Utility.NumberUnit.mm);
             
             // Update
             if (e.Cancel && (sender != null))
             {
                 (control as TextBox).Focus();
                 (control as TextBox).SelectAll();
-                mm.SurveyPoints.Utility.Beep();
+                mm.Utility.Beep();
             }
         }
 
@@ -641,17 +641,17 @@ namespace mm
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Title = import ? "Suunnitelmapisteet" : "Tarkepisteet";
             // Create filter from supported point file types
-            List<mm.SurveyPoints.PointData.Formats> formats = mm.SurveyPoints.PointData.GetDefaultFormatOrder(true);
-            string filter = mm.SurveyPoints.PointData.GetPointFilter(formats);
+            List<mm.PointData.Formats> formats = mm.PointData.GetDefaultFormatOrder(true);
+            string filter = mm.PointData.GetPointFilter(formats);
             // Read user point formats and add to the filter string
             List<string> userPointFormats;
             string error;
-            SurveyPoints.PointData.ReadUserFormats(out userPointFormats, out error);
+            PointData.ReadUserFormats(out userPointFormats, out error);
             if (!string.IsNullOrEmpty(error))
                 filter += error;
 
             dialog.Filter = filter;
-            mm.SurveyPoints.PointData.Formats format = mm.SurveyPoints.PointData.FormatFromValue(mm.SurveyPoints.Utility.SettingRead("Mittaus", "Muoto", 0));
+            mm.PointData.Formats format = mm.PointData.FormatFromValue(mm.Utility.SettingRead("Mittaus", "Muoto", 0));
             int ind = formats.IndexOf(format);
             // FilterIndex is 1-based. An unknown stored format falls back to the first entry.
             dialog.FilterIndex = ind == -1 ? 1 : ind + 1;
@@ -664,27 +664,27 @@ namespace mm
                 int index = dialog.FilterIndex;
                 // Worked example: with 5 built-in formats, filter index 7 is past the built-ins
                 // and selects user format 7 - 5 - 1 = 1.
-                format = index > formats.Count ? mm.SurveyPoints.PointData.Formats.User : formats[index - 1];
+                format = index > formats.Count ? mm.PointData.Formats.User : formats[index - 1];
 
                 int formatIndex = -1;
-                if (format == SurveyPoints.PointData.Formats.User)
+                if (format == PointData.Formats.User)
                 {
                     formatIndex = index - formats.Count - 1;
                 }
-                string userFormat = format == SurveyPoints.PointData.Formats.User ? userPointFormats[formatIndex] : null;
+                string userFormat = format == PointData.Formats.User ? userPointFormats[formatIndex] : null;
                 UnknownSurveyPointFormatSettings settings;
                 bool cancel;
 
-                settings = mm.SurveyPoints.PointData.GetUnknownPointFormatSettings(master, format, fileName, userFormat, out cancel);
+                settings = mm.PointData.GetUnknownPointFormatSettings(master, format, fileName, userFormat, out cancel);
                 bool[] required;
 
                 // Known built-in formats are accepted as they are. Unknown and user formats need
                 // settings that pass IsValid.
-                valid = format != mm.SurveyPoints.PointData.Formats.Unknown && format != mm.SurveyPoints.PointData.Formats.User || (settings != null && settings.IsValid(out required));
+                valid = format != mm.PointData.Formats.Unknown && format != mm.PointData.Formats.User || (settings != null && settings.IsValid(out required));
                 if (valid)
                 {
                     tbox.Tag = dialog.FileName;
-                    tbox.Text = mm.SurveyPoints.Utility.EllipsisText(dialog.FileName, tbox.Font, PlanFile.ClientSize);
+                    tbox.Text = mm.Utility.EllipsisText(dialog.FileName, tbox.Font, PlanFile.ClientSize);
                     // Format and settings are stored per side, so the plan file and the control
                     // file can use different formats.
                     if (import)

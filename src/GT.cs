@@ -40,7 +40,7 @@ namespace mm
                 doc.ActionScaleMode = VectorDraw.Professional.CommandActions.ActionGetTranfromSelection.ScaleModeFlag.letScaleUniform_Both;
                 doc.EnableAutoGripOn = true;
                 doc.TryOpen(Application.StartupPath + "\\New.vdcl");
-                doc.InsUnits = vdDocument.InsUnitsEnum.Meter;
+                doc.InsUnits = vdDocument.InsUnitsEnum.Meters;
 
                 Application.UseWaitCursor = true;
 

@@ -490,7 +490,7 @@ namespace mm
           vdDocument.LockLayerMethodEnum lockLayerMethod=doc.LockLayerMethod;
 
           // The current lock method is kept and restored after the move, together with redraw.
-          doc.LockLayerMethod=vdDocument.LockLayerMethodEnum.All;
+          doc.LockLayerMethod=vdDocument.LockLayerMethodEnum.EnableAll;
 
           // The selection is replaced by every live entity of the active layout, so the whole
           // drawing moves, not just the chosen points. The selection is emptied again when the

@@ -296,7 +296,7 @@ namespace mm
                 // Pick tolerance in view units: pick size in pixels times the size of one pixel.
                 var limitSize = document.ActiveRender.GlobalProperties.PickSize * document.ActiveRender.PixelSize;
                 var pickPoint = new gPoint();
-                while (document.ActionUtility.getUserPointDCS(out pickPoint) == StatusCode.Done)
+                while (document.ActionUtility.getUserPointDCS(out pickPoint) == StatusCode.Success)
                 {
                     isChanged = true;
                     //
@@ -462,7 +462,7 @@ namespace mm
                     gPoint pt2 = null;
                     gPoint pt3 = null;
                     document.Prompt("Kolmion ensimmäinen piste");
-                    if (document.ActionUtility.getUserPoint(out pt1) == StatusCode.Done)
+                    if (document.ActionUtility.getUserPoint(out pt1) == StatusCode.Success)
                     {
                         document.Prompt(null);
                         document.Prompt("Kolmion toinen piste");
@@ -471,7 +471,7 @@ namespace mm
                         Action3dFace line1 = new Action3dFace(pt1, pt2, pt3, null, 2, document.ActiveLayOut);
                         line1.Entity.PenColor = new vdColor(vdColor.ColorType.Jade);
                         document.ActionAdd(line1);
-                        if (line1.WaitToFinish() == StatusCode.Done)
+                        if (line1.WaitToFinish() == StatusCode.Success)
                         {
                             document.Prompt(null);
                             pt2 = line1.Value as gPoint;
@@ -479,7 +479,7 @@ namespace mm
                             Action3dFace line2 = new Action3dFace(pt1, pt2, pt3, null, 3, document.ActiveLayOut);
                             line2.Entity.PenColor = new vdColor(vdColor.ColorType.Jade);
                             document.ActionAdd(line2);
-                            if (line2.WaitToFinish() == StatusCode.Done)
+                            if (line2.WaitToFinish() == StatusCode.Success)
                             {
                                 pt3 = line2.Value as gPoint;
                                 addMore = true;
@@ -544,7 +544,7 @@ namespace mm
                 var selectTriangles = selectedFigure.GetTriangles();
                 var world = document.World2ViewMatrix;
                 var pickPoint = new gPoint();
-                while (document.ActionUtility.getUserPointDCS(out pickPoint) == StatusCode.Done)
+                while (document.ActionUtility.getUserPointDCS(out pickPoint) == StatusCode.Success)
                 {
                     //
                     document.Prompt(null);
@@ -1291,8 +1291,8 @@ namespace mm
                                                     var italoe = new vdText(document, Utility.NumberFormat(Master, pt0.z, Utility.NumberUnit.m), pt0, textsize);
                                                     italoe.Layer = layer0;
                                                     italoe.PenColor = selectLocal.PenColor;
-                                                    italoe.VerJustify = VdConstVerJust.Top;
-                                                    italoe.HorJustify = VdConstHorJust.Baseline;
+                                                    italoe.VerJustify = VdConstVerJust.VdTextVerTop;
+                                                    italoe.HorJustify = VdConstHorJust.VdTextHorLeft;
                                                     italoe.Rotation = rot;
                                                     markers.Add(italoe);
                                                 }

@@ -799,7 +799,7 @@ namespace mm
                 }
 
                 // Ja skaalaa oikeiden yksikköjen
-                if (doc.InsUnits != vdDocument.InsUnitsEnum.vdUnitMeter)
+                if (doc.InsUnits != vdDocument.InsUnitsEnum.Meters)
                 {
                     Utility.BeginWCS(Master);
                     Utility.SelectNone(selection);
@@ -832,7 +832,7 @@ namespace mm
                         }
                     }
 
-                    doc.InsUnits = vdDocument.InsUnitsEnum.vdUnitMeter;
+                    doc.InsUnits = vdDocument.InsUnitsEnum.Meters;
                 }
 
                 doc.Version = version;
@@ -941,7 +941,7 @@ namespace mm
                     {
                         doc.Limits = doc.Model.Entities.GetBoundingBox(false, true);
                         doc.CommandAction.Zoom("A", null, null);
-                        doc.InsUnits = vdDocument.InsUnitsEnum.vdUnitMeter;
+                        doc.InsUnits = vdDocument.InsUnitsEnum.Meters;
                         doc.Invalidate();
                     }
                     doc.DisableRedraw = false;

@@ -1395,7 +1395,7 @@ namespace mm
             }
             if (edit)
             {
-                Utility.EnsureLayer(doc, "_MITTAPISTEET");
+                Utility.LayerEnsure(doc, "_MITTAPISTEET");
                 // This is "use point coordinates", not "locked". NEZ unlocked, or adding a new
                 // point, takes N/E from point. Z follows only when ZLock is also off. Otherwise
                 // the field values are used.

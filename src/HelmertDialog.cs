@@ -426,16 +426,16 @@ namespace mm
             }
 
             // Height change and scale
-            HeightChange = NewBox("HeightChange", 40, 237);
+            HeightChange = NewBox("HeightChange", 40, 262);
             ScaleFactor = new TextBox();
-            ScaleFactor.Location = new Point(186, 237);
+            ScaleFactor.Location = new Point(186, 262);
             ScaleFactor.Name = "ScaleFactor";
             ScaleFactor.ReadOnly = true;
             ScaleFactor.Size = new Size(104, 23);
             ScaleFactor.TabStop = false;
             ScaleFactor.TextAlign = HorizontalAlignment.Right;
-            Controls.Add(NewLabel("Korkomuutos (m)", 40, 214, 130));
-            Controls.Add(NewLabel("Mittakaava", 186, 214, 104));
+            Controls.Add(NewLabel("Korkomuutos (m)", 40, 239, 130));
+            Controls.Add(NewLabel("Mittakaava", 186, 239, 104));
             Controls.Add(HeightChange);
             Controls.Add(ScaleFactor);
 
@@ -443,7 +443,7 @@ namespace mm
             SaveList = new TextComboBox();
             SaveList.DropDownStyle = ComboBoxStyle.DropDown;
             SaveList.FormattingEnabled = true;
-            SaveList.Location = new Point(16, 281);
+            SaveList.Location = new Point(16, 306);
             SaveList.Name = "SaveList";
             SaveList.Size = new Size(214, 23);
             SaveList.Sorted = true;
@@ -451,14 +451,14 @@ namespace mm
             SaveList.TextUpdate += new EventHandler(SaveList_TextUpdate);
             Save = new Button();
             Save.FlatStyle = FlatStyle.System;
-            Save.Location = new Point(238, 280);
+            Save.Location = new Point(238, 305);
             Save.Name = "Save";
             Save.Size = new Size(78, 25);
             Save.Text = "Tallenna";
             Save.Click += new EventHandler(Save_Click);
             Delete = new Button();
             Delete.FlatStyle = FlatStyle.System;
-            Delete.Location = new Point(322, 280);
+            Delete.Location = new Point(322, 305);
             Delete.Name = "Delete";
             Delete.Size = new Size(78, 25);
             Delete.Text = "Poista";
@@ -471,14 +471,14 @@ namespace mm
             OKButton = new Button();
             OKButton.DialogResult = DialogResult.OK;
             OKButton.FlatStyle = FlatStyle.System;
-            OKButton.Location = new Point(238, 322);
+            OKButton.Location = new Point(238, 347);
             OKButton.Name = "OKButton";
             OKButton.Size = new Size(78, 25);
             OKButton.Text = "OK";
             CloseButton = new Button();
             CloseButton.DialogResult = DialogResult.Cancel;
             CloseButton.FlatStyle = FlatStyle.System;
-            CloseButton.Location = new Point(322, 322);
+            CloseButton.Location = new Point(322, 347);
             CloseButton.Name = "CloseButton";
             CloseButton.Size = new Size(78, 25);
             CloseButton.Text = "&Peruuta";
@@ -490,7 +490,7 @@ namespace mm
             AutoScaleDimensions = new SizeF(96F, 96F);
             AutoScaleMode = AutoScaleMode.Dpi;
             CancelButton = CloseButton;
-            ClientSize = new Size(416, 362);
+            ClientSize = new Size(416, 387);
             Controls.Add(pointgroups[0]);
             Controls.Add(pointgroups[1]);
             Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);

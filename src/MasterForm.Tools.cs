@@ -214,12 +214,11 @@ namespace mm
             foreach (ButtonItem item in new[] { SnapCommon, SnapAll, SnapNone, SnapEnd, SnapMiddle, SnapCenter, SnapInsert, SnapIntersection,
                 SnapNearest, SnapPerpendicular, SnapFlat, AidGrid, AidOrtho, AidSnap, AidNone })
             {
-                ButtonItem menuItem = item;
                 var entry = new ToolStripMenuItem(item.Text) { Tag = item };
-                entry.Click += (sender, e) => MenuCommand(menuItem);
+                entry.Click += (sender, e) => MenuCommand(item);
                 snapMenu.Items.Add(entry);
             }
-            var home = new ViewToolButton { Image = Glyph("H"), Menu = null };
+            var home = new ViewToolButton { Image = Glyph("H") };
             home.Click += (sender, e) => MenuCommand(ViewHome);
             var snap = new ViewToolButton { Image = Glyph("T"), Menu = snapMenu };
             ViewToolButton[] tools = { home, snap };

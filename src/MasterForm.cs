@@ -57,6 +57,8 @@ namespace mm
             CreateCommands();
             BindItems();
             CreateViewTools();
+            // A new drawing starts from the template, as the File commands start theirs.
+            Document.TryOpen(System.IO.Path.Combine(Application.StartupPath, "New.vdcl"));
             Prompt(null);
             Document.OnPrompt += Prompt;
             promptText.KeyDown += PromptText_KeyDown;

@@ -121,7 +121,7 @@ namespace mm
             Process proc = new Process();
 
             proc.StartInfo.WorkingDirectory = Application.StartupPath;
-            proc.StartInfo.FileName = Path.GetFileName(Application.ExecutablePath);
+            proc.StartInfo.FileName = Application.ExecutablePath;
             proc.StartInfo.Arguments = arg;
             proc.Start();
         }

@@ -88,9 +88,8 @@ namespace DevComponents.DotNetBar
                 menu = new ContextMenuStrip();
             }
             menu.Items.Clear();
-            foreach (BaseItem item in SubItems)
+            foreach (BaseItem sub in SubItems)
             {
-                BaseItem sub = item;
                 var entry = new ToolStripMenuItem(sub.Text)
                 {
                     Available = sub.Visible,

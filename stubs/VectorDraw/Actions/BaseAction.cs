@@ -34,7 +34,6 @@ namespace VectorDraw.Actions
         private string[] keywords;
         private object defaultValue;
         private bool finished;
-        private bool viewClosed;
         private StatusCode status = StatusCode.Cancel;
 
         /// <summary>
@@ -171,15 +170,6 @@ namespace VectorDraw.Actions
                 {
                     Thread.Sleep(10);
                 }
-            }
-            if (viewClosed && Document?.ActiveAction == null && Application.OpenForms.Count == 0)
-            {
-                // The last window closed during the wait; Mono's DoEvents may have taken the quit
-                // message meant for the main message loop, so it is posted again.
-                Application.Exit();
-                System.Windows.Forms.Timer wake = new System.Windows.Forms.Timer { Interval = 1 };
-                wake.Tick += (sender, e) => wake.Dispose();
-                wake.Start();
             }
             return status;
         }
@@ -345,6 +335,7 @@ namespace VectorDraw.Actions
             finished = false;
             status = StatusCode.Cancel;
             document.Actions.Add(this);
+            document.Control?.InvalidateOverlay(null);
         }
 
         internal void TypedText(string text)
@@ -378,15 +369,6 @@ namespace VectorDraw.Actions
 
         internal void Cancel()
         {
-            CancelAction(this);
-        }
-
-        /// <summary>
-        /// Cancels the action because the view that gave its input is gone.
-        /// </summary>
-        internal void CloseView()
-        {
-            viewClosed = true;
             CancelAction(this);
         }
 

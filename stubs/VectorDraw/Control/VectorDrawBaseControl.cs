@@ -237,7 +237,7 @@ namespace VectorDraw.Professional.Control
             {
                 for (int i = document.Actions.Count; i > 0 && document.ActiveAction != null; i--)
                 {
-                    document.ActiveAction.CloseView();
+                    document.CancelInput(this);
                 }
             }
         }

@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using VectorDraw.Geometry;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace mm.Tests
+{
+    /// <summary>
+    /// Runs the program's main window on one UI thread for all tests, on a fresh drawing for each
+    /// test, and answers the inputs and dialogs its commands wait for, in the order given: a
+    /// string is typed in the prompt line, a gPoint is a click at that world point, Esc cancels,
+    /// and an Action&lt;Form&gt; handles the next dialog that opens.
+    /// </summary>
+    internal static class Host
+    {
+        public static readonly object Esc = new object();
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        private static MasterForm master;
+
+        static Host()
+        {
+            // The settings file goes to a folder of the test run, not the user's own.
+            Dir = Path.Combine(Path.GetTempPath(), "mm-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(Dir);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Dir);
+            var thread = new Thread(() =>
+            {
+                Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+                foreach (Action action in work.GetConsumingEnumerable())
+                {
+                    action();
+                }
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        /// <summary>
+        /// A folder for the test run's files.
+        /// </summary>
+        public static string Dir { get; }
+
+        public static void Run(Action<MasterForm> body, params object[] answers)
+        {
+            Exception error = null;
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
+            {
+                var queue = new Queue<object>(answers);
+                var timer = new System.Windows.Forms.Timer { Interval = 30 };
+                timer.Tick += (sender, e) => Answer(queue);
+                try
+                {
+                    if (master == null)
+                    {
+                        master = new MasterForm();
+                        master.Show();
+                    }
+                    Utility.SelectNone(master.Selection);
+                    master.Document.TryOpen(Path.Combine(Application.StartupPath, "New.vdcl"));
+                    master.Document.UndoHistory.Clear();
+                    timer.Start();
+                    body(master);
+                    if (queue.Count != 0)
+                    {
+                        throw new InvalidOperationException(queue.Count + " answers were not asked for");
+                    }
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                finally
+                {
+                    timer.Dispose();
+                    done.Set();
+                }
+            });
+            done.Wait();
+            if (error != null)
+            {
+                throw new Exception(error.Message, error);
+            }
+        }
+
+        /// <summary>
+        /// Types a command name in the prompt line and presses Enter, as the user does.
+        /// </summary>
+        public static void Type(MasterForm form, string text)
+        {
+            FieldInfo field = typeof(MasterForm).GetField("promptText", BindingFlags.NonPublic | BindingFlags.Instance);
+            var prompt = (TextBox)field.GetValue(form);
+            prompt.Text = text;
+            MethodInfo keyDown = typeof(MasterForm).GetMethod("PromptText_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            keyDown.Invoke(form, new object[] { prompt, new KeyEventArgs(Keys.Enter) });
+        }
+
+        private static void Answer(Queue<object> queue)
+        {
+            if (queue.Count == 0)
+            {
+                return;
+            }
+            object next = queue.Peek();
+            if (next is Action<Form> handle)
+            {
+                Form dialog = null;
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form != master && form.Visible)
+                    {
+                        dialog = form;
+                    }
+                }
+                if (dialog != null)
+                {
+                    queue.Dequeue();
+                    handle(dialog);
+                }
+                return;
+            }
+            if (master.Document.ActiveAction == null)
+            {
+                return;
+            }
+            queue.Dequeue();
+            if (next == Esc)
+            {
+                master.Document.CancelInput(master.CAD);
+            }
+            else if (next is gPoint point)
+            {
+                master.Document.PostCommandActionPoint(point);
+            }
+            else
+            {
+                master.Document.PostCommandActionString(master.CAD, (string)next);
+            }
+        }
+    }
+}

@@ -22,17 +22,17 @@ namespace mm
     {
         private MasterForm master;
         /// <summary>
-        /// The candidate positions of each kind, in the order of the kind buttons.
+        /// The candidate positions of each kind, in the order of the kind check boxes.
         /// </summary>
         private readonly List<gPoint>[] positions = { new List<gPoint>(), new List<gPoint>(), new List<gPoint>(), new List<gPoint>() };
         private readonly List<gPoint> existing = new List<gPoint>();
         private double tolerance;
 
-        private ToolButton Vertices;
-        private ToolButton Ends;
-        private ToolButton Centers;
-        private ToolButton CadPoints;
-        private ToolButton[] kinds;
+        private CheckBox Vertices;
+        private CheckBox Ends;
+        private CheckBox Centers;
+        private CheckBox CadPoints;
+        private CheckBox[] kinds;
         private GroupBox KindBox;
         private GroupBox NumberBox;
         private Label NumberLabel;
@@ -77,6 +77,10 @@ namespace mm
                 dialog.kinds[i].Text = names[i] + " (" + dialog.positions[i].Count.ToString() + ")";
                 dialog.kinds[i].Checked = dialog.positions[i].Count != 0;
                 dialog.kinds[i].Enabled = dialog.positions[i].Count != 0;
+            }
+            foreach (CheckBox check in dialog.kinds)
+            {
+                check.CheckedChanged += new EventHandler(dialog.Kind_CheckedChanged);
             }
             dialog.Number.Text = Utility.PropertyGet(layer0, "MM_NR", "1");
             dialog.Number.Tag = dialog.Number.Text;
@@ -199,14 +203,12 @@ namespace mm
         private void CountUpdate()
         {
             int count = NewPositions().Count;
-            CountLabel.Text = "Uusia mittapisteitä " + count.ToString();
+            CountLabel.Text = "Uusia pisteitä " + count.ToString();
             OKButton.Enabled = count != 0 && PointData.NumberValid(Number.Text);
         }
 
-        private void Kind_Click(object sender, EventArgs e)
+        private void Kind_CheckedChanged(object sender, EventArgs e)
         {
-            var button = sender as ToolButton;
-            button.Checked = !button.Checked;
             CountUpdate();
         }
 
@@ -225,32 +227,23 @@ namespace mm
             CountUpdate();
         }
 
-        private static ToolButton Toggle(string name, int row)
+        private static CheckBox NewCheck(string name, int row)
         {
-            var button = new ToolButton();
-            button.Appearance = Appearance.Button;
-            button.AutoCheck = false;
-            button.FlatAppearance.BorderSize = 0;
-            button.FlatAppearance.CheckedBackColor = Color.FromArgb(190, 205, 225);
-            button.FlatAppearance.MouseDownBackColor = Color.FromArgb(190, 205, 225);
-            button.FlatAppearance.MouseOverBackColor = Color.FromArgb(205, 220, 240);
-            button.FlatStyle = FlatStyle.Flat;
-            button.ForeColor = SystemColors.ControlText;
-            button.Location = new Point(9, 20 + row * 26);
-            button.Name = name;
-            button.Size = new Size(272, 23);
-            button.TabStop = false;
-            button.TextAlign = ContentAlignment.MiddleLeft;
-            return button;
+            var check = new CheckBox();
+            check.ForeColor = SystemColors.ControlText;
+            check.Location = new Point(12, 20 + row * 25);
+            check.Name = name;
+            check.Size = new Size(270, 22);
+            return check;
         }
 
         private void InitializeComponent()
         {
-            Vertices = Toggle("Vertices", 0);
-            Ends = Toggle("Ends", 1);
-            Centers = Toggle("Centers", 2);
-            CadPoints = Toggle("CadPoints", 3);
-            kinds = new ToolButton[] { Vertices, Ends, Centers, CadPoints };
+            Vertices = NewCheck("Vertices", 0);
+            Ends = NewCheck("Ends", 1);
+            Centers = NewCheck("Centers", 2);
+            CadPoints = NewCheck("CadPoints", 3);
+            kinds = new CheckBox[] { Vertices, Ends, Centers, CadPoints };
             KindBox = new GroupBox();
             NumberBox = new GroupBox();
             NumberLabel = new Label();
@@ -265,15 +258,14 @@ namespace mm
             SuspendLayout();
 
             // KindBox
-            foreach (ToolButton button in kinds)
+            foreach (CheckBox check in kinds)
             {
-                button.Click += new EventHandler(Kind_Click);
-                KindBox.Controls.Add(button);
+                KindBox.Controls.Add(check);
             }
             KindBox.ForeColor = SystemColors.GrayText;
             KindBox.Location = new Point(16, 13);
             KindBox.Name = "KindBox";
-            KindBox.Size = new Size(291, 126);
+            KindBox.Size = new Size(291, 124);
             KindBox.TabStop = false;
             KindBox.Text = "Pisteet valituista kuvioista";
 
@@ -282,7 +274,7 @@ namespace mm
             NumberLabel.Location = new Point(9, 23);
             NumberLabel.Name = "NumberLabel";
             NumberLabel.Size = new Size(110, 20);
-            NumberLabel.Text = "Ensimmäinen numero";
+            NumberLabel.Text = "Alkunumero";
             Number.Location = new Point(131, 20);
             Number.Name = "Number";
             Number.Size = new Size(150, 23);
@@ -313,7 +305,7 @@ namespace mm
             // CountLabel
             CountLabel.Location = new Point(16, 240);
             CountLabel.Name = "CountLabel";
-            CountLabel.Size = new Size(120, 20);
+            CountLabel.Size = new Size(124, 20);
 
             // OKButton
             OKButton.DialogResult = DialogResult.OK;

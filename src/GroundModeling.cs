@@ -388,8 +388,8 @@ namespace mm
       if (pointMet.IsClosed())
         pointMet.RemoveLast();
 
-      // CCW order required
-      if (pointMet.Area() < 0)
+      // CW order required: the ear and inside tests below are the clockwise form
+      if (pointMet.Area() > 0)
         pointMet.Reverse();
 
       int nVert = pointMet.Count;

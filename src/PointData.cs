@@ -225,12 +225,15 @@ namespace mm
 		}
 		/// <summary>
 		/// Only the coordinates used by the readers are cleared. A, B, H and D are not checked.
+		/// A missing number or code becomes "", since the writers pad and cut them.
 		/// </summary>
 		private static void CheckNaN (ref Point p)
 		{
 			if (double.IsNaN (p.N)) p.N = 0;
 			if (double.IsNaN (p.E)) p.E = 0;
 			if (double.IsNaN (p.Z)) p.Z = 0;
+			if (p.Number == null) p.Number = "";
+			if (p.Code == null) p.Code = "";
 		}
 		/// <summary>
 		/// The values are positional except Unknown (-1) and User (100). Stored integers are cast
@@ -775,6 +778,7 @@ namespace mm
 					string line = rdr.ReadLine ();
 					try
 					{
+						pt = new Point ();
 						string[] vals = line.Split (new char[] { ',' });
 						pt.Number = vals[0].Trim ();
 						if (vals.Length > 4) pt.Code = vals[4].Trim ();
@@ -787,9 +791,6 @@ namespace mm
 
 						// Lisätään
 						pts.Add (pt);
-						// pt is reset only after a successful line. A failed line is skipped
-						// without adding anything.
-						pt = new Point ();
 					}
 					catch { }
 				}
@@ -846,7 +847,7 @@ namespace mm
 						int start = line[0] == '*' ? 16 : 8;
 						bool stopnumbers = line.Substring (start == 16 ? 1 : 0, 2) == "11";
 						// Leading zeros are stripped, so a padded "00001234" is read as "1234".
-						if (stopnumbers) pt.Number = line.Substring (start == 16 ? 9 : 8, start).Trim ().TrimStart (new char[] { '0' });
+						if (stopnumbers) pt.Number = line.Substring (start == 16 ? 8 : 7, start).Trim ().TrimStart (new char[] { '0' });
 
 						number = line.IndexOf (" 71");
 						if (number != -1) pt.Code = line.Substring (number + 8, start).Trim ().TrimStart (new char[] { '0' });

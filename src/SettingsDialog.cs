@@ -23,7 +23,7 @@ namespace mm
         private CheckBox StartActions;
         private Button StartActionsSet;
         private TextBox Tolerance;
-        private NumericUpDown Precision;
+        private ComboBox Precision;
         private ComboBox Format;
         private CheckBox AlignToView;
         private CheckBox Sensor;
@@ -44,7 +44,7 @@ namespace mm
             dialog.StartActions.Checked = Utility.SettingRead("Käyttö", "Aloitus", 0) != 0;
             dialog.Tolerance.Text = Utility.SettingRead("Käyttö", "Toleranssi", "1");
             dialog.Tolerance.Tag = dialog.Tolerance.Text;
-            dialog.Precision.Value = Math.Max(0, Math.Min(6, Utility.SettingRead("Käyttö", "Tarkkuus", 3)));
+            dialog.Precision.SelectedIndex = Math.Max(0, Math.Min(6, Utility.SettingRead("Käyttö", "Tarkkuus", 3)));
             foreach (PointData.Formats format in dialog.formats)
             {
                 dialog.Format.Items.Add(PointData.FilterDescString(format));
@@ -61,7 +61,7 @@ namespace mm
             {
                 Utility.SettingWrite("Käyttö", "Aloitus", dialog.StartActions.Checked ? 1 : 0);
                 Utility.SettingWrite("Käyttö", "Toleranssi", dialog.Tolerance.Text);
-                Utility.SettingWrite("Käyttö", "Tarkkuus", (int)dialog.Precision.Value);
+                Utility.SettingWrite("Käyttö", "Tarkkuus", dialog.Precision.SelectedIndex);
                 Utility.SettingWrite("Mittaus", "Muoto", (int)dialog.formats[dialog.Format.SelectedIndex]);
                 Utility.SettingWrite("Mittaus", "Kääntö", dialog.AlignToView.Checked ? 1 : 0);
                 Utility.SettingWrite("Mittaus", "Ohjaus", dialog.Sensor.Checked ? 1 : 0);
@@ -162,12 +162,12 @@ namespace mm
             precisionlabel.Location = new Point(12, 113);
             precisionlabel.Size = new Size(140, 20);
             precisionlabel.Text = "Metrien desimaalit";
-            Precision = new NumericUpDown();
+            Precision = new ComboBox();
+            Precision.DropDownStyle = ComboBoxStyle.DropDownList;
+            Precision.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6" });
             Precision.Location = new Point(160, 110);
-            Precision.Maximum = 6;
             Precision.Name = "Precision";
             Precision.Size = new Size(100, 23);
-            Precision.TextAlign = HorizontalAlignment.Right;
             use.Controls.Add(StartActions);
             use.Controls.Add(StartActionsSet);
             use.Controls.Add(tolerancelabel);

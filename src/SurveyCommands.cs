@@ -1395,7 +1395,7 @@ namespace mm
             }
             if (edit)
             {
-                Utility.LayerEnsure(doc, "_MITTAPISTEET");
+                vdLayer pointlayer = Utility.LayerEnsure(doc, "_MITTAPISTEET");
                 // This is "use point coordinates", not "locked". NEZ unlocked, or adding a new
                 // point, takes N/E from point. Z follows only when ZLock is also off. Otherwise
                 // the field values are used.
@@ -1428,6 +1428,7 @@ namespace mm
                 ins = new vdInsert();
                 ins.SetUnRegisterDocument(doc);
                 ins.setDocumentDefaults();
+                ins.Layer = pointlayer;
                 ins.InsertionPoint = p;
                 sel.AddItem(ins, false);
                 cnt = 1;

@@ -965,7 +965,8 @@ namespace mm
 
         private void LayerNewName_Validating(object sender, CancelEventArgs e)
         {
-            if (!Visible)
+            // Mono validates every field, hidden ones too, as the form closes: no check then.
+            if (!Visible || DialogResult != DialogResult.None)
                 return;
 
             if (sender == LayerNewName)

@@ -301,8 +301,8 @@ namespace mm
         // Validoidaan
         void LayerNewName_Validating(object sender, CancelEventArgs e)
         {
-            // Dialogi
-            if (!Visible) { return; }
+            // Dialogi. Mono validates every field, hidden ones too, as the form closes: no check then.
+            if (!Visible || DialogResult != DialogResult.None) { return; }
 
             // Nimi kerrokselle
             if (sender == LayerNewName)

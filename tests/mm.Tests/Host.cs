@@ -65,7 +65,7 @@ namespace mm.Tests
                         master.Show();
                     }
                     Utility.SelectNone(master.Selection);
-                    master.Document.TryOpen(Path.Combine(Application.StartupPath, "New.vdcl"));
+                    master.Document.TryOpen(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "New.vdcl"));
                     master.Document.UndoHistory.Clear();
                     timer.Start();
                     body(master);

@@ -139,8 +139,11 @@ namespace VectorDraw.Professional.Control
             Size size = new Size(Math.Max(ClientSize.Width, 1), Math.Max(ClientSize.Height, 1));
             if (figures == null || figures.Size != size || figuresStale || !overlayOnly)
             {
-                figures?.Dispose();
-                figures = new Bitmap(size.Width, size.Height);
+                if (figures == null || figures.Size != size)
+                {
+                    figures?.Dispose();
+                    figures = new Bitmap(size.Width, size.Height);
+                }
                 using (Graphics g = Graphics.FromImage(figures))
                 {
                     g.Clear(BackColor);

@@ -175,7 +175,7 @@ namespace VectorDraw.Render
         }
 
         /// <summary>
-        /// True while a highlighted figure or a hidden-line pen style is drawn.
+        /// True while a highlighted (selected) figure is drawn.
         /// </summary>
         private bool dashed;
 
@@ -263,7 +263,8 @@ namespace VectorDraw.Render
         }
 
         /// <summary>
-        /// Writes a text along its base line; a text under 4 pixels high is drawn as its box.
+        /// Writes a text along its base line, sized in the surface's units (pixels, or page units
+        /// when printing); a text under 4 units high is drawn as its box.
         /// </summary>
         private void DrawText(vdText text, Color color)
         {
@@ -288,7 +289,7 @@ namespace VectorDraw.Render
             System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
             graphics.TranslateTransform((float)origin.x, (float)origin.y);
             graphics.RotateTransform((float)(Math.Atan2(right.y - origin.y, right.x - origin.x) * 180 / Math.PI));
-            using (Font font = new Font(FontFamily.GenericSansSerif, height, GraphicsUnit.Pixel))
+            using (Font font = new Font(FontFamily.GenericSansSerif, height, GraphicsUnit.World))
             using (Brush brush = new SolidBrush(color))
             {
                 graphics.DrawString(text.TextString, font, brush, 0, 0);

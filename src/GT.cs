@@ -128,7 +128,7 @@ namespace mm
                                 bline = new BreakLine();
                                 bline.Points.Add(prevpt);
                             }
-                            else
+                            // the current point continues the break line or starts the next one
                             {
                                 if (prevpt.BreakLineNumber == point.BreakLineNumber)
                                 {
@@ -184,27 +184,15 @@ namespace mm
                     }
                     else
                     {
-                        // finish a break line if the last point belongs to it
-                        if(prevpt.BreakLineNumber == bline.Points[bline.Points.Count - 1].BreakLineNumber)
+                        // finish the break line that the last point already belongs to (the
+                        // loop added it); a single point is written as a regular point
+                        if (bline.Points.Count > 1)
                         {
-                            bline.Points.Add(prevpt);
                             groundlist[ind].BreakLines.Add(bline);
                         }
                         else
                         {
-                            if (bline.Points.Count == 1)
-                            {
-                                // write a regular point if the break line is only one point long
-                                // and then write the last point, too
-                                groundlist[ind].Points.Add(bline.Points[0]);
-                                groundlist[ind].Points.Add(prevpt);
-                            }
-                            else
-                            {
-                                // finish a break line and write the last point as a regular point
-                                groundlist[ind].BreakLines.Add(bline);
-                                groundlist[ind].Points.Add(prevpt);
-                            }
+                            groundlist[ind].Points.Add(prevpt);
                         }
                     }
                 }

@@ -83,8 +83,9 @@ namespace mm
 
                 bool flag = !Utility.StringEmpty(list);
 
-                if (flag)
-                    flag = (MessageBox.Show(this.master, "Poistetaanko " + saved + " ?", "Poisto", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes);
+                // Answering No leaves the set as it is, without the "no saved set" message.
+                if (flag && MessageBox.Show(this.master, "Poistetaanko " + saved + " ?", "Poisto", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                    return;
 
                 if (flag)
                 {
@@ -187,6 +188,7 @@ namespace mm
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 int count = 0;
+                bool success = true;
 
                 this.master.Progress.Wait(true);
 
@@ -203,13 +205,11 @@ namespace mm
                         if (!Utility.StringEmpty(saveas))
                         {
                             string setting = Utility.SettingRead("Helmert3d", saveas, null);
-                            NativeMethods.WritePrivateProfileString("Helmert3d", saveas, setting, saveFileDialog.FileName);
+                            success &= NativeMethods.WritePrivateProfileString("Helmert3d", saveas, setting, saveFileDialog.FileName);
                             count++;
                         }
                     }
                 }
-
-                bool success = true;
 
                 // Resets the progress indicator before the result message and before leaving the
                 // wait state.

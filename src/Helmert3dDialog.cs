@@ -381,6 +381,8 @@ namespace mm
               dialog.A1N.Tag=dialog.A1N.Text;
               dialog.A1E.Tag=dialog.A1E.Text;
               dialog.A1Z.Tag=dialog.A1Z.Text;
+              // A picked point is an edit like a typed one, so it can be saved.
+              dialog.changed=true;
             }
           }
           else if (dialog.pick==2)
@@ -402,6 +404,7 @@ namespace mm
               dialog.A2N.Tag=dialog.A2N.Text;
               dialog.A2E.Tag=dialog.A2E.Text;
               dialog.A2Z.Tag=dialog.A2Z.Text;
+              dialog.changed=true;
             }
           }
           else if (dialog.pick==3)
@@ -423,6 +426,7 @@ namespace mm
               dialog.A3N.Tag=dialog.A3N.Text;
               dialog.A3E.Tag=dialog.A3E.Text;
               dialog.A3Z.Tag=dialog.A3Z.Text;
+              dialog.changed=true;
             }
           }
           else if (dialog.pick==4)
@@ -444,6 +448,7 @@ namespace mm
               dialog.A4N.Tag=dialog.A4N.Text;
               dialog.A4E.Tag=dialog.A4E.Text;
               dialog.A4Z.Tag=dialog.A4Z.Text;
+              dialog.changed=true;
             }
           }
           else if (dialog.pick==5)
@@ -465,6 +470,7 @@ namespace mm
               dialog.A5N.Tag=dialog.A5N.Text;
               dialog.A5E.Tag=dialog.A5E.Text;
               dialog.A5Z.Tag=dialog.A5Z.Text;
+              dialog.changed=true;
             }
           }
           else

@@ -154,9 +154,9 @@ namespace mm
             writexml.WriteStartElement("CoordinateSystem");
 
             CoordinateSystems.CoordSystem coord = imdata.CoordSystem;
-            // With the MML choices, no EPSG name or code and no vertical system is written; only
-            // rotationAngle is emitted.
-            if (coord != CoordinateSystems.CoordSystem.MML)
+            // With no system chosen ("Ei mitään"), no EPSG name or code and no vertical system is
+            // written; only rotationAngle is emitted.
+            if (coord != CoordinateSystems.CoordSystem.None)
             {
                 string name = CoordinateSystems.EPSGName(coord);
                 writexml.WriteAttributeString("name", name);
@@ -166,7 +166,7 @@ namespace mm
             writexml.WriteAttributeString("rotationAngle", "0");
 
             CoordinateSystems.HeightSystem height = imdata.HeightSystem;
-            if (height != CoordinateSystems.HeightSystem.MML)
+            if (height != CoordinateSystems.HeightSystem.None)
             {
                 // A height system outside the three listed cases writes an empty name.
                 string name = "";
@@ -645,6 +645,7 @@ namespace mm
                         // A missing or deleted layer is restored with the defaults' line type and
                         // weight, a fixed colour index and half transparency. It is looked up by
                         // name first, then falls back to the "Uusi" template.
+                        layer = layer ?? Master.Document.Layers.FindName(layername);
                         if (layer == null || layer.Deleted)
                         {
                             if (layer == null)

@@ -411,7 +411,8 @@ namespace mm
                 }
             }
             rtf += "}";
-            ListText.Rtf = rtf;
+            // RTF is 7-bit: letters such as ä and ö go as \uN? escapes, else Mono's reader shows them as '?'.
+            ListText.Rtf = System.Text.RegularExpressions.Regex.Replace(rtf, "[^\x00-\x7F]", m => @"\u" + ((int)m.Value[0]).ToString() + "?");
         }
 
         private void ListCalc_Click(object sender, EventArgs e)

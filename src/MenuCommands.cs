@@ -1006,11 +1006,11 @@ namespace mm
         {
             vdDocument doc = Master.Document;
             XBimModel model = Master.XBimModel;
-            double scale = model.GetHelmertMatrixScale();
-            bool unit_scale = Math.Abs(scale-1) < Math.Pow(10, -5);
-            int cad_changes = model.CADChangesMade;
             if (model != null)
             {
+                double scale = model.GetHelmertMatrixScale();
+                bool unit_scale = Math.Abs(scale-1) < Math.Pow(10, -5);
+                int cad_changes = model.CADChangesMade;
                 DialogResult result = System.Windows.Forms.DialogResult.OK;
                 if (doc.UndoHistory.UndoStackLength != 0)
                 {
@@ -1177,7 +1177,8 @@ namespace mm
         }
 
         /// <summary>
-        /// Marks as deleted every live extended property whose name does not start with MM_ or VD_.
+        /// Marks as deleted every live extended property whose name does not start with MM_ or VD_,
+        /// keeping also MMIFC_FILE, the attached building model's path on layer "0".
         /// The prefix test is case-sensitive. Returns the count marked.
         /// </summary>
         private static int DeleteXProps(vdXProperties xprops)
@@ -1187,7 +1188,8 @@ namespace mm
             {
                 if (!xprop.Deleted && 
                     !xprop.Name.StartsWith("MM_") &&
-                    !xprop.Name.StartsWith("VD_"))
+                    !xprop.Name.StartsWith("VD_") &&
+                    xprop.Name != "MMIFC_FILE")
                 {
                     xprop.Deleted = true;
                     val++;

@@ -442,7 +442,7 @@ namespace mm
 			for (int i = 0; i < formatnametrimmed.Length; ++i)
 			{
 				// Vain nimeen kelpaavia merkkejä käytetään
-				if (!char.IsLetterOrDigit (formatname[i]) && !char.IsWhiteSpace (formatname[i])) return false;
+				if (!char.IsLetterOrDigit (formatnametrimmed[i]) && !char.IsWhiteSpace (formatnametrimmed[i])) return false;
 			}
 
 			return true;

@@ -283,7 +283,11 @@ namespace mm
                 }
                 else if (dialog.FromFile.Checked == true)
                 {
-                    PointData.PointsRead(master, dialog.fromfilename, dialog.fromformat, dialog.fromformatsettings, out points, out errorr);
+                    // A file that can't be read gives no points.
+                    if (PointData.PointsRead(master, dialog.fromfilename, dialog.fromformat, dialog.fromformatsettings, out points, out errorr) == false)
+                    {
+                        points = new PointData.Point[0];
+                    }
                 }
                 // The count is taken before converting, so the summary reports all points handled,
                 // including failed ones.
@@ -340,9 +344,9 @@ namespace mm
                     else if (dialog.ToFile.Checked == true)
                     {
                         bool flg = PointData.PointsWrite(master, dialog.tofilename, dialog.toformat, points);
-                        if (flg == true)
+                        if (flg == false)
                         {
-                            ptsn = points.Length;
+                            ptsn = 0;
                         }
                     }
                 }
@@ -1523,18 +1527,19 @@ namespace mm
 
         /// <summary>
         /// Applies the custom affine or Helmert parameters from the last validation. The height
-        /// shift ah or hh is added to z after the plane transform. Returns false and leaves the
-        /// point unchanged when the transform fails.
+        /// shift ah or hh, kept in drawing units, is added in metres to z after the plane
+        /// transform. Returns false and leaves the point unchanged when the transform fails.
         /// </summary>
         private bool ConvertCustom(bool affine, ref PointData.Point point)
         {
+            double unit = Utility.UnitIsMM(master.Document) ? 0.001 : 1.0;
             if (affine == true)
             {
                 var gpt0 = new gPoint(point.E, point.N, point.Z);
                 var gpt1 = coordinatesystems.CustomAffine(gpt0, aa, ab, ac, ad, ae, af);
                 if (gpt1 != null)
                 {
-                    gpt1.z += ah;
+                    gpt1.z += ah * unit;
                     point.N = gpt1.y;
                     point.E = gpt1.x;
                     point.Z = gpt1.z;
@@ -1548,7 +1553,7 @@ namespace mm
                 var gpt1 = coordinatesystems.CustomHelmert(gpt0, ha, hb, hc, hd);
                 if (gpt1 != null)
                 {
-                    gpt1.z += hh;
+                    gpt1.z += hh * unit;
                     point.N = gpt1.y;
                     point.E = gpt1.x;
                     point.Z = gpt1.z;

@@ -1001,22 +1001,13 @@ namespace mm
                 // Picked text is first made into a valid point number. For example, a raw "P12"
                 // may come back changed.
                 Master.PointNumber.Text = PointData.NumberModifyValid(s);
-                // Called directly with the field values, so the edit is validated and its Tag
-                // updated before DataUpdate reads the fields.
+                // Validated as a typed edit, which applies it once through DataUpdate.
                 this.Value_Validating(Master.PointNumber, new System.ComponentModel.CancelEventArgs());
             }
             else
             {
                 Master.PointCode.Text = s;
                 this.Value_Validating(Master.PointCode, new System.ComponentModel.CancelEventArgs());
-            }
-            if (number)
-            {
-                DataUpdate(Master.PointNumber, default(PointData.Point), false);
-            }
-            else
-            {
-                DataUpdate(Master.PointCode, default(PointData.Point), false);
             }
             MenuUpdate();
         }
@@ -1548,7 +1539,15 @@ namespace mm
                     // The attribute texts always mirror the properties and the actual insertion
                     // point. Visibility is kept from the attribute unless that toggle was the
                     // field that changed.
+                    if (!updatenrshow)
+                    {
+                        AttribGet(ins, "MM_NR", out value, out showmm_nr);
+                    }
                     AttribSet(ins, "MM_NR", Utility.PropertyGet(ins, "MM_NR", attrnr), showmm_nr);
+                    if (!updatecdshow)
+                    {
+                        AttribGet(ins, "MM_CD", out value, out showmm_cd);
+                    }
                     AttribSet(ins, "MM_CD", Utility.PropertyGet(ins, "MM_CD", attrcd), showmm_cd);
                     if (!updatenshow)
                     {

@@ -1,3 +1,5 @@
+using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace mm
@@ -15,6 +17,16 @@ namespace mm
             AutoCheck = false;
             FlatStyle = FlatStyle.Flat;
             SetStyle(ControlStyles.Selectable, false);
+        }
+
+        /// <summary>
+        /// Mono draws a checked flat button like an unchecked one, so a checked button shows its
+        /// checked back colour as its back colour.
+        /// </summary>
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            base.OnCheckedChanged(e);
+            BackColor = Checked ? FlatAppearance.CheckedBackColor : Color.Empty;
         }
     }
 }

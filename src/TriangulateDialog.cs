@@ -112,11 +112,13 @@ namespace mm {
 						count++;
 						P.master.Progress.Percent(Utility.Percent(count, c));
 						gPoint point;
+						// Copies: the merges below write into the collected points, which must
+						// not move the survey and CAD points of the drawing.
 						if (pnt.Insert != null) {
-							point = pnt.Insert.InsertionPoint;
+							point = new gPoint(pnt.Insert.InsertionPoint);
 						}
 						else if (pnt.RefEntity != null && pnt.RefEntity is vdPoint) {
-							point = ((vdPoint) pnt.RefEntity).InsertionPoint;
+							point = new gPoint(((vdPoint) pnt.RefEntity).InsertionPoint);
 						}
 						else {
 							point = PointData.ToDrawingPoint(D, pnt);
@@ -214,7 +216,7 @@ namespace mm {
 						Ok = false;
 					}
 					if (Ok) {
-						if (pointsC != null) {
+						if (lines != null) {
 							// From here on the breaklines are the two-point segments, not the
 							// original polylines. Each segment is embedded on its own.
 							pointsC = lines;
@@ -643,8 +645,9 @@ namespace mm {
 		}
 	
 		void LayerNewName_Validating(object sender, CancelEventArgs e) {
-			// No check while the form is hidden, for example while it closes.
-			if (!Visible) {
+			// No check while the form is hidden or closes (Mono validates every field, hidden ones
+			// too, as the form closes).
+			if (!Visible || DialogResult != DialogResult.None) {
 				return;
 			}
 			if (sender == LayerNewName) {

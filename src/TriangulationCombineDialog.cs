@@ -843,7 +843,6 @@ namespace mm
                     Depth.Tag = Depth.Text;
                     depthvalue = value; // maybe it is "pretty" value instead of exact and the there can not be visible
                 }
-                e.Cancel = !valid;
                 OKButton.Enabled = valid;
             }
             if (e.Cancel && sender != null)

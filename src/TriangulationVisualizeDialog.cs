@@ -387,7 +387,8 @@ namespace mm
 
         foreach (vdPolyface tr in triangulations)
         {
-          vdPolyface gridpolyface = GroundVisual.CreateGrid(master, tr, gsize, heights, colors);
+          // Without colouring the grid gets no heights or colours, as LevelingDialog makes its plain grid.
+          vdPolyface gridpolyface = GroundVisual.CreateGrid(master, tr, gsize, GridColoring.Checked ? heights : null, GridColoring.Checked ? colors : null);
           master.Document.Model.Entities.AddItem(gridpolyface);
         }
 
@@ -691,9 +692,8 @@ namespace mm
                   bool sinitems = !GroundModeling.PointOnLine2D(tsresult.VertexList[0], tsresult.VertexList[tsresult.VertexList.Count - 1], st);
                   bool einitems = !GroundModeling.PointOnLine2D(tsresult.VertexList[0], tsresult.VertexList[tsresult.VertexList.Count - 1], et);
 
-                  // A cut that lies wholly outside the section width is skipped, and so are the
-                  // cut curves after it in the same group.
-                  if (sinitems && einitems && !GroundModeling.PointOnLine2D(st, et, tsresult.VertexList[0])) break;
+                  // A cut that lies wholly outside the section width is skipped.
+                  if (sinitems && einitems && !GroundModeling.PointOnLine2D(st, et, tsresult.VertexList[0])) continue;
 
                   vdPolyline pltmp = new vdPolyline();
                   pltmp.SetUnRegisterDocument(master.Document);
@@ -995,10 +995,9 @@ namespace mm
               }
             }
 
-            // Points outside every triangle are dropped, and x is taken from the sample index
-            // times the resolution. The sample at the end, closer than one step, therefore shows
-            // one full step from the one before.
-            if (!double.IsNaN(zl)) polyline.VertexList.Add(new gPoint(n * slicelongresolutionvalue, zl, 0));
+            // Points outside every triangle are dropped. x is the sample's distance from the
+            // start: the sample index times the resolution, the end sample at the end.
+            if (!double.IsNaN(zl)) polyline.VertexList.Add(new gPoint(Math.Min(n * slicelongresolutionvalue, lineend - slicelongstartvalue), zl, 0));
           }
 
           PolylineClean(polyline);

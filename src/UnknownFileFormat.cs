@@ -503,7 +503,7 @@ namespace mm
                     {
                         s = new UnknownSurveyPointFormatSettings(false);
 
-                        // A version-1 string with nine fields or fewer creates no columns, so the
+                        // A version-1 string with fewer than nine fields creates no columns, so the
                         // IsValid check at the end rejects it.
                         if (version == 1 && count > 8)
                         {

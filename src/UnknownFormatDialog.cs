@@ -233,6 +233,9 @@ namespace mm
             frm.UpdateForm();
             frm.OpenUnknownFormatStream();
 
+            // The visible text is read again once the dialog shows: before that the text box may
+            // have no layout yet, and the preview would show the wrong lines.
+            frm.Shown += (sender, e) => frm.Scrolled = true;
             frm.BgWorker.RunWorkerAsync();
         }
 

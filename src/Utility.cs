@@ -200,13 +200,14 @@ namespace mm
 
         /// <summary>
         /// A value of the settings file, or def when it is missing. A null key gives the names of
-        /// the section's keys, each ended by '\0'.
+        /// the section's keys separated by '\0', with none after the last, as the callers list them.
         /// </summary>
         public static string SettingRead(string section, string key, string def)
         {
             char[] buffer = new char[32768];
             int count = NativeMethods.GetPrivateProfileString(section, key, def, buffer, (uint)buffer.Length, SettingsFile);
-            return new string(buffer, 0, count);
+            string text = new string(buffer, 0, count);
+            return key == null ? text.TrimEnd('\0') : text;
         }
 
         public static int SettingRead(string section, string key, int def)

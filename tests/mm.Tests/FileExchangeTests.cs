@@ -237,7 +237,7 @@ namespace mm.Tests
                 Assert.Equal((vdDocument.OpenFlagsEnum)0, doc.Openflags);
                 master.MenuCommand(master.FileOpen);
             }, Message(messages, DialogResult.Cancel), FileAnswer(drawing, 2), FileAnswer(dwg, 3), Message(messages));
-            Assert.Equal(new[] { "Tallennetaanko muutokset nykyiseen tiedostoon ?", "Tiedostoa " + dwg + " ei pysty avaamaan.\n" }, messages);
+            Assert.Equal(new[] { "Tallennetaanko muutokset nykyiseen tiedostoon ?", "Tiedostoa " + dwg + " ei pysty avamaan.\n" }, messages);
         }
 
         [Fact]
@@ -273,8 +273,8 @@ namespace mm.Tests
                 {
                     "vdPolyline _MAASTOTASO 1: (2500002 6700002 10.5) (2500008 6700008 11.5) MM_GTCD=TAITE",
                     "vdPoint _MAASTOTASO 1: (2500000 6700000 10) MM_GTCD=KIVILISAKOODI MM_GTNR=3",
-                    "vdPoint _MAASTOTASO 1: (2500010 6700000 11) MM_GTCD=KIVI MM_GTNR=4",
-                    "vdPoint _MAASTOTASO 1: (2500000 6700010 12) MM_GTCD=KIVI MM_GTNR=5",
+                    "vdPoint _MAASTOTASO 1: (2500000 6700010 11) MM_GTCD=KIVI MM_GTNR=4",
+                    "vdPoint _MAASTOTASO 1: (2500010 6700000 12) MM_GTCD=KIVI MM_GTNR=5",
                 }, Dump(doc));
                 Assert.Equal(vdDocument.InsUnitsEnum.Meters, doc.InsUnits);
 

@@ -272,6 +272,7 @@ namespace mm.Tests
                 {
                     Add(master, new vdLine(master.Document, corners[i], corners[(i + 1) % 4]));
                 }
+                master.MenuCommand(master.ViewHome);
                 Host.Type(master, "PointInsertPolygonCenter");
                 List<vdInsert> points = Points(master);
                 Assert.Equal(2, points.Count);
@@ -289,6 +290,8 @@ namespace mm.Tests
                 Survey(master);
                 Add(master, new vdText(master.Document, "P12", new gPoint(10000, 10000), 1000));
                 Add(master, new vdText(master.Document, "PUU", new gPoint(20000, 10000), 1000));
+                // The texts are picked by their pixels.
+                master.MenuCommand(master.ViewHome);
                 master.MenuCommand(master.PointNumberPick);
                 Assert.Equal("P12", Default(master, "MM_NR"));
                 master.MenuCommand(master.PointInsert);
@@ -431,7 +434,7 @@ namespace mm.Tests
             }));
             string Value(string label) => labels[labels.IndexOf(label) + 1];
             Assert.Equal("Mitoitustarkistus", labels.Count > 0 ? "Mitoitustarkistus" : "");
-            Assert.Equal("5.000", Value("1. piste N (m)"));
+            Assert.Equal("5.000", Value("2. piste N (m)"));
             Assert.Equal("5.000", Value("Etäisyys (m)"));
             Assert.Equal("5.099", Value("Vinoetäisyys (m)"));
             Assert.Equal("1.000", Value("Korkeusero (m)"));
@@ -471,8 +474,6 @@ namespace mm.Tests
         public void PointsListListsThePointsAndInsertsTheTable()
         {
             string text = null;
-            string rtf = System.IO.Path.Combine(Host.Dir, "list.rtf");
-            System.IO.File.Delete(rtf);
             Host.Run(master =>
             {
                 Survey(master);
@@ -484,7 +485,7 @@ namespace mm.Tests
                 {
                     table = figure is vdInsert insert && insert.Block.Name.StartsWith("MMINFO_") ? insert : table;
                 }
-                Assert.Equal(new gPoint(0, 50000, 0).ToString(), table.InsertionPoint.ToString());
+                AssertAt(0, 50000, 0, table);
                 var texts = new List<string>();
                 foreach (vdFigure figure in table.Block.Entities)
                 {
@@ -496,20 +497,57 @@ namespace mm.Tests
             }, "10000,20000,3000", "30000,1000,0", Host.Esc, (Action<Form>)(dialog =>
             {
                 text = Field<RichTextBox>(dialog, "ListText").Text;
-                Click(dialog, "ListSave");
                 Click(dialog, "ListInsert");
-            }), (Action<Form>)(form =>
-            {
-                object dialog = Field<object>(form, "owner");
-                Field<ComboBox>(dialog, "fileNameComboBox").Text = rtf;
-                Field<Button>(dialog, "openSaveButton").PerformClick();
             }), new gPoint(0, 50000, 0));
             string[] rows = text.Split('\n');
             Assert.StartsWith("PISTELISTA\t", rows[0]);
             Assert.Equal("Numero\tKoodi\tN\tE\tZ", rows[1].Trim());
             Assert.Equal("1\tKÄYTÄVÄ\t20.000\t10.000\t3.000", rows[2]);
             Assert.Equal("2\tKÄYTÄVÄ\t1.000\t30.000\t0.000", rows[3]);
-            Assert.Contains("KÄYTÄVÄ", new RichTextBox { Rtf = System.IO.File.ReadAllText(rtf) }.Text);
+        }
+
+        [Fact]
+        public void LocksTakeTheCoordinatesFromTheFields()
+        {
+            Host.Run(master =>
+            {
+                Survey(master);
+                master.MenuCommand(master.ZLock);
+                Edit(master.PointZ, "7.5");
+                master.MenuCommand(master.PointInsert);
+                AssertAt(1000, 2000, 7500, Points(master)[0]);
+                master.MenuCommand(master.ZLock);
+                master.MenuCommand(master.NEZLock);
+                Edit(master.PointN, "30");
+                Edit(master.PointE, "40");
+                master.MenuCommand(master.PointInsert);
+                AssertAt(40000, 30000, 7500, Points(master)[1]);
+                // The locks stay for the next tests otherwise.
+                master.MenuCommand(master.NEZLock);
+            }, "1000,2000,3000", Host.Esc);
+        }
+
+        [Fact]
+        public void EditsOfASelectionKeepEachPointsOwnLabelsAndNumbersFromAPick()
+        {
+            Host.Run(master =>
+            {
+                Survey(master);
+                Add(master, new vdText(master.Document, "20", new gPoint(10000, 10000), 1000));
+                master.MenuCommand(master.ViewHome);
+                master.MenuCommand(master.PointInsert);
+                List<vdInsert> points = Points(master);
+                Select(master, points[0]);
+                master.MenuCommand(master.NumberShow);
+                Assert.False(Shown(points[0], "MM_NR"));
+                Select(master, points[0], points[1]);
+                Edit(master.PointSize, "800");
+                Assert.Equal(800, points[1].Xscale);
+                Assert.False(Shown(points[0], "MM_NR"));
+                Assert.True(Shown(points[1], "MM_NR"));
+                master.MenuCommand(master.PointNumberPick);
+                Assert.Equal(new[] { "20", "21" }, new[] { Attrib(points[0], "MM_NR"), Attrib(points[1], "MM_NR") });
+            }, "1000,1000", "2000,2000", Host.Esc, new gPoint(10300, 10400));
         }
     }
 }

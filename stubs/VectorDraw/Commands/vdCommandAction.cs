@@ -1,6 +1,6 @@
 // Stand-in for the VectorDraw CAD engine: vdCommandAction (vdDocument.CommandAction), the drawing
-// commands: move, rotate, scale and explode figures, write a selection to a file, bind an external
-// reference, insert a block or a three-point circle, undo, and zoom the view.
+// commands: move, rotate, scale and explode figures, write a selection to a file, attach, detach
+// and bind an external reference, insert a block or a three-point circle, undo, and zoom the view.
 using System;
 using System.Collections.Generic;
 using VectorDraw.Actions;
@@ -107,9 +107,10 @@ namespace VectorDraw.Professional.vdObjects
         }
 
         /// <summary>
-        /// Writes the selected figures to a new drawing file (format by extension), moved so that
-        /// <paramref name="basePoint"/> lands on the origin; the layers, line types and blocks they
-        /// use go with them.
+        /// Writes the selected figures at their own coordinates to a new drawing file (format by
+        /// extension); the layers, line types and blocks they use go with them.
+        /// <paramref name="basePoint"/> would be the base point for inserting that file as a block,
+        /// which the stand-in does not keep.
         /// </summary>
         public bool CmdWriteBlock(vdSelection selection, gPoint basePoint, string fileName)
         {
@@ -128,7 +129,6 @@ namespace VectorDraw.Professional.vdObjects
                 if (!figure.Deleted)
                 {
                     vdFigure copy = (vdFigure)figure.Clone(target);
-                    copy.Transform(p => new gPoint(p.x - basePoint.x, p.y - basePoint.y, p.z - basePoint.z));
                     target.Model.Entities.AddItem(copy);
                 }
             }
@@ -137,11 +137,23 @@ namespace VectorDraw.Professional.vdObjects
         }
 
         /// <summary>
-        /// Binds ("B") the external reference of that file: its model figures become a block of
-        /// this drawing, inserted at the origin, and the reference is dropped.
+        /// The external reference of that file: "A" attaches the drawing, "D" detaches it, and "B"
+        /// binds it: its model figures become a block of this drawing, inserted at the origin, and
+        /// the reference is dropped. False when the file cannot be read or is not a reference.
         /// </summary>
         public bool CmdXref(string option, string fileName)
         {
+            List<vdDocument> references = document.ExternalReferenceList;
+            if (string.Equals(option, "A", StringComparison.OrdinalIgnoreCase))
+            {
+                if (!document.AttachExternalReference(fileName))
+                {
+                    return false;
+                }
+                vdDocument attached = references[references.Count - 1];
+                document.UndoHistory.RecordAction(() => references.Remove(attached));
+                return true;
+            }
             vdDocument xref = null;
             foreach (vdDocument d in document.ExternalReferenceList)
             {
@@ -149,6 +161,13 @@ namespace VectorDraw.Professional.vdObjects
                 {
                     xref = d;
                 }
+            }
+            if (xref != null && string.Equals(option, "D", StringComparison.OrdinalIgnoreCase))
+            {
+                int index = references.IndexOf(xref);
+                document.UndoHistory.RecordAction(() => references.Insert(index, xref));
+                references.Remove(xref);
+                return true;
             }
             if (xref == null || !string.Equals(option, "B", StringComparison.OrdinalIgnoreCase))
             {

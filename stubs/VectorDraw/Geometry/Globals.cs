@@ -83,7 +83,9 @@ namespace VectorDraw.Geometry
         /// <summary>
         /// Cut of the triangle a-b-c by a plane. Returns 1 with the two ends of the cut when the plane
         /// crosses the triangle along a segment, else 0 (no cut, a single touching vertex, or the
-        /// triangle lying in the plane).
+        /// triangle lying in the plane). A corner on the plane counts as lying on its positive side,
+        /// so an edge in the plane is cut once, by the triangle on its negative side, and the cuts of
+        /// a surface join into unbroken lines.
         /// </summary>
         public static int Intersection3DTrianglePlane(gPoint a, gPoint b, gPoint c, Vector normal, gPoint onPlane,
             out gPoint point1, out gPoint point2)
@@ -103,9 +105,7 @@ namespace VectorDraw.Geometry
             for (int i = 0; i < 3; i++)
             {
                 int j = (i + 1) % 3;
-                if (d[i] == 0.0)
-                    cut.Add(new gPoint(corners[i]));
-                else if (d[i] * d[j] < 0.0)
+                if ((d[i] >= 0.0) != (d[j] >= 0.0))
                 {
                     double t = d[i] / (d[i] - d[j]);
                     gPoint p = corners[i], q = corners[j];

@@ -105,6 +105,8 @@ namespace mm
             dialog.JoinDistance.Enabled = dialog.JoinNearest.Checked;
             dialog.TolPlane.Text = Utility.NumberFormat(dialog.master, Utility.PropertyGet(layer, "MM_CTLPLN", 0.0), Utility.NumberUnit.mm);
             dialog.TolHeight.Text = Utility.NumberFormat(dialog.master, Utility.PropertyGet(layer, "MM_CTLHGT", 0.0), Utility.NumberUnit.mm);
+            dialog.TolPlane.Tag = dialog.TolPlane.Text;
+            dialog.TolHeight.Tag = dialog.TolHeight.Text;
             
             int mode = Utility.PropertyGet(layer, "MM_CTLCRD", 1);
             dialog.ShowByCoordinates.Checked = mode == 1;
@@ -529,21 +531,21 @@ namespace mm
             if ((sender == null) || (sender == JoinDistance))
                 e.Cancel |= !valid;
             // An accepted value is rewritten in the standard number format, so what is shown
-            // matches what is later parsed.
+            // matches what is later parsed, and kept in Tag for Escape.
             if (valid && (sender == JoinDistance))
-                JoinDistance.Text = mm.Utility.NumberFormat(master, value, mm.Utility.NumberUnit.mm);
+                JoinDistance.Tag = JoinDistance.Text = mm.Utility.NumberFormat(master, value, mm.Utility.NumberUnit.mm);
 
             valid = mm.Utility.NumberValidate(doc, TolPlane.Text, out value, double.NaN, mm.Utility.NumberUnit.mm, false);
             if ((sender == null) || (sender == TolPlane))
                 e.Cancel |= !valid;
             if (valid && (sender == TolPlane))
-                TolPlane.Text = mm.Utility.NumberFormat(master, value, mm.Utility.NumberUnit.mm);
+                TolPlane.Tag = TolPlane.Text = mm.Utility.NumberFormat(master, value, mm.Utility.NumberUnit.mm);
 
             valid = mm.Utility.NumberValidate(doc, TolHeight.Text, out value, double.NaN, mm.Utility.NumberUnit.mm, false);
             if ((sender == null) || (sender == TolHeight))
                 e.Cancel |= !valid;
             if (valid && (sender == TolHeight))
-                TolHeight.Text = mm.Utility.NumberFormat(master, value, mm.Utility.NumberUnit.mm);
+                TolHeight.Tag = TolHeight.Text = mm.Utility.NumberFormat(master, value, mm.Utility.NumberUnit.mm);
             
             // Update
             if (e.Cancel && (sender != null))

@@ -248,9 +248,10 @@ namespace mm
       bool simple;
       UnknownSurveyPointFormatSettings.TryGetUnknownSurveyPointFormatSettings(Utility.PropertyGet(dialog.l0, "MM_CTLSTGC", ""), out usg, out simple);
       dialog.controlformatsettings = usg;
-      // This replaces the height taken from P1 above, so the constant height always starts from
-      // the stored value (0 when none is stored).
+      // This replaces the height taken from P1 above, and its Tag that Escape brings back, so the
+      // constant height always starts from the stored value (0 when none is stored).
       dialog.Height.Text = Utility.NumberFormat(dialog.master, Utility.PropertyGet(dialog.l0, "MM_LVLHGT", 0.0), Utility.NumberUnit.m);
+      dialog.Height.Tag = dialog.Height.Text;
       dialog.UpdateControls();
       {
         bool done = false;
@@ -751,9 +752,10 @@ namespace mm
               Matrix transformmatrix = null;
               double[] captesianfitscale;
               // Builds a rigid transform that puts P1 at the origin, P3 on the +x axis at distance
-              // |P1P3|, and P2 in the xy plane. After it, the z of each point is its distance from
-              // the plane. a is the cosine of the angle at P1. Example: |P1P2| = 10 and cos = 0.6
-              // give P2 at (6, 8, 0).
+              // |P1P3|, and P2 in the xy plane on the -y side, so that the plane's normal
+              // (P2 - P1) x (P3 - P1) becomes +z. After it, the z of each point is its signed
+              // distance from the plane, as on the markers. a is the cosine of the angle at P1.
+              // Example: |P1P2| = 10 and cos = 0.6 give P2 at (6, -8, 0).
               if (dialog.PlanePoints.Checked)
               { // Transformation from three points to Y-axis with 0 height
                 gPoint[] start = new gPoint[3];
@@ -769,7 +771,7 @@ namespace mm
                 double y = Math.Sqrt(sl1 * sl1 - x * x);
                 gPoint[] final = new gPoint[3];
                 final[0] = new gPoint(0, 0, 0); // p1
-                final[1] = new gPoint(x, y, 0); // p2
+                final[1] = new gPoint(x, -y, 0); // p2
                 final[2] = new gPoint(sl2, 0, 0); // p3
                 CoordinateSystems.Helmert3DMatrix(start, final, out basepoint, out rotatepoint, out transformmatrix, out captesianfitscale);
               }
@@ -1190,8 +1192,9 @@ namespace mm
       this.OKButton.Enabled = ((this.PlanePoints.Checked && ok) || this.PlaneSurface.Checked || this.PlaneHeight.Checked)
         && !Utility.StringEmpty((string)this.ControlFile.Tag)
         && (this.LevelingColors.Enabled ? this.LevelingColors.ValuesOK : true);
-      // Validation issue validation
-      if (e.Cancel && sender != null && sender != this.LevelingColors)
+      // Validation issue validation; only a text box takes the focus back (a bad colour value
+      // also cancels when a button asks).
+      if (e.Cancel && sender is TextBox)
       {
         ((sender as Control) as TextBox).Focus();
         ((sender as Control) as TextBox).SelectAll();

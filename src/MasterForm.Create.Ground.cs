@@ -959,7 +959,10 @@ namespace mm
                                     cutList2.AddRange(cutpolyface.VertexList);
                                     foreach (var item in cutList)
                                     {
-                                        cutList2[item].z = layerLevel;
+                                        // A new point: the list holds the surface's own points,
+                                        // which must not change before the list is set (and
+                                        // recorded for undo).
+                                        cutList2[item] = new gPoint(cutList2[item].x, cutList2[item].y, layerLevel);
                                     }
                                     cutpolyface.Invalidate();
                                     cutpolyface.VertexList = cutList2;

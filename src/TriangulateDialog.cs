@@ -161,9 +161,6 @@ namespace mm {
 					foreach (gPoints line in pointsC) {
 						count++;
 						P.master.Progress.Percent(Utility.Percent(count, c));
-						// Index of the last vertex. Only vertices before it start a segment, so a
-						// polyline with 4 vertices gives 3 two-point segments.
-						int count2 = (int) line.Count - 1;
 						for (int j = 0;  j < line.Count;  j++) {
 							gPoint point = line[j];
 							// Breakline vertices are merged with the surface points by the same
@@ -185,12 +182,14 @@ namespace mm {
 							else {
 								pointsB.Add(point);
 							}
-							if (j < count2) {
-								// Each segment holds new gPoint copies. Later edits to the shared
-								// surface points therefore do not move the segment ends.
+							if (j > 0) {
+								// Each vertex after the first ends a segment from the one before,
+								// both snapped already, so a polyline with 4 vertices gives 3
+								// two-point segments. The segment holds new gPoint copies. Later
+								// edits to the shared surface points therefore do not move its ends.
 								gPoints segment = new gPoints();
+								segment.Add(new gPoint(line[j - 1]));
 								segment.Add(new gPoint(line[j]));
-								segment.Add(new gPoint(line[j + 1]));
 								lineisB.Add(segment);
 							}
 						}

@@ -71,10 +71,16 @@ namespace mm
       set
       {
         if (menu != null)
+        {
           menu.Closing -= Menu_Closing;
+          menu.VisibleChanged -= Menu_VisibleChanged;
+        }
         menu = value;
         if (menu != null)
+        {
           menu.Closing += Menu_Closing;
+          menu.VisibleChanged += Menu_VisibleChanged;
+        }
       }
     }
 
@@ -84,6 +90,10 @@ namespace mm
     /// </summary>
     internal static bool MenuClosed;
     internal static bool MenuOpened;
+    /// <summary>
+    /// Set while an item click has kept the menu open; see Menu_VisibleChanged.
+    /// </summary>
+    bool reopen;
 
     protected override void OnClick(EventArgs e)
     {
@@ -127,7 +137,8 @@ namespace mm
     {
       // Cancelling the close keeps the menu open after an item is clicked, for example so several
       // items can be toggled in turn.
-      if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked)
+      reopen = e.CloseReason == ToolStripDropDownCloseReason.ItemClicked;
+      if (reopen)
       {
         e.Cancel = true;
         return;
@@ -138,6 +149,20 @@ namespace mm
           MenuClosed = true;
       }
       MenuOpened = false;
+    }
+
+    /// <summary>
+    /// Mono hides a context menu on the mouse-up of its item even though the close was cancelled,
+    /// so the menu is shown again at once where it was.
+    /// </summary>
+    void Menu_VisibleChanged(object sender, EventArgs e)
+    {
+      if (reopen && !menu.Visible)
+      {
+        reopen = false;
+        Point location = menu.Location;
+        BeginInvoke(new Action(() => menu.Show(location)));
+      }
     }
   }
 

@@ -263,6 +263,7 @@ namespace mm.Tests
                 "2 0 KIVI 4 6700010.000 2500000.000 11.000",
             });
             string saved = New("tallennettu.gt");
+            string savedPih = New("tallennettu.pih");
             Host.Run(master =>
             {
                 vdDocument doc = master.Document;
@@ -297,7 +298,10 @@ namespace mm.Tests
                     "vdPoint _MAASTOTASO 2: (2500000 6700000 10) MM_PIHCD=KIVI MM_PIHNR=3",
                     "vdPoint _MAASTOTASO 2: (2500000 6700010 11) MM_PIHCD=KIVI MM_PIHNR=4",
                 }, Dump(doc));
-            }, FileAnswer(saved, 24), Message(new List<string>(), DialogResult.Yes));
+                master.MenuCommand(master.FileSaveAs);
+                Assert.Equal("       9        1 _MAASTOT        1    6700002.000    2500002.000         10.500", File.ReadAllLines(savedPih)[0]);
+                Assert.Equal(5, File.ReadAllLines(savedPih).Length);
+            }, FileAnswer(saved, 24), Message(new List<string>(), DialogResult.Yes), FileAnswer(savedPih, 25), Message(new List<string>(), DialogResult.No));
         }
 
         [Fact]
@@ -415,9 +419,10 @@ namespace mm.Tests
                 other.Model.Entities.AddItem(new vdLine(other, new gPoint(), new gPoint(1, 1, 0)));
                 other.SaveAs(xref);
                 master.MenuCommand(master.FileAbout);
-                Utility.SettingWrite("Kuva", "Merkki", "500");
+                string size = Utility.SettingRead("Kuva", "Merkki", "500");
                 master.MenuCommand(master.FileSettings);
                 Assert.Equal("750", Utility.SettingRead("Kuva", "Merkki", ""));
+                Utility.SettingWrite("Kuva", "Merkki", size);
                 master.MenuCommand(master.FileXRefs);
                 Assert.Equal(new[] { xref }, master.Document.GetExternalReferences().Select(d => d.FileName));
                 master.MenuCommand(master.FileHelp);
@@ -501,6 +506,13 @@ namespace mm.Tests
                 Line(doc, "Seinä", 0, 0, 10000, 0);
                 Line(doc, "Seinä", 0, 0, 10000, 0);
                 Utility.PropertySet(doc.Layers.FindName("Seinä"), "MUU", "x");
+                // A block used once is exploded into its figures.
+                var block = new vdBlock();
+                block.SetUnRegisterDocument(doc);
+                block.Name = "Kaivo";
+                doc.Blocks.AddItem(block);
+                block.Entities.AddItem(new vdLine(doc, new gPoint(0, 0, 0), new gPoint(0, 5000, 0)) { Layer = doc.Layers.FindName("Seinä") });
+                doc.Model.Entities.AddItem(new vdInsert(doc, block, new gPoint(0, 0, 0)) { Layer = doc.Layers.FindName("Seinä") });
                 Utility.LayerEnsure(doc, "Tyhjä");
                 doc.SaveAs(path);
                 doc.UndoHistory.Clear();
@@ -515,15 +527,18 @@ namespace mm.Tests
                     Utility.SettingWrite("Käyttö", "Aloitus", 0);
                 }
                 Assert.Equal(vdDocument.InsUnitsEnum.Meters, doc.InsUnits);
-                Assert.Equal(new[] { "vdLine Seinä: (100 200 0) (100 210 0)" }, Dump(doc));
+                Assert.Equal(new[] { "vdLine Seinä: (100 200 0) (100 210 0)", "vdLine Seinä: (100 200 0) (95 200 0)" }, Dump(doc));
                 Assert.Null(doc.Layers.FindName("Tyhjä"));
+                Assert.Null(doc.Blocks.FindName("Kaivo"));
                 Assert.False(doc.GridMode);
                 Assert.NotEqual(VectorDraw.Actions.OsnapMode.NONE, doc.osnapMode);
+                doc.osnapMode = VectorDraw.Actions.OsnapMode.NONE;
                 var saved = new vdDocument();
                 Assert.True(saved.Open(vdml));
                 Assert.Equal(Dump(doc), Dump(saved));
             }, FileAnswer(path, 3), (Action<Form>)(form => Get<Button>(form, "OKButton").PerformClick()), Message(messages));
             Assert.Contains("Mittayksikkö asetettu metriksi.", messages[0]);
+            Assert.Contains("Purettu 1 yksittäislohko", messages[0]);
             Assert.Contains("Poistettu 1 kuvio", messages[0]);
             Assert.Contains("Siivottu 1 sovellustietoa.", messages[0]);
             Assert.Contains("Helmertointi suoritettu.", messages[0]);
@@ -607,7 +622,7 @@ namespace mm.Tests
                     "vdPolyface Testipinta: (200 100 10) (210 100 11) (210 110 12) MM_TRI=1",
                     "vdPolyface 99 Oma: (0 0 1) (5 0 1) (5 5 2) (0 5 2) MM_TRI=1",
                 }, Dump(doc));
-                Assert.Equal(new[] { 1, 2, 3, 4, -1, 3, 4, 1, 3, -1 }, faces[1].FaceList);
+                Assert.Equal(new[] { 1, 2, 3, 1, -1, 3, 4, 1, 3, -1 }, faces[1].FaceList);
                 master.MenuCommand(master.ImportIM4);
                 master.MenuCommand(master.ImportIM4);
                 Assert.Equal(2, Dump(doc).Count);
@@ -647,6 +662,8 @@ namespace mm.Tests
                 master.MenuCommand(master.FileSaveBackgroundModel);
                 Assert.Equal(background, master.XBimModel.Filename);
                 Assert.Equal(new[] { surface }, Dump(doc).Select(s => s.Substring(0, s.IndexOf(" MM_IFC="))));
+                master.XBimModel.Dispose();
+                master.XBimModel = null;
             }, FileAnswer(ifc, 1), Message(messages), FileAnswer(ifc, 4), Message(messages), FileAnswer(vdml, 1), FileAnswer(background, 1), Message(messages, DialogResult.Yes));
             Assert.Equal("Viety 1 pintaa.", messages[0]);
             Assert.Equal("Siivottu 0 sovellustietoa.", messages[1]);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using VectorDraw.Geometry;
@@ -224,7 +223,7 @@ namespace mm.Tests
         {
             Host.Run(master =>
             {
-                vdPolyface surface = Surface(master, 2, (x, y) => 10 + 0.1 * x);
+                Surface(master, 2, (x, y) => 10 + 0.1 * x);
                 master.MenuUpdate();
                 Assert.True(master.TriangulationCopy.Enabled);
                 master.MenuCommand(master.TriangulationCopy);
@@ -241,6 +240,40 @@ namespace mm.Tests
                 Field<ComboBox>(dialog, "LayerBox").SelectedIndex = 1;
                 Field<Button>(dialog, "OKButton").PerformClick();
             }));
+        }
+
+        [Fact]
+        public void TriangulationCopyMovesTheSurfaceDownToANewLayerOfAFreeName()
+        {
+            string message = null;
+            Host.Run(master =>
+            {
+                vdPolyface surface = Surface(master, 2, (x, y) => 10);
+                master.MenuCommand(master.TriangulationCopy);
+                Assert.Single(Polyfaces(master, "MM_TRI"));
+                Assert.Equal(9.5, HeightAt(surface, 5, 5), 9);
+                Assert.Equal("Pinta B", surface.Layer.Name);
+                Assert.Contains("Pinta B", Utility.UserGroundLayerNames(master.Document));
+            }, (Action<Form>)(dialog =>
+            {
+                Click(dialog, "Move");
+                Click(dialog, "Height");
+                Enter(dialog, "HeightValue", "-0.5");
+                Click(dialog, "LayerNew");
+                // The message about a taken name opens after this handler, so that the next one
+                // can answer it.
+                dialog.BeginInvoke((Action)(() =>
+                {
+                    Enter(dialog, "LayerNewName", "_MAASTOTASO 1");
+                    Enter(dialog, "LayerNewName", "Pinta B");
+                    Field<Button>(dialog, "OKButton").PerformClick();
+                }));
+            }), (Action<Form>)(box =>
+            {
+                message = box.Text;
+                box.Close();
+            }));
+            Assert.Equal("Nimi", message);
         }
 
         [Fact]
@@ -273,35 +306,6 @@ namespace mm.Tests
                 Click(dialog, "Cut");
                 Field<Button>(dialog, "OKButton").PerformClick();
             }));
-        }
-
-        [Fact]
-        public void TriangulationCopyMovesTheSurfaceDownToANewLayerOfAFreeName()
-        {
-            string message = null;
-            Host.Run(master =>
-            {
-                vdPolyface surface = Surface(master, 2, (x, y) => 10);
-                master.MenuCommand(master.TriangulationCopy);
-                Assert.Single(Polyfaces(master, "MM_TRI"));
-                Assert.Equal(9.5, HeightAt(surface, 5, 5), 9);
-                Assert.Equal("Pinta B", surface.Layer.Name);
-                Assert.Contains("Pinta B", Utility.UserGroundLayerNames(master.Document));
-            }, (Action<Form>)(dialog =>
-            {
-                Click(dialog, "Move");
-                Click(dialog, "Height");
-                Enter(dialog, "HeightValue", "-0.5");
-                Click(dialog, "LayerNew");
-                Enter(dialog, "LayerNewName", "_MAASTOTASO 1");
-                Enter(dialog, "LayerNewName", "Pinta B");
-                Field<Button>(dialog, "OKButton").PerformClick();
-            }), (Action<Form>)(box =>
-            {
-                message = box.Text;
-                box.Close();
-            }));
-            Assert.Equal("Nimi", message);
         }
 
         [Fact]
@@ -606,7 +610,7 @@ namespace mm.Tests
                 master.MenuCommand(master.VisualizeDialog);
                 master.Selection.AddItem(surface);
                 master.MenuCommand(master.VisualizeDialog);
-                Assert.Empty(Blocks(master, "_KORKEUSKÄYRÄT")[0]);
+                Assert.Empty(Blocks(master, "_KORKEUSKÄYRÄT"));
                 Assert.Empty(Blocks(master, "_POIKKILEIKKAUKSET"));
             }, (Action<Form>)(dialog =>
             {
@@ -666,12 +670,8 @@ namespace mm.Tests
                 Assert.True(cloud.Deleted);
                 vdPointCloud coloured = OnLayer<vdPointCloud>(master, cloud.Layer.Name).Find(c => !c.Deleted);
                 Assert.Equal(5, coloured.points.Count);
-                // The default bands -0.04 ... 0.04 m on palette colours 5 ... 1 with a sliding colour:
-                // 10 mm above the plane is halfway from colour 3 to colour 2.
-                Func<int, int> rgb = index => GroundVisual.PaletteColor(index).ToArgb() & 0xFFFFFF;
-                System.Drawing.Color c3 = GroundVisual.PaletteColor(3), c2 = GroundVisual.PaletteColor(2);
-                int halfway = (byte)(c3.R + (c2.R - c3.R) * 0.5) << 16 | (byte)(c3.G + (c2.G - c3.G) * 0.5) << 8 | (byte)(c3.B + (c2.B - c3.B) * 0.5);
-                Assert.Equal(new[] { rgb(5), rgb(4), rgb(3), halfway, rgb(1) }, ColorsOf(coloured));
+                // The default bands -0.04 ... 0.04 m on palette colours 5 ... 1, with sliding colours.
+                Assert.Equal(new[] { Rgb(5), Rgb(4), Rgb(3), Halfway(3, 2), Rgb(1) }, ColorsOf(coloured));
                 Assert.Equal(10 * M, Utility.PropertyGet(master.Document.Layers.FindName("0"), "MM_PTCHGT", 0.0), 6);
             }, (Action<Form>)(dialog =>
             {
@@ -679,6 +679,51 @@ namespace mm.Tests
                 Enter(dialog, "Height", "10");
                 Field<Button>(dialog, "OKButton").PerformClick();
             }));
+        }
+
+        [Fact]
+        public void ElevationColoringColoursAPointCloudByHeightAboveASelectedSurface()
+        {
+            Host.Run(master =>
+            {
+                Surface(master, 5, Rising);
+                var cloud = new vdPointCloud(master.Document);
+                var points = new gPoints();
+                double[] above = { -50, -20, 0, 10, 50 };
+                for (int i = 0; i < above.Length; i++)
+                {
+                    points.Add(new gPoint((1 + 2 * i) * M, 5 * M, Rising(1 + 2 * i, 5) * M + above[i]));
+                }
+                // Outside the surface: no height difference, the colour of the top band.
+                points.Add(new gPoint(20 * M, 5 * M, 0));
+                cloud.points = points;
+                master.Document.Model.Entities.AddItem(cloud);
+                master.Selection.AddItem(cloud);
+                Host.Type(master, "ElevationColoring");
+                vdPointCloud coloured = OnLayer<vdPointCloud>(master, cloud.Layer.Name).Find(c => !c.Deleted);
+                Assert.Equal(new[] { Rgb(5), Rgb(4), Rgb(3), Halfway(3, 2), Rgb(1), Rgb(1) }, ColorsOf(coloured));
+            }, (Action<Form>)(dialog =>
+            {
+                Assert.True(Field<CheckBox>(dialog, "PlaneSurface2D").Checked);
+                Field<Button>(dialog, "OKButton").PerformClick();
+            }));
+        }
+
+        /// <summary>
+        /// A palette colour as the point cloud keeps it, 0xRRGGBB.
+        /// </summary>
+        private static int Rgb(int index)
+        {
+            return GroundVisual.PaletteColor(index).ToArgb() & 0xFFFFFF;
+        }
+
+        /// <summary>
+        /// The colour halfway between two palette colours, channel by channel.
+        /// </summary>
+        private static int Halfway(int lower, int upper)
+        {
+            System.Drawing.Color a = GroundVisual.PaletteColor(lower), b = GroundVisual.PaletteColor(upper);
+            return (byte)(a.R + (b.R - a.R) * 0.5) << 16 | (byte)(a.G + (b.G - a.G) * 0.5) << 8 | (byte)(a.B + (b.B - a.B) * 0.5);
         }
 
         private static int[] ColorsOf(vdPointCloud cloud)
@@ -689,34 +734,6 @@ namespace mm.Tests
                 colors[i] = cloud.Colors[i];
             }
             return colors;
-        }
-
-        private static void DumpBlocks(List<List<vdFigure>> blocks, string path)
-        {
-            var lines = new List<string>();
-            foreach (var b in blocks)
-            {
-                lines.Add("BLOCK");
-                foreach (var f in b)
-                {
-                    string t = f.GetType().Name;
-                    if (f is vdPolyline pl) foreach (gPoint p in pl.VertexList) t += " (" + p.x / M + " " + p.y / M + " " + p.z / M + ")";
-                    if (f is vdText tx) t += " " + tx.TextString;
-                    if (f is vdInsert ins) t += " " + ins.Block.Name + " at " + ins.InsertionPoint.x / M + " " + ins.InsertionPoint.y / M;
-                    lines.Add(t);
-                }
-            }
-            System.IO.File.WriteAllLines(path, lines);
-        }
-
-        private static List<string> Dump(vdPolyface f)
-        {
-            var lines = new List<string>();
-            foreach (gTriangle t in f.GetTriangles())
-            {
-                lines.Add(t.P1.x/M + " " + t.P1.y/M + " " + t.P1.z/M + " | " + t.P2.x/M + " " + t.P2.y/M + " " + t.P2.z/M + " | " + t.P3.x/M + " " + t.P3.y/M + " " + t.P3.z/M);
-            }
-            return lines;
         }
     }
 }

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using VectorDraw.Geometry;
+using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using Xunit;
@@ -64,16 +66,17 @@ namespace mm.Tests
         }
 
         /// <summary>
-        /// The height in metres of a surface at (x, y) m in plan; NaN outside it.
+        /// The height in metres of a surface at (x, y) m in plan; NaN outside it. The unit is the
+        /// drawing's: M in millimetres, 1 in metres.
         /// </summary>
-        private static double HeightAt(vdPolyface surface, double x, double y)
+        private static double HeightAt(vdPolyface surface, double x, double y, double unit = M)
         {
-            var point = new gPoint(x * M, y * M);
+            var point = new gPoint(x * unit, y * unit);
             foreach (gTriangle triangle in surface.GetTriangles())
             {
                 if (Globals.PointInTriangle(point, triangle.P1, triangle.P2, triangle.P3))
                 {
-                    return Globals.InterpolatePointInTriangle(point.Point2d, triangle.P1, triangle.P2, triangle.P3) / M;
+                    return Globals.InterpolatePointInTriangle(point.Point2d, triangle.P1, triangle.P2, triangle.P3) / unit;
                 }
             }
             return double.NaN;
@@ -82,14 +85,63 @@ namespace mm.Tests
         /// <summary>
         /// The plan area of a surface in square metres.
         /// </summary>
-        private static double Area(vdPolyface surface)
+        private static double Area(vdPolyface surface, double unit = M)
         {
             double area = 0;
             foreach (gTriangle t in surface.GetTriangles())
             {
-                area += Math.Abs((t.P2.x - t.P1.x) * (t.P3.y - t.P1.y) - (t.P2.y - t.P1.y) * (t.P3.x - t.P1.x)) / 2 / M / M;
+                area += Math.Abs((t.P2.x - t.P1.x) * (t.P3.y - t.P1.y) - (t.P2.y - t.P1.y) * (t.P3.x - t.P1.x)) / 2 / unit / unit;
             }
             return area;
+        }
+
+        /// <summary>
+        /// A surface as the triangulate commands make one, of the triangles whose corners (x, y, z in
+        /// metres) follow in threes, on ground layer 1, added to the selection.
+        /// </summary>
+        private static vdPolyface Surface(MasterForm master, params double[] corners)
+        {
+            var triangles = new gTriangles();
+            for (int i = 0; i + 8 < corners.Length; i += 9)
+            {
+                triangles.Add(new gTriangle(At(corners[i], corners[i + 1], corners[i + 2]),
+                    At(corners[i + 3], corners[i + 4], corners[i + 5]), At(corners[i + 6], corners[i + 7], corners[i + 8])));
+            }
+            var surface = new vdPolyface();
+            surface.MergeTriangles(triangles);
+            surface.ClearVerticies();
+            Utility.PropertySet(surface, "MM_TRI", 1);
+            surface.SetUnRegisterDocument(master.Document);
+            surface.setDocumentDefaults();
+            surface.Layer = Utility.GroundLayerEnsure(master.Document, "1");
+            master.Document.Model.Entities.AddItem(surface);
+            master.Selection.AddItem(surface);
+            return surface;
+        }
+
+        /// <summary>
+        /// The 20 × 20 m square as two triangles split along its south-west to north-east diagonal,
+        /// at 10 m but for the north-east corner at 14 m, so the surface is 12 m high at its centre.
+        /// </summary>
+        private static vdPolyface Square(MasterForm master)
+        {
+            return Surface(master, 0, 0, 10, 20, 0, 10, 20, 20, 14, 0, 0, 10, 20, 20, 14, 0, 20, 10);
+        }
+
+        /// <summary>
+        /// The live figures of the given type in the drawing, in drawing order.
+        /// </summary>
+        private static List<T> Figures<T>(MasterForm master) where T : vdFigure
+        {
+            var found = new List<T>();
+            foreach (vdFigure figure in master.Document.Model.Entities)
+            {
+                if (!figure.Deleted && figure is T item)
+                {
+                    found.Add(item);
+                }
+            }
+            return found;
         }
 
         private static T Field<T>(Form dialog, string name)
@@ -173,8 +225,8 @@ namespace mm.Tests
         [Fact]
         public void TriangulatePointsMakesASurfaceOfCadPointsOfAGtFileOnANewLayer()
         {
-            // Map coordinates in metres: the GT file's points and breakline become CAD points and a
-            // polyline when the program opens it.
+            // Map coordinates in metres: the program opens the GT file as a metre drawing, its points
+            // as CAD points and its breakline as a polyline.
             const double E = 2500000, N = 6700000;
             var lines = new List<string>();
             double[,] breakline = { { 2, 3, 9 }, { 15, 9, 9.5 }, { 28, 17, 10 } };
@@ -198,13 +250,13 @@ namespace mm.Tests
                 master.MenuCommand(master.TriangulatePoints);
                 vdPolyface surface = Assert.Single(Surfaces(master));
                 Assert.Equal("Pohja", surface.Layer.Name);
-                Assert.Equal(600, Area(surface) * M * M, 6);
+                Assert.Equal(600, Area(surface, 1), 6);
                 for (int i = 0; i < Site.GetLength(0); i++)
                 {
-                    Assert.Equal(Site[i, 2], HeightAt(surface, (E + Site[i, 0]) / M, (N + Site[i, 1]) / M) * M, 6);
+                    Assert.Equal(Site[i, 2], HeightAt(surface, E + Site[i, 0], N + Site[i, 1], 1), 6);
                 }
-                Assert.Equal(9.25, HeightAt(surface, (E + 8.5) / M, (N + 6) / M) * M, 6);
-                Assert.Equal(9.75, HeightAt(surface, (E + 21.5) / M, (N + 13) / M) * M, 6);
+                Assert.Equal(9.25, HeightAt(surface, E + 8.5, N + 6, 1), 6);
+                Assert.Equal(9.75, HeightAt(surface, E + 21.5, N + 13, 1), 6);
             }, (Action<Form>)(dialog =>
             {
                 Assert.True(Field<CheckBox>(dialog, "CadPoints").Checked);
@@ -287,14 +339,8 @@ namespace mm.Tests
                 master.MenuCommand(master.RegionDraw);
                 master.MenuCommand(master.RegionDraw);
                 master.MenuCommand(master.RegionDraw);
-                var before = new List<gPoint>();
-                foreach (vdFigure figure in master.Document.Model.Entities)
-                {
-                    if (figure is vdInsert insert)
-                    {
-                        before.Add(new gPoint(insert.InsertionPoint));
-                    }
-                }
+                List<vdInsert> points = Figures<vdInsert>(master);
+                List<gPoint> before = points.ConvertAll(point => new gPoint(point.InsertionPoint));
                 Assert.Equal(13, before.Count);
                 master.MenuCommand(master.TriangulatePoints);
                 vdPolyface surface = Assert.Single(Surfaces(master));
@@ -306,13 +352,9 @@ namespace mm.Tests
                 // The rising breakline ends at the point's 12 m, so it is 10 m high where it
                 // crosses the level one.
                 Assert.Equal(10, HeightAt(surface, 6, 18), 3);
-                int i = 0;
-                foreach (vdFigure figure in master.Document.Model.Entities)
+                for (int i = 0; i < points.Count; i++)
                 {
-                    if (figure is vdInsert insert)
-                    {
-                        Assert.True(before[i++].AreEqual(insert.InsertionPoint, 0));
-                    }
+                    Assert.True(before[i].AreEqual(points[i].InsertionPoint, 0));
                 }
             }, answers.ToArray());
         }
@@ -347,6 +389,326 @@ namespace mm.Tests
                 master.MenuCommand(master.TriangulatePoints);
                 Assert.Equal(600, Area(Assert.Single(Surfaces(master))), 6);
             }, answers.ToArray());
+        }
+
+        [Fact]
+        public void TriangulatePolyFillsAClosedPolylineWithTriangles()
+        {
+            // An L-shaped area on a plane rising 0.1 m a metre eastwards, drawn with RegionDraw.
+            Host.Run(master =>
+            {
+                master.MenuCommand(master.RegionDraw);
+                vdPolyline outline = Assert.Single(Figures<vdPolyline>(master));
+                master.Selection.AddItem(outline);
+                master.MenuUpdate();
+                Assert.True(master.TriangulatePoly.Enabled);
+                master.MenuCommand(master.TriangulatePoly);
+                vdPolyface surface = Assert.Single(Surfaces(master));
+                Assert.Equal("_MAASTO", surface.Layer.Name);
+                Assert.Equal(300, Area(surface), 6);
+                Assert.Equal(5.5, HeightAt(surface, 5, 5), 6);
+                Assert.Equal(6.5, HeightAt(surface, 15, 5), 6);
+                Assert.Equal(double.NaN, HeightAt(surface, 15, 15));
+            }, At(0, 0, 5), At(20, 0, 7), At(20, 10, 7), At(10, 10, 6), At(10, 20, 6), At(0, 20, 5), "Sulje");
+            // An outline that is not flat gives no surface.
+            Host.Run(master =>
+            {
+                master.MenuCommand(master.RegionDraw);
+                master.Selection.AddItem(Assert.Single(Figures<vdPolyline>(master)));
+                master.MenuCommand(master.TriangulatePoly);
+                Assert.Empty(Surfaces(master));
+            }, At(0, 0, 5), At(20, 0, 5), At(20, 20, 9), At(0, 20, 5), "Sulje");
+        }
+
+        [Fact]
+        public void RegionDrawLevelsDrawsAPolylineWithTheTypedHeights()
+        {
+            // Heights are typed in drawing units (mm); Enter keeps the picked height, a word that
+            // is no number is asked again, Peruuta drops the point just picked.
+            Host.Run(master =>
+            {
+                master.MenuCommand(master.RegionDrawLevels);
+                vdPolyline line = Assert.Single(Figures<vdPolyline>(master));
+                Assert.Equal(3, line.VertexList.Count);
+                Assert.True(line.VertexList[0].AreEqual(At(0, 0, 5), 1e-9));
+                Assert.True(line.VertexList[1].AreEqual(At(10, 0, 6), 1e-9));
+                Assert.True(line.VertexList[2].AreEqual(At(10, 10, 7), 1e-9));
+                Assert.Equal(VdConstPlineFlag.PlFlagCLOSE, line.Flag);
+            }, At(0, 0, 0), "5000", At(10, 0, 0), "kuusi", "6000", At(20, 0, 0), "Peruuta", At(10, 10, 7), "", "Sulje");
+        }
+
+        [Fact]
+        public void TriangulateUnionJoinsSurfacesIntoOne()
+        {
+            Host.Run(master =>
+            {
+                vdPolyface west = Square(master);
+                vdPolyface east = Surface(master, 20, 0, 10, 30, 0, 11, 20, 20, 14, 30, 0, 11, 30, 20, 11, 20, 20, 14);
+                master.MenuUpdate();
+                Assert.True(master.TriangulateUnion.Enabled);
+                master.MenuCommand(master.TriangulateUnion);
+                Assert.True(west.Deleted && east.Deleted);
+                vdPolyface surface = Assert.Single(Surfaces(master));
+                Assert.Equal("_MAASTO", surface.Layer.Name);
+                Assert.Equal(4, surface.GetTriangles().Count);
+                Assert.Equal(6, surface.VertexList.Count);
+                Assert.Equal(600, Area(surface), 6);
+                Assert.Equal(12, HeightAt(surface, 10, 10), 6);
+                Assert.Equal(11.9, HeightAt(surface, 27, 15), 6);
+            });
+        }
+
+        [Fact]
+        public void TriangulateBoundaryCropsASurfaceToAPolyline()
+        {
+            Host.Run(master =>
+            {
+                master.MenuCommand(master.RegionDraw);
+                vdPolyface surface = Square(master);
+                master.Selection.AddItem(Assert.Single(Figures<vdPolyline>(master)));
+                master.MenuUpdate();
+                Assert.True(master.TriangulateBoundary.Enabled);
+                master.MenuCommand(master.TriangulateBoundary);
+                Assert.Same(surface, Assert.Single(Surfaces(master)));
+                Assert.Equal(100, Area(surface), 6);
+                Assert.Equal(12, HeightAt(surface, 10, 10), 6);
+                Assert.Equal(double.NaN, HeightAt(surface, 3, 3));
+            }, At(5, 5, 0), At(15, 5, 0), At(15, 15, 0), At(5, 15, 0), "Sulje");
+            // An outline that crosses itself is refused.
+            var messages = new List<string>();
+            Host.Run(master =>
+            {
+                master.MenuCommand(master.RegionDraw);
+                vdPolyface surface = Square(master);
+                master.Selection.AddItem(Assert.Single(Figures<vdPolyline>(master)));
+                master.MenuCommand(master.TriangulateBoundary);
+                Assert.Equal(400, Area(surface), 6);
+            }, At(5, 5, 0), At(15, 15, 0), At(15, 5, 0), At(5, 15, 0), "Sulje", Keep(messages));
+            Assert.Contains("Kuvio ei saa leikata itseään.\n", messages);
+        }
+
+        [Fact]
+        public void TriangulateConstraintMakesThePolylineEdgesOfTheSurface()
+        {
+            // A ditch at 9 m across the square: the surface is split along it and takes its height.
+            Host.Run(master =>
+            {
+                master.MenuCommand(master.RegionDraw);
+                vdPolyface surface = Square(master);
+                master.Selection.AddItem(Assert.Single(Figures<vdPolyline>(master)));
+                master.MenuUpdate();
+                Assert.True(master.TriangulateConstraint.Enabled);
+                master.MenuCommand(master.TriangulateConstraint);
+                Assert.Same(surface, Assert.Single(Surfaces(master)));
+                Assert.Equal(400, Area(surface), 6);
+                Assert.Equal(9, HeightAt(surface, 4, 16), 6);
+                Assert.Equal(9, HeightAt(surface, 10, 10), 6);
+                Assert.Equal(9, HeightAt(surface, 16, 4), 6);
+            }, At(2, 18, 9), At(18, 2, 9), Host.Esc);
+            // A line between two corners of the surface, at their heights, turns its diagonal.
+            Host.Run(master =>
+            {
+                master.MenuCommand(master.RegionDraw);
+                vdPolyface surface = Square(master);
+                master.Selection.AddItem(Assert.Single(Figures<vdPolyline>(master)));
+                master.MenuCommand(master.TriangulateConstraint);
+                Assert.Equal(2, surface.GetTriangles().Count);
+                Assert.Equal(10, HeightAt(surface, 10, 10), 6);
+                Assert.Equal(10, HeightAt(surface, 6, 4), 6);
+                Assert.Equal(12, HeightAt(surface, 15, 15), 6);
+            }, At(0, 20, 10), At(20, 0, 10), Host.Esc);
+        }
+
+        [Fact]
+        public void TrianglesSwapTurnsThePickedEdge()
+        {
+            // A pick on an outer edge, which has one triangle only, changes nothing.
+            Host.Run(master =>
+            {
+                vdPolyface surface = Square(master);
+                master.MenuUpdate();
+                Assert.True(master.TrianglesSwap.Enabled);
+                master.MenuCommand(master.TrianglesSwap);
+                Assert.Equal(2, surface.GetTriangles().Count);
+                Assert.Equal(400, Area(surface), 6);
+                Assert.Equal(10, HeightAt(surface, 10, 10), 6);
+                Assert.Equal(10, HeightAt(surface, 6, 4), 6);
+                Assert.Equal(12, HeightAt(surface, 15, 15), 6);
+            }, At(10, 0, 0), At(10, 10, 0), Host.Esc);
+        }
+
+        [Fact]
+        public void TrianglesAddAddsATriangleOfThreePicks()
+        {
+            Host.Run(master =>
+            {
+                vdPolyface surface = Square(master);
+                master.MenuCommand(master.TrianglesAdd);
+                Assert.Equal(3, surface.GetTriangles().Count);
+                Assert.Equal(500, Area(surface), 6);
+                Assert.Equal(11.5, HeightAt(surface, 25, 5), 6);
+                Assert.Equal(12, HeightAt(surface, 10, 10), 6);
+            }, At(20, 0, 10), At(30, 0, 11), At(20, 20, 14), Host.Esc);
+        }
+
+        [Fact]
+        public void TrianglesRemoveRemovesThePickedTriangle()
+        {
+            // A pick outside the surface removes nothing.
+            Host.Run(master =>
+            {
+                vdPolyface surface = Square(master);
+                master.MenuCommand(master.TrianglesRemove);
+                Assert.Single(surface.GetTriangles());
+                Assert.Equal(200, Area(surface), 6);
+                Assert.Equal(double.NaN, HeightAt(surface, 15, 5));
+                Assert.Equal(11, HeightAt(surface, 5, 15), 6);
+            }, At(30, 30, 0), At(15, 5, 0), Host.Esc);
+        }
+
+        [Fact]
+        public void QueryPointElevationTellsTheHeightOfAPickAboveTheSurface()
+        {
+            var texts = new List<string>();
+            Host.Run(master =>
+            {
+                Square(master);
+                master.MenuUpdate();
+                Assert.True(master.QueryPointElevation.Enabled);
+                master.MenuCommand(master.QueryPointElevation);
+            }, At(15, 5, 13), Keep(texts));
+            Assert.Contains("Korkeus pinnasta (m)", texts);
+            Assert.Contains("2.000", texts);
+        }
+
+        [Fact]
+        public void RegionLevelMovesTheSelectedFiguresToAHeight()
+        {
+            // The height typed is kept and offered the next time.
+            Host.Run(master =>
+            {
+                master.MenuCommand(master.RegionDraw);
+                vdPolyline line = Assert.Single(Figures<vdPolyline>(master));
+                master.Selection.AddItem(line);
+                master.MenuUpdate();
+                Assert.True(master.RegionLevel.Enabled);
+                master.MenuCommand(master.RegionLevel);
+                Assert.True(line.VertexList[0].AreEqual(At(30, 0, 12), 1e-9));
+                Assert.True(line.VertexList[1].AreEqual(At(40, 0, 14), 1e-9));
+                vdPolyface surface = Square(master);
+                master.MenuCommand(master.RegionLevel);
+                Assert.Equal(14, HeightAt(surface, 10, 10), 6);
+            }, At(30, 0, 3), At(40, 0, 5), Host.Esc, "12000", "");
+        }
+
+        [Fact]
+        public void RegionLevelPointSetsTheHeightOfPickedVertices()
+        {
+            // A vertex of a polyline, then one of a surface; Peruuta takes the last one back.
+            Host.Run(master =>
+            {
+                master.MenuCommand(master.RegionDraw);
+                vdPolyline line = Assert.Single(Figures<vdPolyline>(master));
+                vdPolyface surface = Square(master);
+                master.Document.CommandAction.Zoom("E", null, null);
+                master.MenuCommand(master.RegionLevelPoint);
+                Assert.True(line.VertexList[1].AreEqual(At(40, 0, 7), 1e-9));
+                Assert.Equal(12, HeightAt(surface, 10, 10), 6);
+            }, At(30, 0, 3), At(40, 0, 5), Host.Esc, At(40, 0, 0), "7000", At(20, 20, 0), "15000", "Peruuta", Host.Esc);
+        }
+
+        /// <summary>
+        /// The square's contours every half metre, made with the visualize dialog, selected.
+        /// </summary>
+        private static vdInsert Contours(MasterForm master)
+        {
+            Square(master);
+            master.MenuCommand(master.VisualizeDialog);
+            Utility.SelectNone(master.Selection);
+            vdInsert contours = Figures<vdInsert>(master).Find(insert => insert.Block.Name.StartsWith("MMCONTOUR_"));
+            master.Selection.AddItem(contours);
+            return contours;
+        }
+
+        private static readonly Action<Form> HalfMetreContours = dialog =>
+        {
+            Click(dialog, "Contour");
+            var box = Field<TextBox>(dialog, "ContourHeight");
+            box.Text = "0.5";
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+            Field<Button>(dialog, "OKButton").PerformClick();
+        };
+
+        /// <summary>
+        /// The texts of a block, in order.
+        /// </summary>
+        private static List<vdText> BlockTexts(vdInsert insert)
+        {
+            var texts = new List<vdText>();
+            foreach (vdFigure figure in insert.Block.Entities)
+            {
+                if (figure is vdText text)
+                {
+                    texts.Add(text);
+                }
+            }
+            return texts;
+        }
+
+        /// <summary>
+        /// Where a text stands (the stand-in keeps the property to itself).
+        /// </summary>
+        private static gPoint Position(vdText text)
+        {
+            return (gPoint)typeof(vdText).GetProperty("InsertionPoint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(text);
+        }
+
+        [Fact]
+        public void ContourInfoMinMaxLabelsTheEndsOfEachContour()
+        {
+            Host.Run(master =>
+            {
+                vdInsert contours = Contours(master);
+                int before = BlockTexts(contours).Count;
+                Host.Type(master, "ContourInfoMinMax");
+                List<vdText> texts = BlockTexts(contours);
+                texts.RemoveRange(0, before);
+                // Two texts a contour: its height at its southernmost and its northernmost vertex.
+                int lines = 0;
+                foreach (vdFigure figure in contours.Block.Entities)
+                {
+                    if (figure is vdPolyline contour)
+                    {
+                        string height = (contour.VertexList[0].z / M).ToString("F3", CultureInfo.InvariantCulture);
+                        Assert.Equal(height, texts[2 * lines].TextString);
+                        Assert.Equal(height, texts[2 * lines + 1].TextString);
+                        Assert.Equal(contour.VertexList.Min(vertex => vertex.y), Position(texts[2 * lines]).y, 6);
+                        Assert.Equal(contour.VertexList.Max(vertex => vertex.y), Position(texts[2 * lines + 1]).y, 6);
+                        lines++;
+                    }
+                }
+                Assert.Equal(7, lines);
+                Assert.Equal(2 * lines, texts.Count);
+            }, HalfMetreContours);
+        }
+
+        [Fact]
+        public void ContourTextLineLabelsTheContoursARulerCrosses()
+        {
+            // A second ruler is taken back with Peruuta.
+            Host.Run(master =>
+            {
+                vdInsert contours = Contours(master);
+                int before = BlockTexts(contours).Count;
+                master.MenuUpdate();
+                Assert.True(master.ContourTextLine.Enabled);
+                master.MenuCommand(master.ContourTextLine);
+                List<vdText> texts = BlockTexts(contours);
+                texts.RemoveRange(0, before);
+                Assert.Equal(new[] { "10.500", "11.000", "11.500", "12.000", "12.500" }, texts.ConvertAll(text => text.TextString).ToArray());
+                Assert.True(Position(texts[0]).AreEqual(At(2.5, 15, 10.5), 1e-6));
+                Assert.Equal(-Math.PI / 2, texts[0].Rotation, 9);
+            }, HalfMetreContours, At(1, 15, 0), At(14, 15, 0), At(1, 5, 0), At(4, 5, 0), "Peruuta", Host.Esc);
         }
     }
 }

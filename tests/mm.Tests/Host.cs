@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -56,7 +57,22 @@ namespace mm.Tests
             {
                 var queue = new Queue<object>(answers);
                 var timer = new System.Windows.Forms.Timer { Interval = 30 };
-                timer.Tick += (sender, e) => Answer(queue);
+                DateTime end = DateTime.Now.AddSeconds(120);
+                bool late = false;
+                timer.Tick += (sender, e) =>
+                {
+                    // A job still waiting after two minutes waits for an answer the test does not
+                    // give: cancel its inputs and dialogs so that the test fails instead of hanging.
+                    late = late || DateTime.Now > end;
+                    if (late)
+                    {
+                        Unblock();
+                    }
+                    else
+                    {
+                        Answer(queue);
+                    }
+                };
                 try
                 {
                     if (master == null)
@@ -69,6 +85,10 @@ namespace mm.Tests
                     master.Document.UndoHistory.Clear();
                     timer.Start();
                     body(master);
+                    if (late)
+                    {
+                        throw new TimeoutException("the job waited for an input or a dialog that the test did not answer");
+                    }
                     if (queue.Count != 0)
                     {
                         throw new InvalidOperationException(queue.Count + " answers were not asked for");
@@ -101,6 +121,21 @@ namespace mm.Tests
             prompt.Text = text;
             MethodInfo keyDown = typeof(MasterForm).GetMethod("PromptText_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
             keyDown.Invoke(form, new object[] { prompt, new KeyEventArgs(Keys.Enter) });
+        }
+
+        private static void Unblock()
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+            {
+                if (form != master && form.Visible)
+                {
+                    form.Close();
+                }
+            }
+            if (master.Document.ActiveAction != null)
+            {
+                master.Document.CancelInput(master.CAD);
+            }
         }
 
         private static void Answer(Queue<object> queue)

@@ -56,12 +56,21 @@ namespace mm.Tests
         }
 
         /// <summary>
+        /// Calls an event method of a control (OnClick, OnKeyDown, OnMouseUp ...), as the user's
+        /// input does.
+        /// </summary>
+        private static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>
         /// Types text in a ribbon field and presses Enter.
         /// </summary>
         private static void Edit(Control field, string text)
         {
             field.Text = text;
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(field, new object[] { new KeyEventArgs(Keys.Enter) });
+            Raise(field, "OnKeyDown", new KeyEventArgs(Keys.Enter));
         }
 
         private static T Field<T>(object owner, string name)
@@ -70,12 +79,19 @@ namespace mm.Tests
         }
 
         /// <summary>
-        /// Clicks a button of a dialog, as the user does.
+        /// Clicks a button of a dialog.
         /// </summary>
         private static void Click(object owner, string name)
         {
-            Control button = Field<Control>(owner, name);
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+            Raise(Field<Control>(owner, name), "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The user's selection, seen from a dialog of the program.
+        /// </summary>
+        private static VectorDraw.Professional.vdCollections.vdSelection SelectionOf(Form dialog)
+        {
+            return Field<MasterForm>(dialog, "master").Selection;
         }
 
         private static void Select(MasterForm master, params vdFigure[] figures)
@@ -344,25 +360,20 @@ namespace mm.Tests
             {
                 Field<TextBox>(dialog, "NumberMin").Text = "2";
                 Click(dialog, "SelectButton");
-                counts.Add(master_Selection(dialog).Count);
+                counts.Add(SelectionOf(dialog).Count);
                 Click(dialog, "EmptyConditions");
                 Click(dialog, "CodeToggle");
                 Field<ComboBox>(dialog, "Code").SelectedItem = "B";
                 Click(dialog, "ReleaseButton");
-                counts.Add(master_Selection(dialog).Count);
+                counts.Add(SelectionOf(dialog).Count);
                 Click(dialog, "EmptyConditions");
                 Click(dialog, "SelectButton");
-                counts.Add(master_Selection(dialog).Count);
+                counts.Add(SelectionOf(dialog).Count);
                 Field<TextBox>(dialog, "EMin").Text = "2.5";
                 Click(dialog, "FilterButton");
-                counts.Add(master_Selection(dialog).Count);
+                counts.Add(SelectionOf(dialog).Count);
                 Field<Button>(dialog, "CloseButton").PerformClick();
             }));
-        }
-
-        private static VectorDraw.Professional.vdCollections.vdSelection master_Selection(Form dialog)
-        {
-            return Field<MasterForm>(dialog, "master").Selection;
         }
 
         [Fact]
@@ -423,17 +434,19 @@ namespace mm.Tests
         public void PrepareCheckShowsDistanceBearingAndSlopeBetweenTwoPicks()
         {
             List<string> labels = null;
+            string title = null;
             Host.Run(master =>
             {
                 Survey(master);
                 master.MenuCommand(master.PrepareCheck);
             }, "1000,1000,0", "4000,5000,1000", (Action<Form>)(dialog =>
             {
+                title = dialog.Text;
                 labels = Labels(dialog);
                 dialog.Close();
             }));
             string Value(string label) => labels[labels.IndexOf(label) + 1];
-            Assert.Equal("Mitoitustarkistus", labels.Count > 0 ? "Mitoitustarkistus" : "");
+            Assert.Equal("Mitoitustarkistus", title);
             Assert.Equal("5.000", Value("2. piste N (m)"));
             Assert.Equal("5.000", Value("Etäisyys (m)"));
             Assert.Equal("5.099", Value("Vinoetäisyys (m)"));
@@ -474,6 +487,7 @@ namespace mm.Tests
         public void PointsListListsThePointsAndInsertsTheTable()
         {
             string text = null;
+            bool printed = false;
             Host.Run(master =>
             {
                 Survey(master);
@@ -497,6 +511,24 @@ namespace mm.Tests
             }, "10000,20000,3000", "30000,1000,0", Host.Esc, (Action<Form>)(dialog =>
             {
                 text = Field<RichTextBox>(dialog, "ListText").Text;
+                // A printed page, drawn on a bitmap (there is no printer here).
+                using (var page = new System.Drawing.Bitmap(850, 1100))
+                using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(page))
+                {
+                    graphics.Clear(System.Drawing.Color.White);
+                    var print = new System.Drawing.Printing.PrintPageEventArgs(graphics, new System.Drawing.Rectangle(100, 100, 650, 900), new System.Drawing.Rectangle(0, 0, 850, 1100), null);
+                    dialog.GetType().GetMethod("ListPrinting_PrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, print });
+                    dialog.GetType().GetMethod("ListPrinting_EndPrint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, new System.Drawing.Printing.PrintEventArgs() });
+                    int dark = 0;
+                    for (int x = 0; x < page.Width; x++)
+                    {
+                        for (int y = 0; y < 300; y++)
+                        {
+                            dark += page.GetPixel(x, y).R < 128 ? 1 : 0;
+                        }
+                    }
+                    printed = !print.HasMorePages && dark > 100;
+                }
                 Click(dialog, "ListInsert");
             }), new gPoint(0, 50000, 0));
             string[] rows = text.Split('\n');
@@ -504,6 +536,7 @@ namespace mm.Tests
             Assert.Equal("Numero\tKoodi\tN\tE\tZ", rows[1].Trim());
             Assert.Equal("1\tKÄYTÄVÄ\t20.000\t10.000\t3.000", rows[2]);
             Assert.Equal("2\tKÄYTÄVÄ\t1.000\t30.000\t0.000", rows[3]);
+            Assert.True(printed);
         }
 
         [Fact]
@@ -548,6 +581,94 @@ namespace mm.Tests
                 master.MenuCommand(master.PointNumberPick);
                 Assert.Equal(new[] { "20", "21" }, new[] { Attrib(points[0], "MM_NR"), Attrib(points[1], "MM_NR") });
             }, "1000,1000", "2000,2000", Host.Esc, new gPoint(10300, 10400));
+        }
+
+        [Fact]
+        public void ViewToolsZoomHomeAndKeepTheSnapMenuOpenForSeveralToggles()
+        {
+            Host.Run(master =>
+            {
+                var tools = new List<ViewToolButton>();
+                foreach (Control control in master.Controls)
+                {
+                    if (control is ViewToolButton tool)
+                    {
+                        tools.Add(tool);
+                    }
+                }
+                ViewToolButton home = tools.Find(tool => tool.Menu == null);
+                ViewToolButton snap = tools.Find(tool => tool.Menu != null);
+                Add(master, new vdLine(master.Document, new gPoint(90000, 90000), new gPoint(110000, 110000)));
+                Raise(home, "OnClick", EventArgs.Empty);
+                Assert.Equal(100000, master.Document.ViewCenter.x, 3);
+
+                master.Document.osnapMode = VectorDraw.Actions.OsnapMode.NONE;
+                Raise(snap, "OnClick", EventArgs.Empty);
+                ContextMenuStrip menu = snap.Menu;
+                Assert.True(menu.Visible);
+                foreach (string text in new[] { "Päätepiste", "Keskus" })
+                {
+                    ToolStripItem item = null;
+                    foreach (ToolStripItem entry in menu.Items)
+                    {
+                        item = entry.Text == text ? entry : item;
+                    }
+                    // A click of the mouse on the item, as Mono handles it.
+                    var at = new MouseEventArgs(MouseButtons.Left, 1, item.Bounds.X + 10, item.Bounds.Y + item.Bounds.Height / 2, 0);
+                    Raise(menu, "OnMouseMove", at);
+                    Raise(menu, "OnMouseDown", at);
+                    Raise(menu, "OnMouseUp", at);
+                    for (int i = 0; i < 10; i++)
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.True(menu.Visible);
+                }
+                Assert.Equal((VectorDraw.Actions.OsnapMode)(1 | 4), master.Document.osnapMode);
+                menu.Close();
+                Application.DoEvents();
+                Assert.False(menu.Visible);
+            });
+        }
+
+
+        [Fact]
+        public void PointsListGivesTheLineListOfTheSelectionAndTheControlList()
+        {
+            var lists = new List<string>();
+            Host.Run(master =>
+            {
+                Survey(master);
+                master.MenuCommand(master.PointInsert);
+                vdDocument doc = master.Document;
+                var control = new vdInsert(doc, doc.Blocks.FindName("MM_REAL+N"), new gPoint(1000, 2000, 3000));
+                control.CreateDefaultAttributes();
+                control.Attributes.FindTagName("MM_NR").ValueString = "K1";
+                control.Attributes.FindTagName("MM_DN").ValueString = "+12";
+                Utility.PropertySet(control, "MM_CTL", 1);
+                doc.ActiveLayOut.Entities.AddItem(control);
+                List<vdInsert> points = Points(master);
+                // The line runs from the first selected point to the second.
+                Select(master, points[1], points[0], points[2]);
+                master.MenuCommand(master.PointsList);
+            }, "0,10000", "0,0", "3000,4000", "-3000,-4000", Host.Esc, (Action<Form>)(dialog =>
+            {
+                Click(dialog, "PointRelative");
+                lists.Add(Field<RichTextBox>(dialog, "ListText").Text);
+                Click(dialog, "ListAll");
+                Click(dialog, "PointControl");
+                lists.Add(Field<RichTextBox>(dialog, "ListText").Text);
+                dialog.Close();
+            }));
+            string[] rows = lists[0].Split('\n');
+            Assert.StartsWith("LINJALISTA 2 -> 1\t", rows[0]);
+            Assert.Equal("1\t10000\t0\t0.0000\t10.000", rows[2]);
+            Assert.Equal("2\t0\t0\t0.0000\t0.000", rows[3]);
+            Assert.Equal("3\t4000\t3000\t40.9666\t5.000", rows[4]);
+            Assert.Equal(5, rows.Length - (rows[rows.Length - 1].Length == 0 ? 1 : 0));
+            rows = lists[1].Split('\n');
+            Assert.StartsWith("TARKELISTA\t", rows[0]);
+            Assert.Equal("K1\t2.000\t1.000\t3.000\t+12\t0\t    \t0", rows[2]);
         }
     }
 }

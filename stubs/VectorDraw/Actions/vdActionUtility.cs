@@ -114,7 +114,8 @@ namespace VectorDraw.Professional.vdObjects
         }
 
         /// <summary>
-        /// The figure under a picked point (asked again until one is hit) and the point.
+        /// The figure under a picked point (asked again until one is hit) and the point, in view
+        /// coordinates (the callers compare it with figures taken into the view).
         /// </summary>
         public StatusCode getUserEntity(out vdFigure figure, out gPoint point)
         {
@@ -126,6 +127,7 @@ namespace VectorDraw.Professional.vdObjects
                 figure = document.ActiveLayOut.GetEntityFromPoint(at, document.GlobalRenderProperties.PickSize, false);
                 if (figure != null)
                 {
+                    point = document.World2ViewMatrix.Transform(document.User2WorldMatrix.Transform(point));
                     return StatusCode.Success;
                 }
             }

@@ -411,7 +411,7 @@ namespace mm.Tests
         public void DialogJobsShowTheirSettingsReferencesAndVersion()
         {
             string xref = New("viite.vdml");
-            string settings = null, about = null;
+            string about = null;
             var names = new List<string>();
             Host.Run(master =>
             {
@@ -425,19 +425,27 @@ namespace mm.Tests
                 Utility.SettingWrite("Kuva", "Merkki", size);
                 master.MenuCommand(master.FileXRefs);
                 Assert.Equal(new[] { xref }, master.Document.GetExternalReferences().Select(d => d.FileName));
+                master.MenuCommand(master.FileXRefs);
+                Assert.Empty(master.Document.GetExternalReferences());
                 master.MenuCommand(master.FileHelp);
             }, Dialog(form => about = Get<Label>(form, "NameLabel").Text + " " + Get<Label>(form, "VersionLabel").Text, DialogResult.OK),
                (Action<Form>)(form =>
                {
-                   settings = form.Text;
                    Get<TextBox>(form, "SymbolSize").Text = "750";
                    Get<Button>(form, "OKButton").PerformClick();
                }),
                (Action<Form>)(form => form.BeginInvoke((Action)Get<Button>(form, "Attach").PerformClick)),
                FileAnswer(xref, 1),
-               Dialog(form => names.AddRange(Get<ListView>(form, "XrefList").Items.Cast<ListViewItem>().Select(i => i.Text)), DialogResult.Cancel));
+               Dialog(form => names.AddRange(Get<ListView>(form, "XrefList").Items.Cast<ListViewItem>().Select(i => i.Text)), DialogResult.Cancel),
+               (Action<Form>)(form =>
+               {
+                   Get<ListView>(form, "XrefList").Items[0].Selected = true;
+                   form.BeginInvoke((Action)Get<Button>(form, "Detach").PerformClick);
+               }),
+               Message(new List<string>(), DialogResult.Yes),
+               Dialog(form => names.Add(Get<ListView>(form, "XrefList").Items.Count.ToString()), DialogResult.Cancel));
             Assert.Equal(Program.Name + " Versio " + Program.Version, about);
-            Assert.Equal(new[] { "viite" }, names);
+            Assert.Equal(new[] { "viite", "0" }, names);
         }
 
         [Fact]

@@ -9,7 +9,7 @@ namespace mm.Tests
         {
             Host.Run(master =>
             {
-                Assert.Same(master.FileTab, master.Ribbon.SelectedRibbonTabItem);
+                Assert.Equal(new DevComponents.DotNetBar.BaseItem[] { master.FileTab, master.SurveyTab, master.GroundTab, master.ModelTab, master.ViewTab }, master.Ribbon.Items);
                 master.MenuUpdate();
                 Assert.True(master.FileOpen.Enabled);
                 Assert.False(master.FileSaveBackgroundModel.Enabled);

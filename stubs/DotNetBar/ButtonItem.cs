@@ -16,10 +16,6 @@ namespace DevComponents.DotNetBar
         private Size fixedSize;
         private ContextMenuStrip menu;
 
-        public ButtonItem()
-        {
-        }
-
         public ButtonItem(string name, string text)
         {
             Name = name;

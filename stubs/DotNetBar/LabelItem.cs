@@ -9,10 +9,6 @@ namespace DevComponents.DotNetBar
     /// </summary>
     public class LabelItem : BaseItem
     {
-        public LabelItem()
-        {
-        }
-
         public LabelItem(string name, string text)
         {
             Name = name;

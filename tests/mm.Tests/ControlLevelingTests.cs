@@ -356,6 +356,7 @@ namespace mm.Tests
                 Assert.Equal(coordinates, Symbols(master, "MM_CTL"));
             }, Later(dialog =>
             {
+                Click(dialog, "PlanImport");
                 Click(dialog, "PlanOpen");
                 Click(dialog, "ControlOpen");
                 Click(dialog, "JoinNumber");
@@ -701,7 +702,7 @@ namespace mm.Tests
         /// </summary>
         private static Action<Form> Later(Action<Form> handle)
         {
-            return form => form.BeginInvoke((Action)(() =>
+            return When(form => !IsMessage(form) && !IsFile(form), form => form.BeginInvoke((Action)(() =>
             {
                 try
                 {
@@ -712,7 +713,7 @@ namespace mm.Tests
                     laterError = e;
                     form.Close();
                 }
-            }));
+            })));
         }
 
         /// <summary>
@@ -720,13 +721,13 @@ namespace mm.Tests
         /// </summary>
         private static Action<Form> FileAnswer(string path, int filterIndex)
         {
-            return form =>
+            return When(IsFile, form =>
             {
                 object dialog = form.GetType().GetField("owner", Private).GetValue(form);
                 FileField<ComboBox>(dialog, "fileTypeComboBox").SelectedIndex = filterIndex - 1;
                 FileField<ComboBox>(dialog, "fileNameComboBox").Text = path;
                 FileField<Button>(dialog, "openSaveButton").PerformClick();
-            };
+            });
         }
 
         private static T FileField<T>(object dialog, string name)
@@ -739,10 +740,54 @@ namespace mm.Tests
         /// </summary>
         private static Action<Form> Message(List<string> messages, DialogResult result = DialogResult.OK)
         {
-            return form =>
+            return When(IsMessage, form =>
             {
                 messages.Add(Get<string>(form, "msgbox_text"));
                 form.DialogResult = result;
+            });
+        }
+
+        private static bool IsMessage(Form form)
+        {
+            return form.GetType().GetField("msgbox_text", Private) != null;
+        }
+
+        private static bool IsFile(Form form)
+        {
+            return form.GetType().GetField("owner", Private)?.GetValue(form) is FileDialog;
+        }
+
+        /// <summary>
+        /// Handles the form the answer is given to when it is of the kind; otherwise (the form
+        /// meant has not shown yet) the newest form of the kind as soon as it shows.
+        /// </summary>
+        private static Action<Form> When(Func<Form, bool> kind, Action<Form> handle)
+        {
+            return form =>
+            {
+                if (kind(form))
+                {
+                    handle(form);
+                    return;
+                }
+                var timer = new Timer { Interval = 30 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form found = null;
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        if (open.Visible && !(open is MasterForm) && kind(open))
+                        {
+                            found = open;
+                        }
+                    }
+                    if (found != null)
+                    {
+                        timer.Dispose();
+                        handle(found);
+                    }
+                };
+                timer.Start();
             };
         }
     }

@@ -28,11 +28,6 @@ namespace VectorDraw.Professional.vdCollections
             this.owner = owner;
         }
 
-        internal vdPrimary OwnerObject
-        {
-            get { return owner; }
-        }
-
         public int Count
         {
             get { return items.Count; }

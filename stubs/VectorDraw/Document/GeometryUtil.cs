@@ -9,11 +9,6 @@ namespace VectorDraw
 {
     internal static class GeometryUtil
     {
-        public static double Dist2D(gPoint a, gPoint b)
-        {
-            return Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
-        }
-
         public static double Dist3D(gPoint a, gPoint b)
         {
             return Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));

@@ -325,11 +325,6 @@ namespace VectorDraw.Professional.vdFigures
             this.insert = insert;
         }
 
-        public int Count
-        {
-            get { return items.Count; }
-        }
-
         /// <summary>
         /// The attribute with that tag (ignoring case), or null.
         /// </summary>

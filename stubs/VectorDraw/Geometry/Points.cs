@@ -289,14 +289,6 @@ namespace VectorDraw.Geometry
     /// </summary>
     public class Vertex : gPoint
     {
-        public Vertex()
-        {
-        }
-
-        public Vertex(double x, double y, double z) : base(x, y, z)
-        {
-        }
-
         public Vertex(gPoint p) : base(p)
         {
         }

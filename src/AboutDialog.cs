@@ -31,7 +31,7 @@ namespace mm
         {
             NameLabel = new Label();
             VersionLabel = new Label();
-            OKButton = new Button();
+            OKButton = Utility.DialogButton("OKButton", "OK", 107, 86, DialogResult.OK);
             SuspendLayout();
 
             // NameLabel
@@ -47,31 +47,13 @@ namespace mm
             VersionLabel.Size = new Size(260, 20);
             VersionLabel.TextAlign = ContentAlignment.MiddleCenter;
 
-            // OKButton
-            OKButton.DialogResult = DialogResult.OK;
-            OKButton.FlatStyle = FlatStyle.System;
-            OKButton.Location = new Point(107, 86);
-            OKButton.Name = "OKButton";
-            OKButton.Size = new Size(78, 25);
-            OKButton.TabIndex = 0;
-            OKButton.Text = "OK";
-
             // AboutDialog
-            AcceptButton = OKButton;
-            AutoScaleDimensions = new SizeF(96F, 96F);
-            AutoScaleMode = AutoScaleMode.Dpi;
-            CancelButton = OKButton;
+            Utility.DialogStyle(this, OKButton, OKButton);
             ClientSize = new Size(292, 125);
             Controls.Add(NameLabel);
             Controls.Add(VersionLabel);
             Controls.Add(OKButton);
-            Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
             Name = "AboutDialog";
-            ShowIcon = false;
-            ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             Text = "Tietoja";
             ResumeLayout(false);

@@ -251,8 +251,8 @@ namespace mm
             CodeLabel = new Label();
             Code = new TextBox();
             CountLabel = new Label();
-            OKButton = new Button();
-            CloseButton = new Button();
+            OKButton = Utility.DialogButton("OKButton", "OK", 143, 236, DialogResult.OK);
+            CloseButton = Utility.DialogButton("CloseButton", "&Peruuta", 230, 236, DialogResult.Cancel);
             KindBox.SuspendLayout();
             NumberBox.SuspendLayout();
             SuspendLayout();
@@ -307,43 +307,15 @@ namespace mm
             CountLabel.Name = "CountLabel";
             CountLabel.Size = new Size(124, 20);
 
-            // OKButton
-            OKButton.DialogResult = DialogResult.OK;
-            OKButton.FlatStyle = FlatStyle.System;
-            OKButton.Location = new Point(143, 236);
-            OKButton.Name = "OKButton";
-            OKButton.Size = new Size(78, 25);
-            OKButton.TabIndex = 2;
-            OKButton.Text = "OK";
-
-            // CloseButton
-            CloseButton.DialogResult = DialogResult.Cancel;
-            CloseButton.FlatStyle = FlatStyle.System;
-            CloseButton.Location = new Point(230, 236);
-            CloseButton.Name = "CloseButton";
-            CloseButton.Size = new Size(78, 25);
-            CloseButton.TabIndex = 3;
-            CloseButton.Text = "&Peruuta";
-
             // AutoDialog
-            AcceptButton = OKButton;
-            AutoScaleDimensions = new SizeF(96F, 96F);
-            AutoScaleMode = AutoScaleMode.Dpi;
-            CancelButton = CloseButton;
+            Utility.DialogStyle(this, OKButton, CloseButton);
             ClientSize = new Size(323, 276);
             Controls.Add(KindBox);
             Controls.Add(NumberBox);
             Controls.Add(CountLabel);
             Controls.Add(OKButton);
             Controls.Add(CloseButton);
-            Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
             Name = "AutoDialog";
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
             Text = "Automaattiset mittapisteet";
             KindBox.ResumeLayout(false);
             NumberBox.ResumeLayout(false);

@@ -187,23 +187,14 @@ namespace mm
             CloseButton.DialogResult = DialogResult.Cancel;
 
             // BlockDialog
-            AutoScaleDimensions = new SizeF(96F, 96F);
-            AutoScaleMode = AutoScaleMode.Dpi;
-            CancelButton = CloseButton;
+            Utility.DialogStyle(this, null, CloseButton);
             ClientSize = new Size(562, 272);
             Controls.Add(XrefList);
             Controls.Add(Attach);
             Controls.Add(Detach);
             Controls.Add(Reload);
             Controls.Add(CloseButton);
-            Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
             Name = "BlockDialog";
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
             ResumeLayout(false);
         }
     }

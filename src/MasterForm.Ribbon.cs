@@ -11,11 +11,11 @@ namespace mm
     internal partial class MasterForm
     {
         public readonly RibbonControl Ribbon = new RibbonControl { Dock = DockStyle.Top };
-        public readonly RibbonTabItem FileTab = new RibbonTabItem(null, "Tiedosto");
-        public readonly RibbonTabItem SurveyTab = new RibbonTabItem(null, "Mittaus");
-        public readonly RibbonTabItem GroundTab = new RibbonTabItem(null, "Maasto");
-        public readonly RibbonTabItem ModelTab = new RibbonTabItem(null, "Malli");
-        public readonly RibbonTabItem ViewTab = new RibbonTabItem(null, "Näkymä");
+        public readonly RibbonTabItem FileTab = new RibbonTabItem("Tiedosto");
+        public readonly RibbonTabItem SurveyTab = new RibbonTabItem("Mittaus");
+        public readonly RibbonTabItem GroundTab = new RibbonTabItem("Maasto");
+        public readonly RibbonTabItem ModelTab = new RibbonTabItem("Malli");
+        public readonly RibbonTabItem ViewTab = new RibbonTabItem("Näkymä");
 
         // File
         public readonly ButtonItem FileNew = Button("Uusi");
@@ -100,7 +100,7 @@ namespace mm
         public readonly ButtonItem PointsEureffin = Button("EUREF-FIN");
         public readonly ButtonItem PointsControl = Button("Kontrolli");
         public readonly ButtonItem PointsLeveling = Button("Vaaitus");
-        public readonly RibbonBar SurveySensor = new RibbonBar(null, "Ohjaus");
+        public readonly RibbonBar SurveySensor = new RibbonBar("Ohjaus");
         public readonly ButtonItem Sensor = Button("Anturi");
 
         // Ground
@@ -153,7 +153,7 @@ namespace mm
 
         private static ButtonItem Button(string text)
         {
-            return new ButtonItem(null, text);
+            return new ButtonItem(text);
         }
 
         /// <summary>
@@ -161,12 +161,12 @@ namespace mm
         /// </summary>
         private static ButtonItem Toggle(string text)
         {
-            return new ButtonItem(null, text) { FixedSize = new Size(22, 22) };
+            return new ButtonItem(text) { FixedSize = new Size(22, 22) };
         }
 
         private static LabelItem Label(string text)
         {
-            return new LabelItem(null, text);
+            return new LabelItem(text);
         }
 
         /// <summary>
@@ -246,7 +246,7 @@ namespace mm
 
         private static RibbonBar Bar(string text, params BaseItem[] items)
         {
-            var bar = new RibbonBar(null, text);
+            var bar = new RibbonBar(text);
             bar.Items.AddRange(items);
             return bar;
         }

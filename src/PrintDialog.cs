@@ -199,26 +199,11 @@ namespace mm
             scalebox.Controls.Add(ScaleValue);
 
             // OKButton, CloseButton
-            OKButton = new Button();
-            OKButton.DialogResult = DialogResult.OK;
-            OKButton.FlatStyle = FlatStyle.System;
-            OKButton.Location = new Point(143, 198);
-            OKButton.Name = "OKButton";
-            OKButton.Size = new Size(78, 25);
-            OKButton.Text = "Tulosta";
-            CloseButton = new Button();
-            CloseButton.DialogResult = DialogResult.Cancel;
-            CloseButton.FlatStyle = FlatStyle.System;
-            CloseButton.Location = new Point(230, 198);
-            CloseButton.Name = "CloseButton";
-            CloseButton.Size = new Size(78, 25);
-            CloseButton.Text = "&Peruuta";
+            OKButton = Utility.DialogButton("OKButton", "Tulosta", 143, 198, DialogResult.OK);
+            CloseButton = Utility.DialogButton("CloseButton", "&Peruuta", 230, 198, DialogResult.Cancel);
 
             // PrintDialog
-            AcceptButton = OKButton;
-            AutoScaleDimensions = new SizeF(96F, 96F);
-            AutoScaleMode = AutoScaleMode.Dpi;
-            CancelButton = CloseButton;
+            Utility.DialogStyle(this, OKButton, CloseButton);
             ClientSize = new Size(324, 238);
             Controls.Add(printerlabel);
             Controls.Add(Printer);
@@ -226,14 +211,7 @@ namespace mm
             Controls.Add(scalebox);
             Controls.Add(OKButton);
             Controls.Add(CloseButton);
-            Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
             Name = "PrintDialog";
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
             Text = "Tulosta";
             ResumeLayout(false);
         }

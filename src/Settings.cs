@@ -24,7 +24,6 @@ namespace mm
         public double Tolerance
         {
             get { return UnitIsMM ? toleranceMM : toleranceMM / 1000; }
-            set { toleranceMM = UnitIsMM ? value : value * 1000; }
         }
 
         /// <summary>

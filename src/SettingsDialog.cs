@@ -125,6 +125,15 @@ namespace mm
             return check;
         }
 
+        private Label NewLabel(string text, int y)
+        {
+            var label = new Label();
+            label.Location = new Point(12, y);
+            label.Size = new Size(140, 20);
+            label.Text = text;
+            return label;
+        }
+
         private GroupBox NewGroup(string text, int y, int height)
         {
             var group = new GroupBox();
@@ -148,20 +157,14 @@ namespace mm
             StartActionsSet.Size = new Size(180, 25);
             StartActionsSet.Text = "Aloitustoimenpiteet ...";
             StartActionsSet.Click += new EventHandler(StartActionsSet_Click);
-            var tolerancelabel = new Label();
-            tolerancelabel.Location = new Point(12, 85);
-            tolerancelabel.Size = new Size(140, 20);
-            tolerancelabel.Text = "Toleranssi (mm)";
+            Label tolerancelabel = NewLabel("Toleranssi (mm)", 85);
             Tolerance = new TextBox();
             Tolerance.Location = new Point(160, 82);
             Tolerance.Name = "Tolerance";
             Tolerance.Size = new Size(100, 23);
             Tolerance.TextAlign = HorizontalAlignment.Right;
             Tolerance.Validating += new CancelEventHandler(Tolerance_Validating);
-            var precisionlabel = new Label();
-            precisionlabel.Location = new Point(12, 113);
-            precisionlabel.Size = new Size(140, 20);
-            precisionlabel.Text = "Metrien desimaalit";
+            Label precisionlabel = NewLabel("Metrien desimaalit", 113);
             Precision = new ComboBox();
             Precision.DropDownStyle = ComboBoxStyle.DropDownList;
             Precision.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6" });
@@ -177,10 +180,7 @@ namespace mm
 
             // Mittaus
             GroupBox survey = NewGroup("Mittaus", 161, 132);
-            var formatlabel = new Label();
-            formatlabel.Location = new Point(12, 23);
-            formatlabel.Size = new Size(140, 20);
-            formatlabel.Text = "Mittapisteiden tiedosto";
+            Label formatlabel = NewLabel("Mittapisteiden tiedosto", 23);
             Format = new ComboBox();
             Format.DropDownStyle = ComboBoxStyle.DropDownList;
             Format.Location = new Point(160, 20);
@@ -197,10 +197,7 @@ namespace mm
 
             // Kuva
             GroupBox drawing = NewGroup("Kuva", 301, 56);
-            var sizelabel = new Label();
-            sizelabel.Location = new Point(12, 23);
-            sizelabel.Size = new Size(140, 20);
-            sizelabel.Text = "Merkin koko (mm)";
+            Label sizelabel = NewLabel("Merkin koko (mm)", 23);
             SymbolSize = new TextBox();
             SymbolSize.Location = new Point(160, 20);
             SymbolSize.Name = "SymbolSize";
@@ -211,40 +208,18 @@ namespace mm
             drawing.Controls.Add(SymbolSize);
 
             // OKButton, CloseButton
-            OKButton = new Button();
-            OKButton.DialogResult = DialogResult.OK;
-            OKButton.FlatStyle = FlatStyle.System;
-            OKButton.Location = new Point(210, 371);
-            OKButton.Name = "OKButton";
-            OKButton.Size = new Size(78, 25);
-            OKButton.Text = "OK";
-            CloseButton = new Button();
-            CloseButton.DialogResult = DialogResult.Cancel;
-            CloseButton.FlatStyle = FlatStyle.System;
-            CloseButton.Location = new Point(294, 371);
-            CloseButton.Name = "CloseButton";
-            CloseButton.Size = new Size(78, 25);
-            CloseButton.Text = "&Peruuta";
+            OKButton = Utility.DialogButton("OKButton", "OK", 210, 371, DialogResult.OK);
+            CloseButton = Utility.DialogButton("CloseButton", "&Peruuta", 294, 371, DialogResult.Cancel);
 
             // SettingsDialog
-            AcceptButton = OKButton;
-            AutoScaleDimensions = new SizeF(96F, 96F);
-            AutoScaleMode = AutoScaleMode.Dpi;
-            CancelButton = CloseButton;
+            Utility.DialogStyle(this, OKButton, CloseButton);
             ClientSize = new Size(388, 410);
             Controls.Add(use);
             Controls.Add(survey);
             Controls.Add(drawing);
             Controls.Add(OKButton);
             Controls.Add(CloseButton);
-            Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
             Name = "SettingsDialog";
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
             Text = "Asetukset";
             ResumeLayout(false);
         }

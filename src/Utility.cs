@@ -370,6 +370,43 @@ namespace mm
                 box.Checked = check;
         }
 
+        // ---------------------------------------- Dialogs ----------------------------------------
+
+        /// <summary>
+        /// A button of the program's own dialogs (78 × 25) that closes the dialog with
+        /// <paramref name="result"/>.
+        /// </summary>
+        public static Button DialogButton(string name, string text, int x, int y, DialogResult result)
+        {
+            var button = new Button();
+            button.DialogResult = result;
+            button.FlatStyle = FlatStyle.System;
+            button.Location = new Point(x, y);
+            button.Name = name;
+            button.Size = new Size(78, 25);
+            button.Text = text;
+            return button;
+        }
+
+        /// <summary>
+        /// Gives one of the program's own dialogs its look (Segoe UI 9, a fixed border without
+        /// icon, boxes or taskbar button, centred on the screen) and its Enter and Esc buttons.
+        /// </summary>
+        public static void DialogStyle(Form form, Button accept, Button cancel)
+        {
+            form.AcceptButton = accept;
+            form.AutoScaleDimensions = new SizeF(96F, 96F);
+            form.AutoScaleMode = AutoScaleMode.Dpi;
+            form.CancelButton = cancel;
+            form.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            form.FormBorderStyle = FormBorderStyle.FixedDialog;
+            form.MaximizeBox = false;
+            form.MinimizeBox = false;
+            form.ShowIcon = false;
+            form.ShowInTaskbar = false;
+            form.StartPosition = FormStartPosition.CenterScreen;
+        }
+
         // ---------------------------------------- Layers ----------------------------------------
 
         /// <summary>

@@ -16,9 +16,8 @@ namespace DevComponents.DotNetBar
         private Size fixedSize;
         private ContextMenuStrip menu;
 
-        public ButtonItem(string name, string text)
+        public ButtonItem(string text)
         {
-            Name = name;
             Text = text;
         }
 

@@ -9,9 +9,8 @@ namespace DevComponents.DotNetBar
     /// </summary>
     public class LabelItem : BaseItem
     {
-        public LabelItem(string name, string text)
+        public LabelItem(string text)
         {
-            Name = name;
             Text = text;
         }
 
@@ -24,7 +23,6 @@ namespace DevComponents.DotNetBar
         public int PaddingTop
         {
             get { return View.Padding.Top; }
-            set { Padding p = View.Padding; View.Padding = new Padding(p.Left, value, p.Right, p.Bottom); }
         }
 
         protected override Control CreateView()

@@ -15,9 +15,8 @@ namespace DevComponents.DotNetBar
         private const int CaptionHeight = 16;
         private const int Gap = 3;
 
-        public RibbonBar(string name, string text)
+        public RibbonBar(string text)
         {
-            Name = name;
             Text = text;
             Items = new SubItemsCollection(item => Controls.Add(item.View));
             Height = Gap + ContentHeight + CaptionHeight;

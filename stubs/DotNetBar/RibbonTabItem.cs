@@ -8,9 +8,8 @@ namespace DevComponents.DotNetBar
     /// </summary>
     public class RibbonTabItem : BaseItem
     {
-        public RibbonTabItem(string name, string text)
+        public RibbonTabItem(string text)
         {
-            Name = name;
             Text = text;
         }
 

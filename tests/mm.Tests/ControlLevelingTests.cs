@@ -83,6 +83,27 @@ namespace mm.Tests
             return insert;
         }
 
+        /// <summary>
+        /// A building model in metres attached to the drawing.
+        /// </summary>
+        private static XBimModel Model(MasterForm master)
+        {
+            string ifc = System.IO.Path.Combine(Host.Dir, "malli.ifc");
+            System.IO.File.WriteAllLines(ifc, new[] { "ISO-10303-21;", "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;",
+                "#1=IFCSIUNIT(*,.LENGTHUNIT.,$,.METRE.);", "#2=IFCUNITASSIGNMENT((#1));", "ENDSEC;", "END-ISO-10303-21;" });
+            return new XBimModel(master, ifc);
+        }
+
+        /// <summary>
+        /// Where the Helmert moves gathered by the model take a model point.
+        /// </summary>
+        private static double[] Moved(XBimModel model, double x, double y, double z)
+        {
+            var helmert = (Xbim.Common.Geometry.XbimMatrix3D)typeof(XBimModel).GetField("helmert", Private).GetValue(model);
+            Xbim.Common.Geometry.XbimPoint3D moved = helmert.Transform(new Xbim.Common.Geometry.XbimPoint3D(x, y, z));
+            return new[] { Math.Round(moved.X, 6), Math.Round(moved.Y, 6), Math.Round(moved.Z, 6) };
+        }
+
         private static void AssertPoint(double x, double y, double z, gPoint point)
         {
             Assert.Equal(x, point.x, 3);
@@ -98,14 +119,11 @@ namespace mm.Tests
         [Fact]
         public void Helmert3dTransformsTheDrawingAndTheModel()
         {
-            string ifc = System.IO.Path.Combine(Host.Dir, "malli.ifc");
-            System.IO.File.WriteAllLines(ifc, new[] { "ISO-10303-21;", "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;",
-                "#1=IFCSIUNIT(*,.LENGTHUNIT.,$,.METRE.);", "#2=IFCUNITASSIGNMENT((#1));", "ENDSEC;", "END-ISO-10303-21;" });
             var shown = new List<string>();
             Run(master =>
             {
                 vdDocument doc = master.Document;
-                master.XBimModel = new XBimModel(master, ifc);
+                master.XBimModel = Model(master);
                 var line = new vdLine(doc, new gPoint(0, 0, 0), new gPoint(1000, 0, 0));
                 doc.ActiveLayOut.Entities.AddItem(line);
                 master.Selection.AddItem(AddPoint(master, "1", 1000, 2000, 100));
@@ -122,9 +140,7 @@ namespace mm.Tests
                 AssertPoint(-2000, 28000, 3000, points[3].InsertionPoint);
                 AssertPoint(10000, 20000, 1000, line.StartPoint);
                 AssertPoint(10000, 22000, 1000, line.EndPoint);
-                var helmert = (Xbim.Common.Geometry.XbimMatrix3D)typeof(XBimModel).GetField("helmert", Private).GetValue(master.XBimModel);
-                Xbim.Common.Geometry.XbimPoint3D moved = helmert.Transform(new Xbim.Common.Geometry.XbimPoint3D(4, 6, 1));
-                Assert.Equal(new[] { -2.0, 28.0, 3.0 }, new[] { Math.Round(moved.X, 6), Math.Round(moved.Y, 6), Math.Round(moved.Z, 6) });
+                Assert.Equal(new[] { -2.0, 28.0, 3.0 }, Moved(master.XBimModel, 4, 6, 1));
                 Assert.Equal(22000.0, Utility.PropertyGet(doc.Layers.FindName("0"), "MM_HLM3DB1N", 0.0), 6);
 
                 doc.CommandAction.Undo(null);
@@ -194,8 +210,8 @@ namespace mm.Tests
         }
 
         /// <summary>
-        /// A bad number blocks OK and Save, a picked point counts as a change to save, and an
-        /// export that cannot be written says so.
+        /// A bad number blocks OK and Save, a picked point counts as a change to save, the fifth
+        /// pair brings the fourth with it, and an export that cannot be written says so.
         /// </summary>
         [Fact]
         public void Helmert3dChecksEntriesPicksAndExport()
@@ -226,11 +242,49 @@ namespace mm.Tests
                 shown.Add("bad " + Get<Control>(dialog, "E1").Text + " " + Get<Control>(dialog, "OKButton").Enabled + " " + Get<Control>(dialog, "Save").Enabled);
                 SetText(dialog, "B2E", "1,2");
                 shown.Add("good " + Get<Control>(dialog, "B2E").Text + " " + Get<Control>(dialog, "OKButton").Enabled);
+                Click(dialog, "Show5");
+                shown.Add("five " + Get<Control>(dialog, "B4N").Enabled + " " + (Get<Control>(dialog, "E5").Text != ""));
                 Click(dialog, "Export");
                 Get<Button>(dialog, "CloseButton").PerformClick();
             }), FileAnswer(System.IO.Path.Combine(blocked, "helmert3d.ini"), 1), Message(messages));
-            Assert.Equal(new[] { "saved False", "picked 4.000 True", "bad  False False", "good 1.200 True" }, shown);
+            Assert.Equal(new[] { "saved False", "picked 4.000 True", "bad  False False", "good 1.200 True", "five True True" }, shown);
             Assert.Equal(new[] { "Tallenna nimellä Tarkistus?", "Tiedostoa " + System.IO.Path.Combine(blocked, "helmert3d.ini") + " ei voi tallentaa." }, messages);
+        }
+
+        /// <summary>
+        /// The target points come from converting the current ones, here by a plane Helmert
+        /// shift of 10 m north, 20 m east and 1 m up.
+        /// </summary>
+        [Fact]
+        public void Helmert3dTakesTheTargetsFromAConversion()
+        {
+            var shown = new List<string>();
+            Run(master =>
+            {
+                master.Selection.AddItem(AddPoint(master, "1", 1000, 2000, 100));
+                master.Selection.AddItem(AddPoint(master, "2", 5000, 2000, 300));
+                master.Selection.AddItem(AddPoint(master, "3", 1000, 7000, 200));
+                Host.Type(master, "PrepareHelmert3d");
+            }, Later(dialog =>
+            {
+                Click(dialog, "FromCoordinateSystem");
+                foreach (string box in new[] { "B1N", "B1E", "B1Z", "B3N", "B3E", "B3Z" })
+                {
+                    shown.Add(Get<Control>(dialog, box).Text);
+                }
+                shown.Add(Get<Control>(dialog, "E1").Text + " " + Get<Control>(dialog, "ScaleFactor").Text);
+                Get<Button>(dialog, "CloseButton").PerformClick();
+            }), Later(dialog =>
+            {
+                Click(dialog, "ConvertCustomHelmert");
+                SetText(dialog, "HelmertA", "10");
+                SetText(dialog, "HelmertB", "20");
+                SetText(dialog, "HelmertC", "1");
+                SetText(dialog, "HelmertD", "0");
+                SetText(dialog, "HelmertHeight", "1");
+                Get<Button>(dialog, "OKButton").PerformClick();
+            }));
+            Assert.Equal(new[] { "12.000", "21.000", "1.100", "17.000", "21.000", "1.200", "0.000 1.000000" }, shown);
         }
 
         /// <summary>
@@ -250,7 +304,10 @@ namespace mm.Tests
                 doc.ActiveLayOut.Entities.AddItem(line);
                 master.Selection.AddItem(AddPoint(master, "1", 1000, 2000, 100));
                 master.Selection.AddItem(AddPoint(master, "2", 5000, 2000, 300));
+                master.XBimModel = Model(master);
                 Host.Type(master, "PrepareHelmert");
+                Assert.Equal(new[] { 8.0, 25.0, 1.3 }, Moved(master.XBimModel, 5, 2, 0.3));
+                master.XBimModel = null;
                 List<vdInsert> points = Points(master);
                 AssertPoint(8000, 21000, 1100, points[0].InsertionPoint);
                 AssertPoint(8000, 25000, 1300, points[1].InsertionPoint);
@@ -683,13 +740,29 @@ namespace mm.Tests
         private static Exception laterError;
 
         /// <summary>
+        /// The answers of <see cref="When"/> still waiting for their form; they end with the test.
+        /// </summary>
+        private static readonly List<Timer> waiting = new List<Timer>();
+
+        /// <summary>
         /// Host.Run, failing also when a handler of <see cref="Later"/> failed (an exception in a
         /// posted call does not reach the test by itself).
         /// </summary>
         private static void Run(Action<MasterForm> body, params object[] answers)
         {
             laterError = null;
-            Host.Run(body, answers);
+            try
+            {
+                Host.Run(body, answers);
+            }
+            finally
+            {
+                foreach (Timer timer in waiting)
+                {
+                    timer.Dispose();
+                }
+                waiting.Clear();
+            }
             if (laterError != null)
             {
                 throw new Exception(laterError.Message, laterError);
@@ -771,6 +844,7 @@ namespace mm.Tests
                     return;
                 }
                 var timer = new Timer { Interval = 30 };
+                waiting.Add(timer);
                 timer.Tick += (sender, e) =>
                 {
                     Form found = null;
@@ -784,6 +858,7 @@ namespace mm.Tests
                     if (found != null)
                     {
                         timer.Dispose();
+                        waiting.Remove(timer);
                         handle(found);
                     }
                 };

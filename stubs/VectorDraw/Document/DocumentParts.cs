@@ -67,13 +67,13 @@ namespace VectorDraw.Professional.vdObjects
         /// <summary>
         /// The side of the pick box, in pixels.
         /// </summary>
-        public int PickSize { get; set; } = 10;
+        public int PickSize { get; } = 10;
 
         public Color RubberBandColor { get; set; } = Color.Yellow;
 
-        public Color OsnapColor { get; set; } = Color.Orange;
+        public Color OsnapColor { get; } = Color.Orange;
 
-        public int OsnapSize { get; set; } = 10;
+        public int OsnapSize { get; } = 10;
     }
 
     /// <summary>

@@ -132,6 +132,16 @@ namespace VectorDraw
         }
 
         /// <summary>
+        /// The start of a VERTEX of a POLYLINE on the layer of <paramref name="e"/>.
+        /// </summary>
+        private static void Vertex(Action<int, object> pair, XElement e, gPoint p)
+        {
+            pair(0, "VERTEX");
+            pair(8, XmlIO.Str(e, "layer", "0"));
+            Point(pair, 10, p);
+        }
+
+        /// <summary>
         /// The palette index of a colour attribute ("7", "256", "#RRGGBB/alpha"); a true colour is
         /// written by layer.
         /// </summary>
@@ -207,9 +217,7 @@ namespace VectorDraw
                     WriteXData(pair, e);
                     foreach (gPoint p in points)
                     {
-                        pair(0, "VERTEX");
-                        pair(8, XmlIO.Str(e, "layer", "0"));
-                        Point(pair, 10, p);
+                        Vertex(pair, e, p);
                         pair(70, 32);
                     }
                     pair(0, "SEQEND");
@@ -226,17 +234,13 @@ namespace VectorDraw
                     WriteXData(pair, e);
                     foreach (gPoint p in points)
                     {
-                        pair(0, "VERTEX");
-                        pair(8, XmlIO.Str(e, "layer", "0"));
-                        Point(pair, 10, p);
+                        Vertex(pair, e, p);
                         pair(70, 192);
                     }
                     foreach (XElement f in faces)
                     {
                         int[] n = f.Value.Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
-                        pair(0, "VERTEX");
-                        pair(8, XmlIO.Str(e, "layer", "0"));
-                        Point(pair, 10, new gPoint());
+                        Vertex(pair, e, new gPoint());
                         if (n.Length > 4 && n[4] > 0)
                         {
                             pair(62, n[4]);

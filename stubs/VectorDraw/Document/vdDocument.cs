@@ -16,7 +16,6 @@ namespace VectorDraw.Professional.vdObjects
 {
     public class vdDocument
     {
-        private vdLayout activeLayout;
         private vdLayer activeLayer;
         private gPoint viewCenter = new gPoint();
         private string version = "VDML";
@@ -108,7 +107,6 @@ namespace VectorDraw.Professional.vdObjects
             activeLayer = Layers.Add("0");
             TextStyles.AddItem(new vdTextstyle { Name = "Standard" });
             DimStyles.AddItem(new vdDimstyle { Name = "Standard" });
-            activeLayout = Model;
             externalReferences.Clear();
             insUnits = InsUnitsEnum.Millimeters;
             FileName = "";
@@ -146,10 +144,12 @@ namespace VectorDraw.Professional.vdObjects
         /// </summary>
         public vdLayout Model { get; }
 
+        /// <summary>
+        /// The layout the user works in: the stand-in has only the model space.
+        /// </summary>
         public vdLayout ActiveLayOut
         {
-            get { return activeLayout; }
-            internal set { activeLayout = value; }
+            get { return Model; }
         }
 
         /// <summary>
@@ -622,7 +622,6 @@ namespace VectorDraw.Professional.vdObjects
                 }
             }
             activeLayer = Layers.FindName(read.activeLayer?.Name ?? "0") ?? Layers.FindName("0");
-            activeLayout = Model;
             insUnits = read.insUnits;
             version = read.version;
             Limits = read.Limits;

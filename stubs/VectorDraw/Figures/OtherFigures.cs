@@ -30,7 +30,6 @@ namespace VectorDraw.Professional.vdFigures
         public gPoint InsertionPoint
         {
             get { return insertionPoint; }
-            internal set { Touch(); insertionPoint = new gPoint(value); }
         }
 
         internal override void AddWires(List<gPoint[]> wires)

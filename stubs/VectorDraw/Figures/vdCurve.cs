@@ -43,13 +43,7 @@ namespace VectorDraw.Professional.vdFigures
 
         internal override void AddWires(List<gPoint[]> wires)
         {
-            gPoints points = GetSamplePoints(0, 0);
-            gPoint[] wire = new gPoint[points.Count];
-            for (int i = 0; i < wire.Length; i++)
-            {
-                wire[i] = points[i];
-            }
-            wires.Add(wire);
+            wires.Add(GetSamplePoints(0, 0).ToArray());
         }
     }
 
@@ -139,7 +133,6 @@ namespace VectorDraw.Professional.vdFigures
         public gPoint Center
         {
             get { return center; }
-            internal set { center = new gPoint(value); }
         }
 
         public double Radius { get; internal set; }

@@ -20,7 +20,7 @@ namespace VectorDraw.Professional.vdFigures
         public gPoints VertexList
         {
             get { return vertexList; }
-            set { Touch(); vertexList = CopyPoints(value); }
+            set { Touch(); vertexList = value == null ? new gPoints() : (gPoints)value.Clone(); }
         }
 
         /// <summary>
@@ -31,39 +31,21 @@ namespace VectorDraw.Professional.vdFigures
         public Int32Array FaceList
         {
             get { return faceList; }
-            set { Touch(); faceList = CopyInts(value); }
+            set
+            {
+                Touch();
+                faceList = new Int32Array();
+                if (value != null)
+                {
+                    faceList.AddRange(value);
+                }
+            }
         }
 
         /// <summary>
         /// Display only: the stand-in draws the surface as its edges.
         /// </summary>
         public ElevatedGradientColors GradientColors { get; set; }
-
-        private static gPoints CopyPoints(gPoints source)
-        {
-            gPoints copy = new gPoints();
-            if (source != null)
-            {
-                foreach (gPoint p in source)
-                {
-                    copy.Add(new gPoint(p));
-                }
-            }
-            return copy;
-        }
-
-        private static Int32Array CopyInts(Int32Array source)
-        {
-            Int32Array copy = new Int32Array();
-            if (source != null)
-            {
-                for (int i = 0; i < source.Count; i++)
-                {
-                    copy.AddItem(source[i]);
-                }
-            }
-            return copy;
-        }
 
         public void AddFaceItem(int v1, int v2, int v3, int v4, int color)
         {
@@ -110,11 +92,7 @@ namespace VectorDraw.Professional.vdFigures
         /// </summary>
         public gTriangles GetTriangles()
         {
-            gPoint[] points = new gPoint[vertexList.Count];
-            for (int i = 0; i < points.Length; i++)
-            {
-                points[i] = new gPoint(vertexList[i]);
-            }
+            gPoints points = (gPoints)vertexList.Clone();
             gTriangles triangles = new gTriangles();
             foreach (int[] f in Faces())
             {
@@ -274,12 +252,7 @@ namespace VectorDraw.Professional.vdFigures
 
         internal override void Transform(Func<gPoint, gPoint> f)
         {
-            gPoints moved = new gPoints(vertexList.Count);
-            foreach (gPoint p in vertexList)
-            {
-                moved.Add(f(p));
-            }
-            vertexList = moved;
+            vertexList = new gPoints(vertexList.ConvertAll(p => f(p)));
         }
 
         internal override string XmlName
@@ -303,11 +276,7 @@ namespace VectorDraw.Professional.vdFigures
         internal override void Load(XElement e)
         {
             base.Load(e);
-            vertexList = new gPoints();
-            foreach (gPoint p in XmlIO.Points(e))
-            {
-                vertexList.Add(p);
-            }
+            vertexList = new gPoints(XmlIO.Points(e));
             faceList = new Int32Array();
             foreach (XElement f in e.Elements("f"))
             {
@@ -336,24 +305,15 @@ namespace VectorDraw.Professional.vdFigures
         {
             if (vertexList.Count > 0)
             {
-                gPoint[] wire = new gPoint[vertexList.Count + 1];
-                for (int i = 0; i < vertexList.Count; i++)
-                {
-                    wire[i] = vertexList[i];
-                }
-                wire[vertexList.Count] = vertexList[0];
-                wires.Add(wire);
+                gPoints wire = new gPoints(vertexList);
+                wire.Add(vertexList[0]);
+                wires.Add(wire.ToArray());
             }
         }
 
         internal override void Transform(Func<gPoint, gPoint> f)
         {
-            gPoints moved = new gPoints();
-            foreach (gPoint p in vertexList)
-            {
-                moved.Add(f(p));
-            }
-            vertexList = moved;
+            vertexList = new gPoints(vertexList.ConvertAll(p => f(p)));
         }
 
         internal override string XmlName
@@ -370,11 +330,7 @@ namespace VectorDraw.Professional.vdFigures
         internal override void Load(XElement e)
         {
             base.Load(e);
-            vertexList = new gPoints();
-            foreach (gPoint p in XmlIO.Points(e))
-            {
-                vertexList.Add(p);
-            }
+            vertexList = new gPoints(XmlIO.Points(e));
         }
     }
 }

@@ -30,16 +30,13 @@ namespace VectorDraw.Professional.vdFigures
         public vdPolyline(vdDocument document, gPoints points)
             : this(document)
         {
-            foreach (gPoint p in points)
-            {
-                vertexList.Add(new gPoint(p));
-            }
+            vertexList = new Vertexes(points);
         }
 
         public vdPolyline(vdDocument document, Vertexes vertexes)
             : this(document)
         {
-            vertexList = Copy(vertexes);
+            vertexList = new Vertexes(vertexes);
         }
 
         /// <summary>
@@ -49,7 +46,7 @@ namespace VectorDraw.Professional.vdFigures
         public Vertexes VertexList
         {
             get { return vertexList; }
-            set { Touch(); vertexList = Copy(value); }
+            set { Touch(); vertexList = value == null ? new Vertexes() : new Vertexes(value); }
         }
 
         public VdConstPlineFlag Flag
@@ -82,29 +79,12 @@ namespace VectorDraw.Professional.vdFigures
             get { return flag == VdConstPlineFlag.PlFlagCLOSE && vertexList.Count > 2; }
         }
 
-        private static Vertexes Copy(Vertexes source)
-        {
-            Vertexes copy = new Vertexes();
-            if (source != null)
-            {
-                foreach (gPoint p in source)
-                {
-                    copy.Add(new gPoint(p));
-                }
-            }
-            return copy;
-        }
-
         /// <summary>
         /// The vertices (and the first again when closed).
         /// </summary>
         public override gPoints GetSamplePoints(int segments, double unused)
         {
-            gPoints points = new gPoints();
-            foreach (gPoint p in vertexList)
-            {
-                points.Add(new gPoint(p));
-            }
+            gPoints points = vertexList.GetSamplePoints(0, 0);
             if (Closed)
             {
                 points.Add(new gPoint(vertexList[0]));
@@ -359,12 +339,7 @@ namespace VectorDraw.Professional.vdFigures
 
         internal override void Transform(Func<gPoint, gPoint> f)
         {
-            Vertexes moved = new Vertexes();
-            foreach (gPoint p in vertexList)
-            {
-                moved.Add(f(p));
-            }
-            vertexList = moved;
+            vertexList = new Vertexes(new gPoints(vertexList.ConvertAll(v => f(v))));
         }
 
         internal override string XmlName
@@ -391,11 +366,7 @@ namespace VectorDraw.Professional.vdFigures
             base.Load(e);
             flag = XmlIO.Bool(e, "closed", false) ? VdConstPlineFlag.PlFlagCLOSE : VdConstPlineFlag.PlFlagOPEN;
             splineFlag = XmlIO.Bool(e, "fitted", false) ? VdConstSplineFlag.SFlagFITTING : VdConstSplineFlag.SFlagSTANDARD;
-            vertexList = new Vertexes();
-            foreach (gPoint p in XmlIO.Points(e))
-            {
-                vertexList.Add(p);
-            }
+            vertexList = new Vertexes(new gPoints(XmlIO.Points(e)));
         }
     }
 }

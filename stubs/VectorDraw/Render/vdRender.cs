@@ -55,7 +55,7 @@ namespace VectorDraw.Render
         /// <summary>
         /// The colour lines are drawn in when no pen style is pushed.
         /// </summary>
-        internal Color DefaultColor { get; set; } = Color.White;
+        internal Color DefaultColor { get; } = Color.White;
 
         public bool IsOpenGLRender
         {

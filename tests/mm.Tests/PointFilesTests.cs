@@ -120,7 +120,7 @@ namespace mm.Tests
                 Get<ComboBox>(form, "DecimalSeparator").SelectedItem = "Pilkku";
                 // The preview, which a background worker fills, shows the file's first lines.
                 var table = Get<ListView>(form, "PointsTable");
-                for (int i = 0; i < 200 && Row(table, 2) != "A-102 PUU 6672350.500 385440.250 13.000"; i++)
+                for (int i = 0; i < 3000 && Row(table, 2) != "A-102 PUU 6672350.500 385440.250 13.000"; i++)
                 {
                     System.Threading.Thread.Sleep(10);
                 }

@@ -8,6 +8,7 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using Xunit;
+using static mm.Tests.Host;
 
 namespace mm.Tests
 {
@@ -15,31 +16,9 @@ namespace mm.Tests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        /// <summary>
-        /// A private field of the object, or else the control of that name in a form.
-        /// </summary>
-        private static T Get<T>(object owner, string name)
-        {
-            FieldInfo field = owner.GetType().GetField(name, Private);
-            if (field == null && owner is Form form)
-            {
-                return (T)(object)form.Controls.Find(name, true)[0];
-            }
-            return (T)field.GetValue(owner);
-        }
-
         private static object Call(object owner, string name, params object[] args)
         {
             return owner.GetType().GetMethod(name, Private).Invoke(owner, args);
-        }
-
-        /// <summary>
-        /// Clicks a button or tool button of a dialog as the user does.
-        /// </summary>
-        private static void Click(Form dialog, string name)
-        {
-            Control button = Get<Control>(dialog, name);
-            typeof(Control).GetMethod("OnClick", Private).Invoke(button, new object[] { EventArgs.Empty });
         }
 
         /// <summary>
@@ -794,18 +773,7 @@ namespace mm.Tests
         /// </summary>
         private static Action<Form> FileAnswer(string path, int filterIndex)
         {
-            return When(IsFile, form =>
-            {
-                object dialog = form.GetType().GetField("owner", Private).GetValue(form);
-                FileField<ComboBox>(dialog, "fileTypeComboBox").SelectedIndex = filterIndex - 1;
-                FileField<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                FileField<Button>(dialog, "openSaveButton").PerformClick();
-            });
-        }
-
-        private static T FileField<T>(object dialog, string name)
-        {
-            return (T)typeof(FileDialog).GetField(name, Private).GetValue(dialog);
+            return When(IsFile, Host.FileAnswer(path, filterIndex));
         }
 
         /// <summary>
@@ -813,11 +781,7 @@ namespace mm.Tests
         /// </summary>
         private static Action<Form> Message(List<string> messages, DialogResult result = DialogResult.OK)
         {
-            return When(IsMessage, form =>
-            {
-                messages.Add(Get<string>(form, "msgbox_text"));
-                form.DialogResult = result;
-            });
+            return When(IsMessage, Host.Message(messages, result));
         }
 
         private static bool IsMessage(Form form)

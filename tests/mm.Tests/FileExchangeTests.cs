@@ -11,6 +11,7 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using Xunit;
+using static mm.Tests.Host;
 
 namespace mm.Tests
 {
@@ -115,32 +116,6 @@ namespace mm.Tests
         }
 
         /// <summary>
-        /// Answers a file dialog: picks the filter (1-based), types the path and presses Open or Save.
-        /// </summary>
-        private static Action<Form> FileAnswer(string path, int filterIndex)
-        {
-            return form =>
-            {
-                object dialog = Get<object>(form, "owner");
-                Get<ComboBox>(dialog, "fileTypeComboBox").SelectedIndex = filterIndex - 1;
-                Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                Get<Button>(dialog, "openSaveButton").PerformClick();
-            };
-        }
-
-        /// <summary>
-        /// Answers a message box with the given button and keeps its text.
-        /// </summary>
-        private static Action<Form> Message(List<string> messages, DialogResult result = DialogResult.OK)
-        {
-            return form =>
-            {
-                messages.Add(Get<string>(form, "msgbox_text"));
-                form.DialogResult = result;
-            };
-        }
-
-        /// <summary>
         /// Keeps the dialog for the test to look at, then closes it with the result.
         /// </summary>
         private static Action<Form> Dialog(Action<Form> look, DialogResult result)
@@ -150,22 +125,6 @@ namespace mm.Tests
                 look(form);
                 form.DialogResult = result;
             };
-        }
-
-        /// <summary>
-        /// A private field of the object, declared in its class or a base class.
-        /// </summary>
-        private static T Get<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (field != null)
-                {
-                    return (T)field.GetValue(owner);
-                }
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         [Fact]

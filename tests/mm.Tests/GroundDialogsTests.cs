@@ -6,6 +6,7 @@ using VectorDraw.Geometry;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using Xunit;
+using static mm.Tests.Host;
 
 namespace mm.Tests
 {
@@ -101,23 +102,6 @@ namespace mm.Tests
         }
 
         /// <summary>
-        /// The texts of the labels in a window, in order.
-        /// </summary>
-        private static List<string> Texts(Control parent)
-        {
-            var texts = new List<string>();
-            foreach (Control control in parent.Controls)
-            {
-                if (control is Label)
-                {
-                    texts.Add(control.Text);
-                }
-                texts.AddRange(Texts(control));
-            }
-            return texts;
-        }
-
-        /// <summary>
         /// A handler that keeps the texts of the next window (the volumes of InfoDialog) and closes it.
         /// </summary>
         private static Action<Form> Info(List<string> texts)
@@ -194,26 +178,12 @@ namespace mm.Tests
             Assert.Equal(z, p.z / M, 6);
         }
 
-        private static T Field<T>(Form dialog, string name)
-        {
-            return (T)dialog.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-        }
-
-        /// <summary>
-        /// Clicks a control of the dialog, as the user does.
-        /// </summary>
-        private static void Click(Form dialog, string name)
-        {
-            Control control = Field<Control>(dialog, name);
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
         /// <summary>
         /// Types a text in a field of the dialog and presses Enter.
         /// </summary>
         private static void Enter(Form dialog, string name, string text)
         {
-            var box = Field<TextBox>(dialog, name);
+            var box = Get<TextBox>(dialog, name);
             box.Text = text;
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
         }
@@ -237,8 +207,8 @@ namespace mm.Tests
             {
                 Click(dialog, "Height");
                 Enter(dialog, "HeightValue", "1");
-                Field<ComboBox>(dialog, "LayerBox").SelectedIndex = 1;
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<ComboBox>(dialog, "LayerBox").SelectedIndex = 1;
+                Get<Button>(dialog, "OKButton").PerformClick();
             }));
         }
 
@@ -266,7 +236,7 @@ namespace mm.Tests
                 {
                     Enter(dialog, "LayerNewName", "_MAASTOTASO 1");
                     Enter(dialog, "LayerNewName", "Pinta B");
-                    Field<Button>(dialog, "OKButton").PerformClick();
+                    Get<Button>(dialog, "OKButton").PerformClick();
                 }));
             }), (Action<Form>)(box =>
             {
@@ -304,7 +274,7 @@ namespace mm.Tests
             {
                 Enter(dialog, "Slope", "1:1");
                 Click(dialog, "Cut");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }));
         }
 
@@ -325,10 +295,10 @@ namespace mm.Tests
             }, (Action<Form>)(dialog =>
             {
                 Enter(dialog, "Slope", "2:x");
-                refused = !Field<Button>(dialog, "OKButton").Enabled;
+                refused = !Get<Button>(dialog, "OKButton").Enabled;
                 Enter(dialog, "Slope", "2");
                 Click(dialog, "Fill");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }));
             Assert.True(refused);
         }
@@ -353,13 +323,13 @@ namespace mm.Tests
                 Assert.Equal(10, HeightAt(lower, 8, 5), 6);
             }, (Action<Form>)(dialog =>
             {
-                Field<ComboBox>(dialog, "LayerBox").SelectedIndex = 2;
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<ComboBox>(dialog, "LayerBox").SelectedIndex = 2;
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), (Action<Form>)(dialog =>
             {
                 Click(dialog, "Lower");
-                Field<ComboBox>(dialog, "LayerBox").SelectedIndex = 3;
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<ComboBox>(dialog, "LayerBox").SelectedIndex = 3;
+                Get<Button>(dialog, "OKButton").PerformClick();
             }));
         }
 
@@ -378,7 +348,7 @@ namespace mm.Tests
             }, (Action<Form>)(dialog =>
             {
                 Click(dialog, "Volume");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), Info(texts));
             Assert.Equal(new[] { "Kaivuu (m3)", "16.000", "Täyttö (m3)", "36.000" }, texts);
         }
@@ -406,13 +376,13 @@ namespace mm.Tests
             {
                 Click(dialog, "VolumeGrid");
                 Enter(dialog, "Grid", "1");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), Info(texts), (Action<Form>)(dialog =>
             {
                 Click(dialog, "VolumeGrid");
                 Click(dialog, "AreaCutting");
                 Enter(dialog, "Depth", "0.4");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), Info(texts));
             Assert.Equal(new[] { "Kaivuu (m3)", "16.000", "Täyttö (m3)", "36.000",
                 "Kaivuu (m3)", "12.000", "Neliökaivuu (m2)", "20.000", "Täyttö (m3)", "36.000" }, texts);
@@ -433,10 +403,10 @@ namespace mm.Tests
             {
                 Click(dialog, "VolumeGrid");
                 Enter(dialog, "Grid", "0");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
                 refused = dialog.Visible;
                 Enter(dialog, "Grid", "20");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), (Action<Form>)(box =>
             {
                 message = box.Text;
@@ -473,11 +443,11 @@ namespace mm.Tests
             }, (Action<Form>)(dialog =>
             {
                 Enter(dialog, "GridSize", "1");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), (Action<Form>)(dialog =>
             {
                 Click(dialog, "GridColoring");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }));
         }
 
@@ -505,7 +475,7 @@ namespace mm.Tests
             {
                 Click(dialog, "Contour");
                 Enter(dialog, "ContourHeight", "0.5");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }));
         }
 
@@ -539,7 +509,7 @@ namespace mm.Tests
                 Enter(dialog, "SliceSize", "2");
                 Enter(dialog, "SliceWidth", "5");
                 Enter(dialog, "SliceAmount", "3");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), new gPoint(20 * M, 0));
         }
 
@@ -566,7 +536,7 @@ namespace mm.Tests
             }), new gPoint(0, 5 * M), new gPoint(10 * M, 5 * M), (Action<Form>)(dialog =>
             {
                 Enter(dialog, "SliceLongResolution", "0.3");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), new gPoint(0, -20 * M));
         }
 
@@ -591,7 +561,7 @@ namespace mm.Tests
                 Enter(dialog, "SliceStart", "5");
                 Enter(dialog, "SliceWidth", "3");
                 Enter(dialog, "SliceAmount", "1");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), new gPoint(20 * M, 0));
         }
 
@@ -617,7 +587,7 @@ namespace mm.Tests
                 // 2 m of height at 1 mm intervals would be 2000 contours.
                 Click(dialog, "Contour");
                 Enter(dialog, "ContourHeight", "0.001");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), close, (Action<Form>)(dialog =>
             {
                 Click(dialog, "SliceLong");
@@ -625,7 +595,7 @@ namespace mm.Tests
             }), new gPoint(0, 5 * M), new gPoint(10 * M, 5 * M), (Action<Form>)(dialog =>
             {
                 Enter(dialog, "SliceLongStart", "20");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), close);
             Assert.Equal(new[] { "Korkeuskäyrät", "Pituusleikkaukset" }, messages);
         }
@@ -645,7 +615,7 @@ namespace mm.Tests
             }, (Action<Form>)(dialog =>
             {
                 Click(dialog, "Coloring");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }));
         }
 
@@ -677,7 +647,7 @@ namespace mm.Tests
             {
                 Click(dialog, "PlaneHeight");
                 Enter(dialog, "Height", "10");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }));
         }
 
@@ -704,8 +674,8 @@ namespace mm.Tests
                 Assert.Equal(new[] { Rgb(5), Rgb(4), Rgb(3), Halfway(3, 2), Rgb(1), Rgb(1) }, ColorsOf(coloured));
             }, (Action<Form>)(dialog =>
             {
-                Assert.True(Field<CheckBox>(dialog, "PlaneSurface2D").Checked);
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Assert.True(Get<CheckBox>(dialog, "PlaneSurface2D").Checked);
+                Get<Button>(dialog, "OKButton").PerformClick();
             }));
         }
 

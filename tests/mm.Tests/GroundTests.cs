@@ -10,6 +10,7 @@ using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using Xunit;
+using static mm.Tests.Host;
 
 namespace mm.Tests
 {
@@ -144,37 +145,6 @@ namespace mm.Tests
             return found;
         }
 
-        private static T Field<T>(Form dialog, string name)
-        {
-            return (T)dialog.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-        }
-
-        /// <summary>
-        /// Clicks a control of the dialog, as the user does.
-        /// </summary>
-        private static void Click(Form dialog, string name)
-        {
-            Control control = Field<Control>(dialog, name);
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
-        /// <summary>
-        /// The texts of the labels in a window, in order.
-        /// </summary>
-        private static List<string> Texts(Control parent)
-        {
-            var texts = new List<string>();
-            foreach (Control control in parent.Controls)
-            {
-                if (control is Label)
-                {
-                    texts.Add(control.Text);
-                }
-                texts.AddRange(Texts(control));
-            }
-            return texts;
-        }
-
         /// <summary>
         /// A handler that keeps the texts of the next window (the message of a message box) and
         /// closes it.
@@ -259,10 +229,10 @@ namespace mm.Tests
                 Assert.Equal(9.75, HeightAt(surface, E + 21.5, N + 13, 1), 6);
             }, (Action<Form>)(dialog =>
             {
-                Assert.True(Field<CheckBox>(dialog, "CadPoints").Checked);
+                Assert.True(Get<CheckBox>(dialog, "CadPoints").Checked);
                 Click(dialog, "BreaklinesAll");
                 Click(dialog, "LayerNew");
-                Field<TextBox>(dialog, "LayerNewName").Text = "Pohja";
+                Get<TextBox>(dialog, "LayerNewName").Text = "Pohja";
                 Click(dialog, "OKButton");
             }));
         }
@@ -276,8 +246,8 @@ namespace mm.Tests
             return dialog =>
             {
                 Click(dialog, "PointsImport");
-                Field<TextBox>(dialog, "PointsFile").Tag = file;
-                Field<TextBox>(dialog, "PointsFile").Text = Path.GetFileName(file);
+                Get<TextBox>(dialog, "PointsFile").Tag = file;
+                Get<TextBox>(dialog, "PointsFile").Text = Path.GetFileName(file);
                 dialog.GetType().GetField("format", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, format);
                 Click(dialog, "OKButton");
             };
@@ -312,7 +282,7 @@ namespace mm.Tests
                 }
             }, (Action<Form>)(dialog =>
             {
-                Field<ComboBox>(dialog, "LayerBox").SelectedIndex = 2;
+                Get<ComboBox>(dialog, "LayerBox").SelectedIndex = 2;
                 import(dialog);
             }));
         }
@@ -633,10 +603,10 @@ namespace mm.Tests
         private static readonly Action<Form> HalfMetreContours = dialog =>
         {
             Click(dialog, "Contour");
-            var box = Field<TextBox>(dialog, "ContourHeight");
+            var box = Get<TextBox>(dialog, "ContourHeight");
             box.Text = "0.5";
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
-            Field<Button>(dialog, "OKButton").PerformClick();
+            Get<Button>(dialog, "OKButton").PerformClick();
         };
 
         /// <summary>

@@ -123,6 +123,87 @@ namespace mm.Tests
             keyDown.Invoke(form, new object[] { prompt, new KeyEventArgs(Keys.Enter) });
         }
 
+        /// <summary>
+        /// A private or public field of the object, declared in its class or a base class, or else
+        /// the control of that name in a window.
+        /// </summary>
+        public static T Get<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
+            if (owner is Control parent)
+            {
+                return (T)(object)parent.Controls.Find(name, true)[0];
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Clicks a control of a dialog by its field name, as the user does.
+        /// </summary>
+        public static void Click(object dialog, string name)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Control>(dialog, name), new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// The texts of the labels in a window, in order.
+        /// </summary>
+        public static List<string> Texts(Control parent)
+        {
+            var texts = new List<string>();
+            foreach (Control control in parent.Controls)
+            {
+                if (control is Label)
+                {
+                    texts.Add(control.Text);
+                }
+                texts.AddRange(Texts(control));
+            }
+            return texts;
+        }
+
+        /// <summary>
+        /// Answers a file dialog: picks the filter (1-based), types the path and presses Open or Save.
+        /// </summary>
+        public static Action<Form> FileAnswer(string path, int filterIndex)
+        {
+            return form =>
+            {
+                object dialog = Get<object>(form, "owner");
+                Get<ComboBox>(dialog, "fileTypeComboBox").SelectedIndex = filterIndex - 1;
+                Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                Get<Button>(dialog, "openSaveButton").PerformClick();
+            };
+        }
+
+        /// <summary>
+        /// Answers a message box with the given button and keeps its text.
+        /// </summary>
+        public static Action<Form> Message(List<string> messages, DialogResult result = DialogResult.OK)
+        {
+            return form =>
+            {
+                messages.Add(Get<string>(form, "msgbox_text"));
+                form.DialogResult = result;
+            };
+        }
+
+        /// <summary>
+        /// Handles a dialog after the answer returns, so that the dialogs it opens in turn get
+        /// their answers too.
+        /// </summary>
+        public static Action<Form> Later(Action<Form> handle)
+        {
+            return form => form.BeginInvoke((Action)(() => handle(form)));
+        }
+
         private static void Unblock()
         {
             foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))

@@ -8,6 +8,7 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdObjects;
 using Xunit;
+using static mm.Tests.Host;
 
 namespace mm.Tests
 {
@@ -341,54 +342,6 @@ namespace mm.Tests
         }
 
         /// <summary>
-        /// Answers a file dialog: picks the filter (1-based), types the path and presses Open or Save.
-        /// </summary>
-        private static Action<Form> FileAnswer(string path, int filterIndex)
-        {
-            return form =>
-            {
-                object dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                Field<ComboBox>(dialog, "fileTypeComboBox").SelectedIndex = filterIndex - 1;
-                Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                Field<Button>(dialog, "openSaveButton").PerformClick();
-            };
-        }
-
-        /// <summary>
-        /// Answers a message box with its default button and keeps its text.
-        /// </summary>
-        private static Action<Form> Message(List<string> messages, DialogResult result = DialogResult.OK)
-        {
-            return form =>
-            {
-                messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                form.DialogResult = result;
-            };
-        }
-
-        /// <summary>
-        /// Handles a dialog after the answer returns, so that the dialogs it opens in turn get
-        /// their answers too.
-        /// </summary>
-        private static Action<Form> Later(Action<Form> handle)
-        {
-            return form => form.BeginInvoke((Action)(() => handle(form)));
-        }
-
-        private static T Get<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-        }
-
-        /// <summary>
-        /// Clicks a control of a dialog by name, as the user does.
-        /// </summary>
-        private static void Click(Form form, string name)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Control>(form, name), new object[] { EventArgs.Empty });
-        }
-
-        /// <summary>
         /// The first five columns of a row of the unknown format dialog's preview.
         /// </summary>
         private static string Row(ListView table, int row)
@@ -427,9 +380,5 @@ namespace mm.Tests
             return dms.StartsWith("-") ? -seconds : seconds;
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
     }
 }

@@ -8,6 +8,7 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using Xunit;
+using static mm.Tests.Host;
 
 namespace mm.Tests
 {
@@ -73,25 +74,12 @@ namespace mm.Tests
             Raise(field, "OnKeyDown", new KeyEventArgs(Keys.Enter));
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-        }
-
-        /// <summary>
-        /// Clicks a button of a dialog.
-        /// </summary>
-        private static void Click(object owner, string name)
-        {
-            Raise(Field<Control>(owner, name), "OnClick", EventArgs.Empty);
-        }
-
         /// <summary>
         /// The user's selection, seen from a dialog of the program.
         /// </summary>
         private static VectorDraw.Professional.vdCollections.vdSelection SelectionOf(Form dialog)
         {
-            return Field<MasterForm>(dialog, "master").Selection;
+            return Get<MasterForm>(dialog, "master").Selection;
         }
 
         private static void Select(MasterForm master, params vdFigure[] figures)
@@ -119,18 +107,6 @@ namespace mm.Tests
                 Labels(child, texts);
             }
             return texts;
-        }
-
-        /// <summary>
-        /// Closes a message box, keeping its text (Mono's message box draws it itself).
-        /// </summary>
-        private static Action<Form> Message(List<string> messages)
-        {
-            return form =>
-            {
-                messages.Add(Field<string>(form, "msgbox_text"));
-                form.Close();
-            };
         }
 
         private static T Add<T>(MasterForm master, T figure) where T : vdFigure
@@ -358,21 +334,21 @@ namespace mm.Tests
                 Assert.Equal(new[] { points[2], points[3] }, new[] { master.Selection[0], master.Selection[1] });
             }, "1000,1000", "2000,2000", "3000,3000", "4000,4000", Host.Esc, (Action<Form>)(dialog =>
             {
-                Field<TextBox>(dialog, "NumberMin").Text = "2";
+                Get<TextBox>(dialog, "NumberMin").Text = "2";
                 Click(dialog, "SelectButton");
                 counts.Add(SelectionOf(dialog).Count);
                 Click(dialog, "EmptyConditions");
                 Click(dialog, "CodeToggle");
-                Field<ComboBox>(dialog, "Code").SelectedItem = "B";
+                Get<ComboBox>(dialog, "Code").SelectedItem = "B";
                 Click(dialog, "ReleaseButton");
                 counts.Add(SelectionOf(dialog).Count);
                 Click(dialog, "EmptyConditions");
                 Click(dialog, "SelectButton");
                 counts.Add(SelectionOf(dialog).Count);
-                Field<TextBox>(dialog, "EMin").Text = "2.5";
+                Get<TextBox>(dialog, "EMin").Text = "2.5";
                 Click(dialog, "FilterButton");
                 counts.Add(SelectionOf(dialog).Count);
-                Field<Button>(dialog, "CloseButton").PerformClick();
+                Get<Button>(dialog, "CloseButton").PerformClick();
             }));
         }
 
@@ -420,12 +396,12 @@ namespace mm.Tests
             }, "1000,1000", "5000,1000", "5000,1000.5", "9000,1000", Host.Esc, (Action<Form>)(dialog =>
             {
                 Click(dialog, "RemoveSame");
-                Field<TextBox>(dialog, "RenumberStart").Text = "10";
+                Get<TextBox>(dialog, "RenumberStart").Text = "10";
                 Click(dialog, "Poly");
                 Click(dialog, "PolyCode");
-                Field<ComboBox>(dialog, "PolyCodeValue").Text = "REUNA";
+                Get<ComboBox>(dialog, "PolyCodeValue").Text = "REUNA";
                 Click(dialog, "Layers");
-                Field<Button>(dialog, "OKButton").PerformClick();
+                Get<Button>(dialog, "OKButton").PerformClick();
             }), Message(messages));
             Assert.Equal("Uudelleen numeroitu: 3, poistettu: 1 ja yhdistetty: 2 mittapistettä.\n3 mittapisteen kuvataso muutettu.", messages[0]);
         }
@@ -479,7 +455,7 @@ namespace mm.Tests
                 Utility.SelectNone(master.Selection);
                 master.MenuUpdate();
                 Assert.False(master.PointAuto.Enabled);
-            }, (Action<Form>)(dialog => Field<Button>(dialog, "OKButton").PerformClick()), Message(messages));
+            }, (Action<Form>)(dialog => Get<Button>(dialog, "OKButton").PerformClick()), Message(messages));
             Assert.Equal("Lisätty 5 mittapistettä.", messages[0]);
         }
 
@@ -510,7 +486,7 @@ namespace mm.Tests
                 Assert.Contains("20.000", texts);
             }, "10000,20000,3000", "30000,1000,0", Host.Esc, (Action<Form>)(dialog =>
             {
-                text = Field<RichTextBox>(dialog, "ListText").Text;
+                text = Get<RichTextBox>(dialog, "ListText").Text;
                 // A printed page, drawn on a bitmap (there is no printer here).
                 using (var page = new System.Drawing.Bitmap(850, 1100))
                 using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(page))
@@ -654,10 +630,10 @@ namespace mm.Tests
             }, "0,10000", "0,0", "3000,4000", "-3000,-4000", Host.Esc, (Action<Form>)(dialog =>
             {
                 Click(dialog, "PointRelative");
-                lists.Add(Field<RichTextBox>(dialog, "ListText").Text);
+                lists.Add(Get<RichTextBox>(dialog, "ListText").Text);
                 Click(dialog, "ListAll");
                 Click(dialog, "PointControl");
-                lists.Add(Field<RichTextBox>(dialog, "ListText").Text);
+                lists.Add(Get<RichTextBox>(dialog, "ListText").Text);
                 dialog.Close();
             }));
             string[] rows = lists[0].Split('\n');

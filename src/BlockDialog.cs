@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
-using VectorDraw.Professional.vdPrimaries;
 
 namespace mm
 {
@@ -13,13 +10,11 @@ namespace mm
     /// The drawing's external references (File menu "Liitetiedostot"): a list of their names and
     /// paths, with attaching a drawing as a reference, detaching one and reloading them all,
     /// through the CAD engine's CmdXref ("A" attach a file, "D" detach by file name) and
-    /// ReloadExternalReferences. In block mode (xrefs false) it lists the drawing's blocks with
-    /// the number of their inserts in the active layout, for reading only.
+    /// ReloadExternalReferences. Its one caller asks for the references (xrefs true).
     /// </summary>
     internal class BlockDialog : Form
     {
         private MasterForm master;
-        private bool xrefs;
 
         private ListView XrefList;
         private ColumnHeader NameColumn;
@@ -38,12 +33,6 @@ namespace mm
         {
             var dialog = new BlockDialog();
             dialog.master = master;
-            dialog.xrefs = xrefs;
-            dialog.Text = xrefs ? "Liitetiedostot" : "Lohkot";
-            dialog.InfoColumn.Text = xrefs ? "Polku" : "Lisäyksiä";
-            dialog.Attach.Visible = xrefs;
-            dialog.Detach.Visible = xrefs;
-            dialog.Reload.Visible = xrefs;
             dialog.Fill();
             dialog.ShowDialog(master);
             dialog.Dispose();
@@ -54,32 +43,12 @@ namespace mm
             vdDocument doc = master.Document;
             XrefList.BeginUpdate();
             XrefList.Items.Clear();
-            if (xrefs)
+            foreach (vdDocument xref in doc.GetExternalReferences())
             {
-                foreach (vdDocument xref in doc.GetExternalReferences())
-                {
-                    var item = new ListViewItem(Path.GetFileNameWithoutExtension(xref.FileName));
-                    item.SubItems.Add(xref.FileName);
-                    item.Tag = xref.FileName;
-                    XrefList.Items.Add(item);
-                }
-            }
-            else
-            {
-                var uses = new Dictionary<vdBlock, int>();
-                foreach (vdFigure figure in doc.ActiveLayOut.Entities)
-                {
-                    if (!figure.Deleted && figure is vdInsert insert && insert.Block != null)
-                    {
-                        uses.TryGetValue(insert.Block, out int count);
-                        uses[insert.Block] = count + 1;
-                    }
-                }
-                foreach (vdBlock block in doc.Blocks)
-                {
-                    uses.TryGetValue(block, out int count);
-                    XrefList.Items.Add(new ListViewItem(new string[] { block.Name, count.ToString() }));
-                }
+                var item = new ListViewItem(Path.GetFileNameWithoutExtension(xref.FileName));
+                item.SubItems.Add(xref.FileName);
+                item.Tag = xref.FileName;
+                XrefList.Items.Add(item);
             }
             XrefList.EndUpdate();
             Detach.Enabled = false;
@@ -141,7 +110,7 @@ namespace mm
 
         private void XrefList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Detach.Enabled = xrefs && XrefList.SelectedItems.Count == 1;
+            Detach.Enabled = XrefList.SelectedItems.Count == 1;
         }
 
         private Button NewButton(string name, string text, int y)
@@ -164,6 +133,7 @@ namespace mm
             NameColumn.Text = "Nimi";
             NameColumn.Width = 140;
             InfoColumn = new ColumnHeader();
+            InfoColumn.Text = "Polku";
             InfoColumn.Width = 260;
             XrefList = new ListView();
             XrefList.Columns.AddRange(new ColumnHeader[] { NameColumn, InfoColumn });
@@ -195,6 +165,7 @@ namespace mm
             Controls.Add(Reload);
             Controls.Add(CloseButton);
             Name = "BlockDialog";
+            Text = "Liitetiedostot";
             ResumeLayout(false);
         }
     }

@@ -14,7 +14,7 @@ namespace mm
     {
         public enum CoordSystem
         {
-            None, MML,
+            None,
             EUREF_FIN_GRS80, EUREF_FIN_GRS80h, EUREF_FIN_XYZ,
             ETRS_TM35FIN, ETRS_TMn, ETRS_TM34, ETRS_TM35, ETRS_TM36,
             ETRS_GKn, ETRS_GK19, ETRS_GK20, ETRS_GK21, ETRS_GK22, ETRS_GK23, ETRS_GK24, ETRS_GK25,
@@ -25,7 +25,7 @@ namespace mm
 
         public enum HeightSystem
         {
-            None, MML, N43, N60, N2000
+            None, N43, N60, N2000
         }
 
         // The KKJ -> EUREF-FIN datum shift: the 7-parameter 3-D Helmert transformation published
@@ -48,7 +48,7 @@ namespace mm
         /// </summary>
         public gPoint Convert(gPoint p, CoordSystem from, CoordSystem to)
         {
-            if (p == null || from == CoordSystem.None || from == CoordSystem.MML || to == CoordSystem.None || to == CoordSystem.MML)
+            if (p == null || from == CoordSystem.None || to == CoordSystem.None)
                 return null;
             if (from == to)
                 return new gPoint(p.x, p.y, p.z);

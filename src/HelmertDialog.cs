@@ -48,21 +48,16 @@ namespace mm
             InitializeComponent();
         }
 
-        /// <summary>
-        /// With settings true the dialog only keeps the named sets and moves nothing.
-        /// </summary>
         public static bool Execute(MasterForm master, bool settings)
         {
             vdDocument doc = master.Document;
-            if (!settings && doc.ActiveLayOut.Entities.Count == 0)
+            if (doc.ActiveLayOut.Entities.Count == 0)
             {
                 Utility.Beep();
                 return false;
             }
             var dialog = new HelmertDialog();
             dialog.master = master;
-            dialog.OKButton.Visible = !settings;
-            dialog.CloseButton.Text = settings ? "Sulje" : "&Peruuta";
             dialog.SaveListUpdate(null);
 
             // The last values used, or zeros; then the first two selected survey points as A1, A2.
@@ -449,58 +444,26 @@ namespace mm
             SaveList.Sorted = true;
             SaveList.SelectionChangeCommitted += new EventHandler(SaveList_SelectionChangeCommitted);
             SaveList.TextUpdate += new EventHandler(SaveList_TextUpdate);
-            Save = new Button();
-            Save.FlatStyle = FlatStyle.System;
-            Save.Location = new Point(238, 305);
-            Save.Name = "Save";
-            Save.Size = new Size(78, 25);
-            Save.Text = "Tallenna";
+            Save = Utility.DialogButton("Save", "Tallenna", 238, 305, DialogResult.None);
             Save.Click += new EventHandler(Save_Click);
-            Delete = new Button();
-            Delete.FlatStyle = FlatStyle.System;
-            Delete.Location = new Point(322, 305);
-            Delete.Name = "Delete";
-            Delete.Size = new Size(78, 25);
-            Delete.Text = "Poista";
+            Delete = Utility.DialogButton("Delete", "Poista", 322, 305, DialogResult.None);
             Delete.Click += new EventHandler(Delete_Click);
             Controls.Add(SaveList);
             Controls.Add(Save);
             Controls.Add(Delete);
 
             // OKButton, CloseButton
-            OKButton = new Button();
-            OKButton.DialogResult = DialogResult.OK;
-            OKButton.FlatStyle = FlatStyle.System;
-            OKButton.Location = new Point(238, 347);
-            OKButton.Name = "OKButton";
-            OKButton.Size = new Size(78, 25);
-            OKButton.Text = "OK";
-            CloseButton = new Button();
-            CloseButton.DialogResult = DialogResult.Cancel;
-            CloseButton.FlatStyle = FlatStyle.System;
-            CloseButton.Location = new Point(322, 347);
-            CloseButton.Name = "CloseButton";
-            CloseButton.Size = new Size(78, 25);
-            CloseButton.Text = "&Peruuta";
+            OKButton = Utility.DialogButton("OKButton", "OK", 238, 347, DialogResult.OK);
+            CloseButton = Utility.DialogButton("CloseButton", "&Peruuta", 322, 347, DialogResult.Cancel);
             Controls.Add(OKButton);
             Controls.Add(CloseButton);
 
             // HelmertDialog
-            AcceptButton = OKButton;
-            AutoScaleDimensions = new SizeF(96F, 96F);
-            AutoScaleMode = AutoScaleMode.Dpi;
-            CancelButton = CloseButton;
+            Utility.DialogStyle(this, OKButton, CloseButton);
             ClientSize = new Size(416, 387);
             Controls.Add(pointgroups[0]);
             Controls.Add(pointgroups[1]);
-            Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
             Name = "HelmertDialog";
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
             Text = "Helmert-muunnos";
             ResumeLayout(false);
             PerformLayout();

@@ -78,6 +78,9 @@ namespace mm
                 dialog.PointPlan.Visible = false;
                 dialog.PointControl.Visible = false;
                 dialog.PointRelative.Visible = false;
+                // The shown buttons go first, so that they get the cells also where a hidden control keeps one (Mono).
+                dialog.TopPanel.Controls.SetChildIndex(dialog.CalcGroup, 0);
+                dialog.TopPanel.Controls.SetChildIndex(dialog.CalcDetail, 0);
                 vdSelection selection = dialog.master.Selection;
                 dialog.selection = selection.Count != 0;
                 vdEntities ents = dialog.master.Document.ActiveLayOut.Entities;

@@ -58,7 +58,7 @@ namespace mm
             BindItems();
             CreateViewTools();
             // A new drawing starts from the template, as the File commands start theirs.
-            Document.TryOpen(System.IO.Path.Combine(Application.StartupPath, "New.vdcl"));
+            Document.TryOpen(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "New.vdcl"));
             Prompt(null);
             Document.OnPrompt += Prompt;
             promptText.KeyDown += PromptText_KeyDown;
@@ -320,7 +320,7 @@ namespace mm
                 }
                 else if (text.Length == 0)
                 {
-                    if (lastCommand != null)
+                    if (lastCommand != null && ItemEnabled(lastCommand))
                     {
                         Run(lastCommand, commands[lastCommand]);
                     }
@@ -328,9 +328,13 @@ namespace mm
                 else
                 {
                     string name = FindCommand(text);
-                    if (name != null)
+                    if (name != null && ItemEnabled(name))
                     {
                         Run(name, commands[name]);
+                    }
+                    else if (name != null)
+                    {
+                        Prompt("Komento " + name + " ei ole nyt käytettävissä. Komento:");
                     }
                     else
                     {
@@ -380,6 +384,16 @@ namespace mm
             {
                 PromptText_KeyDown(promptText, e);
             }
+        }
+
+        /// <summary>
+        /// False when the command's ribbon item is disabled for the present selection, as a click
+        /// on it cannot run it either; a command without an item can run.
+        /// </summary>
+        private bool ItemEnabled(string name)
+        {
+            MenuUpdate();
+            return !(typeof(MasterForm).GetField(name)?.GetValue(this) is BaseItem item) || item.Enabled;
         }
 
         /// <summary>

@@ -37,30 +37,17 @@ namespace mm
         }
 
         /// <summary>
-        /// Re-syncs the settings: write stores the current values in the settings file, read
-        /// reloads them from it (called after a drawing is opened or saved), redraw redraws the
-        /// drawing with them.
+        /// Reloads the settings from the settings file (called after a drawing is opened or saved).
+        /// Every caller passes (false, true, false).
         /// </summary>
         public void Update(bool write, bool read, bool redraw)
         {
-            if (write)
+            string tolerance = Utility.SettingRead("Käyttö", "Toleranssi", "1");
+            if (!double.TryParse(tolerance, NumberStyles.Float, CultureInfo.InvariantCulture, out toleranceMM))
             {
-                Utility.SettingWrite("Käyttö", "Toleranssi", toleranceMM.ToString(CultureInfo.InvariantCulture));
-                Utility.SettingWrite("Käyttö", "Tarkkuus", PrecisionM.ToString(CultureInfo.InvariantCulture));
+                toleranceMM = 1.0;
             }
-            if (read)
-            {
-                string tolerance = Utility.SettingRead("Käyttö", "Toleranssi", "1");
-                if (!double.TryParse(tolerance, NumberStyles.Float, CultureInfo.InvariantCulture, out toleranceMM))
-                {
-                    toleranceMM = 1.0;
-                }
-                PrecisionM = Utility.SettingRead("Käyttö", "Tarkkuus", 3);
-            }
-            if (redraw && master.Document != null)
-            {
-                master.Document.Redraw(true);
-            }
+            PrecisionM = Utility.SettingRead("Käyttö", "Tarkkuus", 3);
         }
     }
 }

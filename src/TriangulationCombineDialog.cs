@@ -926,6 +926,8 @@ namespace mm
 
             LayerBox.Visible = !state;
             LayerNewName.Visible = state;
+            // The shown one goes first, so that it gets the cell also where a hidden control keeps one (Mono).
+            CombinePanel.Controls.SetChildIndex(state ? LayerNewName : LayerBox, 0);
             if (state)
             {
                 string name = "Uusi";

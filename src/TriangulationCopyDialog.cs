@@ -265,6 +265,8 @@ namespace mm
             bool check = LayerNew.Checked;
             LayerBox.Visible = !check;
             LayerNewName.Visible = check;
+            // The shown one goes first, so that it gets the cell also where a hidden control keeps one (Mono).
+            LayerPanel.Controls.SetChildIndex(check ? LayerNewName : LayerBox, 0);
 
             // Arvon tarkastus
             if (check)

@@ -761,9 +761,9 @@ namespace mm
           double hi = Math.Round((maxz / Math.Pow(10, pow)), 1);
           double lo = Math.Round((minz / Math.Pow(10, pow)), 1);
           int counter = 0;
-          // When both limits round to the same value the scale is refined one decade at a time, at
-          // most about ten times, so a flat model cannot loop forever.
-          while (hi == lo)
+          // While a quarter of the rounded range rounds to a zero step the scale is refined one
+          // decade at a time, at most about ten times, so a flat model cannot loop forever.
+          while (Math.Round((lo - hi) / 4, 1) == 0)
           {
             pow--;
             hi = Math.Round((maxz / Math.Pow(10, pow)), 1);
@@ -1020,7 +1020,7 @@ namespace mm
         double hi = Math.Round((minz / Math.Pow(10, pow)), 1);
         double lo = Math.Round((maxz / Math.Pow(10, pow)), 1);
         int counter = 0;
-        while (hi == lo)
+        while (Math.Round((lo - hi) / 4, 1) == 0)
         {
           pow--;
           hi = Math.Round((minz / Math.Pow(10, pow)), 1);

@@ -408,32 +408,14 @@ namespace mm.Tests
         }
 
         [Fact]
-        public void PrintNeedsAPrinterAndDrawsTheDrawingOnThePage()
+        public void PrintPrintsTheDrawingOnThePrinter()
         {
-            var messages = new List<string>();
-            Host.Run(master =>
+            int pages = Host.PrintedPages(() => Host.Run(master =>
             {
                 Line(master.Document, "0", 0, 0, 100, 100);
                 master.MenuCommand(master.FilePrint);
-                // The page as the dialog draws it for the printer: the line from corner to corner.
-                var dialog = new PrintDialog();
-                typeof(PrintDialog).GetField("master", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, master);
-                typeof(PrintDialog).GetField("extents", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, master.Document.Model.Entities.GetBoundingBox(true, true));
-                Get<RadioButton>(dialog, "Fit").Checked = true;
-                using (var page = new System.Drawing.Bitmap(120, 120))
-                {
-                    using (var graphics = System.Drawing.Graphics.FromImage(page))
-                    {
-                        graphics.Clear(System.Drawing.Color.White);
-                        typeof(PrintDialog).GetMethod("DrawPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { graphics, new System.Drawing.Rectangle(10, 10, 100, 100) });
-                    }
-                    Assert.NotEqual(System.Drawing.Color.White.ToArgb(), page.GetPixel(60, 60).ToArgb());
-                    Assert.NotEqual(System.Drawing.Color.White.ToArgb(), page.GetPixel(15, 105).ToArgb());
-                    Assert.Equal(System.Drawing.Color.White.ToArgb(), page.GetPixel(105, 105).ToArgb());
-                }
-                dialog.Dispose();
-            }, Message(messages));
-            Assert.Equal(new[] { "Tulostimia ei ole asennettu." }, messages);
+            }, Dialog(form => Assert.Equal("PDF", Get<ComboBox>(form, "Printer").SelectedItem), DialogResult.OK)));
+            Assert.Equal(1, pages);
         }
 
         [Fact]
@@ -639,7 +621,7 @@ namespace mm.Tests
         [Fact]
         public void CalculationListSumsTheTaggedFiguresByLayer()
         {
-            string text = null;
+            string text = null, detail = null, widths = null;
             Host.Run(master =>
             {
                 vdDocument doc = master.Document;
@@ -652,10 +634,19 @@ namespace mm.Tests
                 Line(doc, "Seinä", 0, 0, 100, 0);
                 master.MenuUpdate();
                 master.MenuCommand(master.CalcList);
-            }, Dialog(form => text = Get<RichTextBox>(form, "ListText").Text, DialogResult.Cancel));
+            }, Dialog(form =>
+            {
+                text = Get<RichTextBox>(form, "ListText").Text;
+                // The per-figure view's button takes its cell, where the user clicks it.
+                widths = Get<Control>(form, "CalcGroup").Width + " " + Get<Control>(form, "CalcDetail").Width;
+                Click(form, "CalcDetail");
+                detail = Get<RichTextBox>(form, "ListText").Text;
+            }, DialogResult.Cancel));
             string[] rows = text.Split('\n');
             Assert.Contains("Laatta\t1\t16.000\t16.000\t0.200\t3.200\t3.200", rows);
             Assert.Contains("Seinä\t2\t16.000\t0.000\t2.500\t40.000\t0.000", rows);
+            Assert.Equal("71 95", widths);
+            Assert.Contains("   Viiva\t1\t10.000\t0.000\t2.500\t25.000\t0.000", detail.Split('\n'));
         }
     }
 }

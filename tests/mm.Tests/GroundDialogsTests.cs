@@ -216,6 +216,7 @@ namespace mm.Tests
         public void TriangulationCopyMovesTheSurfaceDownToANewLayerOfAFreeName()
         {
             string message = null;
+            int width = 0;
             Host.Run(master =>
             {
                 vdPolyface surface = Surface(master, 2, (x, y) => 10);
@@ -234,6 +235,7 @@ namespace mm.Tests
                 // can answer it.
                 dialog.BeginInvoke((Action)(() =>
                 {
+                    width = Get<TextBox>(dialog, "LayerNewName").Width;
                     Enter(dialog, "LayerNewName", "_MAASTOTASO 1");
                     Enter(dialog, "LayerNewName", "Pinta B");
                     Get<Button>(dialog, "OKButton").PerformClick();
@@ -244,6 +246,8 @@ namespace mm.Tests
                 box.Close();
             }));
             Assert.Equal("Nimi", message);
+            // The name box shown takes the cell of the layer list, where the user clicks it.
+            Assert.True(width > 150, width + " pixels");
         }
 
         [Fact]
@@ -306,6 +310,7 @@ namespace mm.Tests
         [Fact]
         public void CombineDialogKeepsTheUpperAndTheLowerOfTwoSurfaces()
         {
+            int width = 0;
             Host.Run(master =>
             {
                 BeforeAndAfter(master);
@@ -315,7 +320,7 @@ namespace mm.Tests
                 BeforeAndAfter(master);
                 master.MenuCommand(master.CombineDialog);
                 vdPolyface upper = OnLayer<vdPolyface>(master, "_MAASTOTASO 3")[0];
-                vdPolyface lower = OnLayer<vdPolyface>(master, "_MAASTOTASO 4")[0];
+                vdPolyface lower = OnLayer<vdPolyface>(master, "Alin")[0];
                 Assert.NotNull(upper.XProperties.FindName("MM_TRI"));
                 Assert.Equal(10, HeightAt(upper, 2, 5), 6);
                 Assert.Equal(10.8, HeightAt(upper, 8, 5), 6);
@@ -328,9 +333,13 @@ namespace mm.Tests
             }), (Action<Form>)(dialog =>
             {
                 Click(dialog, "Lower");
-                Get<ComboBox>(dialog, "LayerBox").SelectedIndex = 3;
+                Click(dialog, "LayerNew");
+                width = Get<TextBox>(dialog, "LayerNewName").Width;
+                Enter(dialog, "LayerNewName", "Alin");
                 Get<Button>(dialog, "OKButton").PerformClick();
             }));
+            // The name box shown takes the cell of the layer list, where the user clicks it.
+            Assert.True(width > 150, width + " pixels");
         }
 
         [Fact]
@@ -482,9 +491,11 @@ namespace mm.Tests
         [Fact]
         public void VisualizeDialogCrossSectionsAlongAFreeLine()
         {
+            // A narrow relief for its height: 10 to 12 m.
+            Func<double, double, double> rising = (x, y) => 10 + 0.2 * x;
             Host.Run(master =>
             {
-                Surface(master, 5, Rising);
+                Surface(master, 5, rising);
                 master.MenuCommand(master.VisualizeDialog);
                 // Three sections placed on the line and the column of all three placed at the click.
                 List<List<vdFigure>> blocks = Blocks(master, "_POIKKILEIKKAUKSET");
@@ -493,10 +504,21 @@ namespace mm.Tests
                 for (int i = 0; i < stations.Length; i++)
                 {
                     var section = (vdPolyline)blocks[i][0];
-                    double z = Rising(stations[i], 5);
+                    double z = rising(stations[i], 5);
                     AssertPoint(stations[i], 2.5, z, section.VertexList[0]);
                     AssertPoint(stations[i], 7.5, z, section.VertexList[section.VertexList.Count - 1]);
                 }
+                // The height scale of this narrow relief: distinct lines with texts that can be read.
+                var levels = new HashSet<double>();
+                foreach (vdFigure figure in blocks[0].GetRange(1, blocks[0].Count - 1))
+                {
+                    if (figure is vdPolyline line && line.VertexList.Count == 2 && line.VertexList[0].z == line.VertexList[1].z)
+                    {
+                        levels.Add(line.VertexList[0].z);
+                    }
+                    Assert.True(!(figure is vdText text) || text.BoundingBox.Height > 0);
+                }
+                Assert.True(levels.Count > 1);
                 Assert.Equal(3, blocks[3].Count);
                 Assert.Equal("2.000", Utility.PropertyGet(master.Document.Layers.FindName("0"), "MM_TRISLCSZ", ""));
             }, (Action<Form>)(dialog =>

@@ -204,6 +204,30 @@ namespace mm.Tests
             return form => form.BeginInvoke((Action)(() => handle(form)));
         }
 
+        /// <summary>
+        /// Runs the print jobs and counts the pages of the PDF that came out of the default
+        /// printer, the PDF printer that .ci/run sets up (CUPS-PDF, which writes to ~/PDF).
+        /// </summary>
+        public static int PrintedPages(Action print)
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            Func<string[]> files = () => Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0];
+            var before = new HashSet<string>(files());
+            print();
+            for (DateTime end = DateTime.Now.AddSeconds(60); DateTime.Now < end; Thread.Sleep(200))
+            {
+                foreach (string file in files().Where(file => !before.Contains(file)))
+                {
+                    string pdf = File.ReadAllText(file, System.Text.Encoding.GetEncoding(28591));
+                    if (pdf.TrimEnd().EndsWith("%%EOF"))
+                    {
+                        return System.Text.RegularExpressions.Regex.Matches(pdf, @"/Type\s*/Page(?!s)").Count;
+                    }
+                }
+            }
+            throw new TimeoutException("no PDF came out of the printer");
+        }
+
         private static void Unblock()
         {
             foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))

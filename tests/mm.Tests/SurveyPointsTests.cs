@@ -297,6 +297,26 @@ namespace mm.Tests
         }
 
         [Fact]
+        public void PointNumberPickTakesTheNumberOfAPointOverASurface()
+        {
+            var click = new gPoint();
+            Host.Run(master =>
+            {
+                Survey(master);
+                master.MenuCommand(master.PointInsert);
+                var surface = new vdPolyface();
+                surface.MergeTriangles(new gTriangles { new gTriangle(new gPoint(0, 0, 0), new gPoint(50000, 0, 0), new gPoint(0, 50000, 0)) });
+                Add(master, surface);
+                master.MenuCommand(master.ViewHome);
+                gPoint label = Points(master)[0].Attributes.FindTagName("MM_NR").BoundingBox.MidPoint;
+                click.x = label.x;
+                click.y = label.y;
+                master.MenuCommand(master.PointNumberPick);
+                Assert.Equal("1", Default(master, "MM_NR"));
+            }, "10000,10000,0", Host.Esc, click);
+        }
+
+        [Fact]
         public void PointsSelectAllAndAreaSelectOnlyThePointsInside()
         {
             var messages = new List<string>();
@@ -463,7 +483,6 @@ namespace mm.Tests
         public void PointsListListsThePointsAndInsertsTheTable()
         {
             string text = null;
-            bool printed = false;
             Host.Run(master =>
             {
                 Survey(master);
@@ -487,24 +506,6 @@ namespace mm.Tests
             }, "10000,20000,3000", "30000,1000,0", Host.Esc, (Action<Form>)(dialog =>
             {
                 text = Get<RichTextBox>(dialog, "ListText").Text;
-                // A printed page, drawn on a bitmap (there is no printer here).
-                using (var page = new System.Drawing.Bitmap(850, 1100))
-                using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(page))
-                {
-                    graphics.Clear(System.Drawing.Color.White);
-                    var print = new System.Drawing.Printing.PrintPageEventArgs(graphics, new System.Drawing.Rectangle(100, 100, 650, 900), new System.Drawing.Rectangle(0, 0, 850, 1100), null);
-                    dialog.GetType().GetMethod("ListPrinting_PrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, print });
-                    dialog.GetType().GetMethod("ListPrinting_EndPrint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, new System.Drawing.Printing.PrintEventArgs() });
-                    int dark = 0;
-                    for (int x = 0; x < page.Width; x++)
-                    {
-                        for (int y = 0; y < 300; y++)
-                        {
-                            dark += page.GetPixel(x, y).R < 128 ? 1 : 0;
-                        }
-                    }
-                    printed = !print.HasMorePages && dark > 100;
-                }
                 Click(dialog, "ListInsert");
             }), new gPoint(0, 50000, 0));
             string[] rows = text.Split('\n');
@@ -512,7 +513,27 @@ namespace mm.Tests
             Assert.Equal("Numero\tKoodi\tN\tE\tZ", rows[1].Trim());
             Assert.Equal("1\tKÄYTÄVÄ\t20.000\t10.000\t3.000", rows[2]);
             Assert.Equal("2\tKÄYTÄVÄ\t1.000\t30.000\t0.000", rows[3]);
-            Assert.True(printed);
+        }
+
+        [Fact]
+        public void PointsListOfEightyPointsPrintsOnTheNextPagesToo()
+        {
+            var answers = new List<object>();
+            for (int i = 0; i < 80; i++)
+            {
+                answers.Add(i * 1000 + ",0,0");
+            }
+            answers.Add(Host.Esc);
+            answers.Add(Later(dialog => Click(dialog, "ListPrint")));
+            answers.Add((Action<Form>)(print => Get<Button>(Get<object>(print, "owner"), "accept_button").PerformClick()));
+            answers.Add((Action<Form>)(dialog => dialog.Close()));
+            int pages = Host.PrintedPages(() => Host.Run(master =>
+            {
+                Survey(master);
+                master.MenuCommand(master.PointInsert);
+                master.MenuCommand(master.PointsList);
+            }, answers.ToArray()));
+            Assert.True(pages >= 2, pages + " pages");
         }
 
         [Fact]

@@ -202,7 +202,14 @@ namespace VectorDraw.Professional.vdObjects
         public bool CmdInsert(string blockName, object unused1, FollowMode mode, object unused2, double xscale, double yscale, double zscale, double rotation)
         {
             vdBlock block = document.Blocks.FindName(blockName);
-            if (block == null || document.ActionUtility.getUserPoint(out gPoint point) != StatusCode.Success)
+            if (block == null)
+            {
+                return false;
+            }
+            document.Prompt("Lisäyspiste:");
+            StatusCode status = document.ActionUtility.getUserPoint(out gPoint point);
+            document.Prompt(null);
+            if (status != StatusCode.Success)
             {
                 return false;
             }

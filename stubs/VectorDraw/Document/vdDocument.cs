@@ -262,14 +262,8 @@ namespace VectorDraw.Professional.vdObjects
         /// </summary>
         public event EventHandler Invalidated;
 
-        /// <summary>
-        /// The text last given to <see cref="Prompt"/>.
-        /// </summary>
-        public string PromptText { get; private set; }
-
         public void Prompt(string text)
         {
-            PromptText = text;
             OnPrompt?.Invoke(text);
         }
 

@@ -98,7 +98,8 @@ namespace VectorDraw.Professional.vdPrimaries
 
         /// <summary>
         /// The visible figure nearest to the pixel within half the pick size; the later one wins a
-        /// tie, as it is drawn on top.
+        /// tie, as it is drawn on top. A surface that only holds the pixel counts as at the edge of
+        /// the pick size, so that a figure drawn near the pixel wins over it.
         /// </summary>
         private vdFigure Pick(Point pixel, int pickSize)
         {
@@ -107,7 +108,8 @@ namespace VectorDraw.Professional.vdPrimaries
                 return null;
             }
             gPoint world = Document.PixelToWorld(pixel.X, pixel.Y);
-            double bestDistance = PickTolerance(pickSize);
+            double tolerance = PickTolerance(pickSize);
+            double bestDistance = tolerance;
             vdFigure best = null;
             foreach (vdFigure fig in Entities)
             {
@@ -116,6 +118,10 @@ namespace VectorDraw.Professional.vdPrimaries
                     continue;
                 }
                 double d = fig.PickDistance(world);
+                if (d == 0 && fig is vdPolyface)
+                {
+                    d = tolerance;
+                }
                 if (d <= bestDistance)
                 {
                     best = fig;

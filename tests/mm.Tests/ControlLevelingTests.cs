@@ -48,6 +48,16 @@ namespace mm.Tests
         }
 
         /// <summary>
+        /// Adds and selects the survey points 1, 2 and 3 that the Helmert 3D tests start from.
+        /// </summary>
+        private static void SelectThreePoints(MasterForm master)
+        {
+            master.Selection.AddItem(AddPoint(master, "1", 1000, 2000, 100));
+            master.Selection.AddItem(AddPoint(master, "2", 5000, 2000, 300));
+            master.Selection.AddItem(AddPoint(master, "3", 1000, 7000, 200));
+        }
+
+        /// <summary>
         /// A survey point as the drawing keeps it: an MM_PT insert carrying MM_PNT and its number.
         /// </summary>
         private static vdInsert AddPoint(MasterForm master, string number, double x, double y, double z)
@@ -105,9 +115,7 @@ namespace mm.Tests
                 master.XBimModel = Model(master);
                 var line = new vdLine(doc, new gPoint(0, 0, 0), new gPoint(1000, 0, 0));
                 doc.ActiveLayOut.Entities.AddItem(line);
-                master.Selection.AddItem(AddPoint(master, "1", 1000, 2000, 100));
-                master.Selection.AddItem(AddPoint(master, "2", 5000, 2000, 300));
-                master.Selection.AddItem(AddPoint(master, "3", 1000, 7000, 200));
+                SelectThreePoints(master);
                 master.Selection.AddItem(AddPoint(master, "4", 4000, 6000, 1000));
                 Host.Type(master, "PrepareHelmert3d");
 
@@ -153,9 +161,7 @@ namespace mm.Tests
             var shown = new List<string>();
             Run(master =>
             {
-                master.Selection.AddItem(AddPoint(master, "1", 1000, 2000, 100));
-                master.Selection.AddItem(AddPoint(master, "2", 5000, 2000, 300));
-                master.Selection.AddItem(AddPoint(master, "3", 1000, 7000, 200));
+                SelectThreePoints(master);
                 Host.Type(master, "PrepareHelmert3d");
             }, Later(dialog =>
             {
@@ -201,9 +207,7 @@ namespace mm.Tests
             var shown = new List<string>();
             Run(master =>
             {
-                master.Selection.AddItem(AddPoint(master, "1", 1000, 2000, 100));
-                master.Selection.AddItem(AddPoint(master, "2", 5000, 2000, 300));
-                master.Selection.AddItem(AddPoint(master, "3", 1000, 7000, 200));
+                SelectThreePoints(master);
                 Host.Type(master, "PrepareHelmert3d");
             }, Later(dialog =>
             {
@@ -240,9 +244,7 @@ namespace mm.Tests
             var shown = new List<string>();
             Run(master =>
             {
-                master.Selection.AddItem(AddPoint(master, "1", 1000, 2000, 100));
-                master.Selection.AddItem(AddPoint(master, "2", 5000, 2000, 300));
-                master.Selection.AddItem(AddPoint(master, "3", 1000, 7000, 200));
+                SelectThreePoints(master);
                 Host.Type(master, "PrepareHelmert3d");
             }, Later(dialog =>
             {

@@ -606,6 +606,8 @@ namespace mm {
 			bool newlayer = LayerNew.Checked;
 			LayerBox.Visible = !newlayer;
 			LayerNewName.Visible = newlayer;
+			// The shown one goes first, so that it gets the cell also where a hidden control keeps one (Mono).
+			LayerPanel.Controls.SetChildIndex(newlayer ? (Control)LayerNewName : LayerBox, 0);
 			if (newlayer) {
 				string name = "Uusi";
 				int i = 0;

@@ -212,6 +212,7 @@ namespace mm.Tests
             }
             string file = Path.Combine(Host.Dir, "site.gt");
             File.WriteAllLines(file, lines);
+            int width = 0;
             Host.Run(master =>
             {
                 MenuCommands.FileRemember(file);
@@ -232,9 +233,12 @@ namespace mm.Tests
                 Assert.True(Get<CheckBox>(dialog, "CadPoints").Checked);
                 Click(dialog, "BreaklinesAll");
                 Click(dialog, "LayerNew");
+                width = Get<TextBox>(dialog, "LayerNewName").Width;
                 Get<TextBox>(dialog, "LayerNewName").Text = "Pohja";
                 Click(dialog, "OKButton");
             }));
+            // The name box shown takes the cell of the layer list, where the user clicks it.
+            Assert.True(width > 150, width + " pixels");
         }
 
         /// <summary>

@@ -30,6 +30,8 @@ namespace mm
 
         UnknownFormatDialog dialog;
 
+        int lastThumb = -1;
+
 
         public FileRichTextBox()
         {
@@ -134,9 +136,14 @@ namespace mm
                 {
                     if (((long)m.WParam & 0xFF) == SB_THUMBTRACK)
                     {
-                        Intercept(ref m);
+                        int pos = (int)(((long)m.WParam >> 16) & 0xFFFF);
+                        if (lastThumb >= 0 && pos != lastThumb)
+                        {
+                            NativeMethods.SendMessage(m.HWnd, WM_VSCROLL, (IntPtr)(pos > lastThumb ? SB_LINEDOWN : SB_LINEUP), (IntPtr)0);
+                        }
+                        lastThumb = pos;
                     }
-                    else { base.WndProc(ref m); }
+                    else { lastThumb = -1; base.WndProc(ref m); }
                     Dialog.Scrolled = true;
                 }
                 else { base.WndProc(ref m); }

@@ -165,6 +165,8 @@ namespace mm
                     {
                         // process tail from the description lines
                         prevpt.Code += line.Substring(1);
+                        if (bline != null && bline.Points[bline.Points.Count - 1].BreakLineNumber == prevpt.BreakLineNumber)
+                            bline.Points[bline.Points.Count - 1] = prevpt;
                     }
                 }
 
@@ -200,6 +202,11 @@ namespace mm
             catch
             {
                 return false;
+            }
+            finally
+            {
+                if (file != null)
+                    file.Close();
             }
 
             // convert points to drawing

@@ -2035,10 +2035,10 @@ namespace mm
       {
         gPoint center = new gPoint(TriangleCenter(triangle));
         triangle.GetInterpolationPoint(center);
-        // nonindentical is true here, so an identical triangle in the first set stops the search
-        // with null and this triangle is added. TrianglesAddUnique compares references, so the
-        // copy is only skipped when it is the same object.
-        gPoint first = TriangleTally(triangle, center, triangles1, true);
+        // nonindentical is false here, so an identical triangle in the first set returns the
+        // centre as given and the strict test below skips this triangle. TrianglesAddUnique
+        // compares references, so the copy is only skipped when it is the same object.
+        gPoint first = TriangleTally(triangle, center, triangles1, false);
         if (first == null)
           TrianglesAddUnique(triangles, triangle);
         else

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -391,7 +392,9 @@ namespace mm
 
             writexml.WriteStartElement("Alignment");
             writexml.WriteAttributeString("name", "Viiva" + linenumber.ToString());
-            writexml.WriteAttributeString("length", vertexes.Length().ToString());
+            double alignlength = vertexes.Length();
+            if (Utility.UnitIsMM(Master.Document)) { alignlength = alignlength / 1000; }
+            writexml.WriteAttributeString("length", alignlength.ToString(CultureInfo.InvariantCulture));
             writexml.WriteAttributeString("staStart", "0.000000");
             writexml.WriteAttributeString("state", "proposed");
             writexml.WriteStartElement("CoordGeom");
@@ -456,9 +459,9 @@ namespace mm
             if (linearunitmm) { dist = dist / 1000; }
 
             writexml.WriteStartElement("Line");
-            writexml.WriteAttributeString("dir", angle.ToString());
-            writexml.WriteAttributeString("length", dist.ToString("0.00000"));
-            writexml.WriteAttributeString("staStart", stastart.ToString("0.00000"));
+            writexml.WriteAttributeString("dir", angle.ToString(CultureInfo.InvariantCulture));
+            writexml.WriteAttributeString("length", dist.ToString("0.00000", CultureInfo.InvariantCulture));
+            writexml.WriteAttributeString("staStart", stastart.ToString("0.00000", CultureInfo.InvariantCulture));
             // Stationing adds up the 2D lengths of the exploded segments in order, so each
             // element's staStart is where the previous one ended.
             stastart = stastart + dist;
@@ -507,11 +510,11 @@ namespace mm
 
             writexml.WriteStartElement("Curve");
             writexml.WriteAttributeString("rot", "ccw");
-            writexml.WriteAttributeString("chord", chordlen.ToString("0.00000"));
-            writexml.WriteAttributeString("dirEnd", endangle.ToString());
-            writexml.WriteAttributeString("dirStart", startangle.ToString());
-            writexml.WriteAttributeString("length", length.ToString("0.00000"));
-            writexml.WriteAttributeString("radius", radius.ToString("0.00000"));
+            writexml.WriteAttributeString("chord", chordlen.ToString("0.00000", CultureInfo.InvariantCulture));
+            writexml.WriteAttributeString("dirEnd", endangle.ToString(CultureInfo.InvariantCulture));
+            writexml.WriteAttributeString("dirStart", startangle.ToString(CultureInfo.InvariantCulture));
+            writexml.WriteAttributeString("length", length.ToString("0.00000", CultureInfo.InvariantCulture));
+            writexml.WriteAttributeString("radius", radius.ToString("0.00000", CultureInfo.InvariantCulture));
             stastart = stastart + length;
             writexml.WriteStartElement("Start");
             writexml.WriteString(Point3DString(start));
@@ -659,13 +662,15 @@ namespace mm
                             }
                             // The line type is copied into this document before it is assigned, so
                             // the layer does not refer to an item from another document.
-                            if (!Master.Document.LineTypes.FindItem(pl.LineType))
+                            vdLineType linetype = Master.Document.LineTypes.FindName(pl.LineType.Name);
+                            if (linetype == null)
                             {
-                                Master.Document.LineTypes.AddItem(pl.LineType.Clone(Master.Document));
+                                linetype = pl.LineType.Clone(Master.Document) as vdLineType;
+                                Master.Document.LineTypes.AddItem(linetype);
                             }
 
                             layer.Deleted = false;
-                            layer.LineType = pl.LineType;
+                            layer.LineType = linetype;
                             layer.LineWeight = pl.LineWeight;
 
                             layer.PenColor.ByColorIndex = true;
@@ -921,14 +926,14 @@ namespace mm
                 if (child.Name == "Property")
                 {
                     attr = child.Attributes["label"];
-                    string label = attr.Value;
+                    string label = attr != null ? attr.Value : null;
                     attr = child.Attributes["value"];
-                    string value = attr.Value;
+                    string value = attr != null ? attr.Value : null;
                     if (!String.IsNullOrEmpty(label) && !String.IsNullOrEmpty(value))
                     {
-                        // Add throws if a label appears twice within one Feature. Properties with
+                        // A label that appears twice within one Feature keeps the last value. Properties with
                         // an empty label or value are skipped.
-                        feature.Properties.Add(label, value);
+                        feature.Properties[label] = value;
                     }
                 }
             }

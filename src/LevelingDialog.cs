@@ -684,6 +684,7 @@ namespace mm
                 bdist = Math.Max(bdist, gPoint.Distance2D(p5, p6)) * 0.55;
                 gPoint c = ebox.MidPoint;
                 Vector v = new Vector(p5, p6);
+                v.Normalize();
                 v *= bdist;
                 p5 = c - v;
                 p6 = c + v;

@@ -200,8 +200,8 @@ namespace mm
                     if (pointcloud == null) pointcloud = figure as vdPointCloud;
                 }
                 // The scan can stop early once the outcome is fixed: several surfaces are already
-                // found and all three points are filled.
-                if (multiplesurfaces && entities > 2) break;
+                // found, all three points are filled and a point cloud is found.
+                if (multiplesurfaces && entities > 2 && pointcloud != null) break;
             }
 
             dialog.surface = !multiplesurfaces && dialog.surfacecandidate != null;
@@ -694,9 +694,9 @@ namespace mm
             OKButton.Enabled = (PlanePoints.Checked & check || (MidLine.Checked && SliceLineOK() || (PlaneSurface2D.Checked || PlaneSurface3D.Checked || PlaneHeight.Checked || ByHeight.Checked)))
                 && (!LevelingColors.Enabled || (LevelingColors.Enabled && LevelingColors.ValuesOK));
 
-            // Focus is returned only to a text box sender. Calls from LevelingColors or with a
-            // null sender never cast.
-            if (e.Cancel && sender != null && sender != LevelingColors)
+            // Focus is returned only to a text box sender. Calls from LevelingColors, a button or
+            // with a null sender never cast.
+            if (e.Cancel && sender is TextBox)
             {
                 (sender as TextBox).Focus();
                 (sender as TextBox).SelectAll();

@@ -363,9 +363,10 @@ namespace mm
                                     // The line type is cloned into this document first, so the
                                     // layer does not point at an object owned by the defaults
                                     // document.
-                                    if (!doc.LineTypes.FindItem(d.LineType)) doc.LineTypes.AddItem((VectorDraw.Professional.vdObjects.vdLineType)d.LineType.Clone(doc));
+                                    VectorDraw.Professional.vdObjects.vdLineType lt = doc.LineTypes.FindName(d.LineType.Name);
+                                    if (lt == null) { lt = (VectorDraw.Professional.vdObjects.vdLineType)d.LineType.Clone(doc); doc.LineTypes.AddItem(lt); }
                                     layer.Deleted = false;
-                                    layer.LineType = d.LineType;
+                                    layer.LineType = lt;
                                     layer.LineWeight = d.LineWeight;
                                     layer.PenColor = d.PenColor;
                                 }

@@ -116,9 +116,8 @@ namespace mm
         }
         vdXProperty xprop= new vdXProperty();
         xprop.Name = "MM_SBGCD";
-        // The line's code comes from its first point, so a line with no points throws here and the
-        // whole read fails after the file is closed.
-        xprop.PropValue = line.Points[0].Code==null ? "" : line.Points[0].Code;
+        // The line's code comes from its first point; a line with no points gets an empty code.
+        xprop.PropValue = line.Points.Count == 0 || line.Points[0].Code==null ? "" : line.Points[0].Code;
         ((vdPrimary)po).XProperties.Add(xprop);
 
         po.Layer = layer;

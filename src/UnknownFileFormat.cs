@@ -90,7 +90,7 @@ namespace mm
         public virtual bool IsValid(out bool[] usedcolumns)
         {
             bool _valid = true;
-            int n = MaxColumns;
+            int n = ColumnSeparator == ColumnSeparators.FixedWidth && FixedWidths == null ? 0 : MaxColumns;
 
             if (ColumnSeparator == ColumnSeparators.FixedWidth)
             {
@@ -821,6 +821,16 @@ namespace mm
             int lastcolumn = Math.Min(MaxColumns - 1, line.Length - 1);
 
             int c;
+
+            if ((c = ZColumn) != -1)
+            {
+                double _z = double.NaN;
+                lv.Zok = c <= lastcolumn && Double.TryParse(line[c], NumberStyles.Number, numformat, out _z);
+                if (lv.Zok)
+                {
+                    lv.Z = _z;
+                }
+            }
             
             byte _b;
 

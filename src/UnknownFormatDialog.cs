@@ -1219,50 +1219,68 @@ namespace mm
                         int newindex = index;
                         int newend = limit;
 
-                        // The visible character range is taken from the top-left and bottom-right
-                        // corners of the raw text box, using the client size captured once in
-                        // InitControls.
-                        if (Scrolled)
+                        // The controls are read and updated on the UI thread; the wait for that
+                        // pass ends early when cancellation is requested.
+                        Exception uierror = null;
+                        IAsyncResult ar = BeginInvoke((MethodInvoker)delegate
                         {
-                            newindex = FileRawLines.GetCharIndexFromPosition(new System.Drawing.Point(0, 0));
-                            newend = FileRawLines.GetCharIndexFromPosition(new System.Drawing.Point(rawtextsize.Width, rawtextsize.Height));
-                            Scrolled = false;
-                        }
-                        bool rangechanged = newindex != index || newend != limit;
+                            try
+                            {
+                                // The visible character range is taken from the top-left and bottom-right
+                                // corners of the raw text box, using the client size captured once in
+                                // InitControls.
+                                if (Scrolled)
+                                {
+                                    newindex = FileRawLines.GetCharIndexFromPosition(new System.Drawing.Point(0, 0));
+                                    newend = FileRawLines.GetCharIndexFromPosition(new System.Drawing.Point(rawtextsize.Width, rawtextsize.Height));
+                                    Scrolled = false;
+                                }
+                                bool rangechanged = newindex != index || newend != limit;
 
-                        // If the settings changed or another scroll arrived after the flags were
-                        // read, this pass is dropped so that the preview is built from the latest
-                        // state on the next pass.
-                        if (!this.settingschanged && !Scrolled)
+                                // If the settings changed or another scroll arrived after the flags were
+                                // read, this pass is dropped so that the preview is built from the latest
+                                // state on the next pass.
+                                if (!this.settingschanged && !Scrolled)
+                                {
+                                    if (rangechanged)
+                                    {
+                                        // The visible text is read by selecting it and then collapsing the
+                                        // selection back to its start, so the caret ends up at the first
+                                        // visible character with nothing left selected.
+                                        FileRawLines.Select(newindex, newend - newindex);
+                                        string gettedrawtext = FileRawLines.SelectedText;
+                                        FileRawLines.Select(newindex, 0);
+                                        s = gettedrawtext;
+                                    }
+                                    if (!this.settingschanged && !Scrolled)
+                                    {
+                                        // The table is rebuilt when the settings changed, or when a scroll
+                                        // actually moved the visible range; index and limit advance only
+                                        // after a rebuild, so a skipped range is still seen as changed
+                                        // next time.
+                                        if (settingschanged || (scrolled && rangechanged))
+                                        {
+                                            UpdatePointsTable(s);
+                                            index = newindex;
+                                            limit = newend;
+                                        }
+                                        if (settingschanged)
+                                        {
+                                            UpdateForm();
+                                        }
+                                    }
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                uierror = ex;
+                            }
+                        });
+                        while (!ar.IsCompleted && !worker.CancellationPending)
                         {
-                            if (rangechanged)
-                            {
-                                // The visible text is read by selecting it and then collapsing the
-                                // selection back to its start, so the caret ends up at the first
-                                // visible character with nothing left selected.
-                                FileRawLines.Select(newindex, newend - newindex);
-                                string gettedrawtext = FileRawLines.SelectedText;
-                                FileRawLines.Select(newindex, 0);
-                                s = gettedrawtext;
-                            }
-                            if (!this.settingschanged && !Scrolled)
-                            {
-                                // The table is rebuilt when the settings changed, or when a scroll
-                                // actually moved the visible range; index and limit advance only
-                                // after a rebuild, so a skipped range is still seen as changed
-                                // next time.
-                                if (settingschanged || (scrolled && rangechanged))
-                                {
-                                    UpdatePointsTable(s);
-                                    index = newindex;
-                                    limit = newend;
-                                }
-                                if (settingschanged)
-                                {
-                                    UpdateForm();
-                                }
-                            }
+                            System.Threading.Thread.Sleep(10);
                         }
+                        if (uierror != null) { throw uierror; }
                     }
                     catch
                     {

@@ -119,19 +119,27 @@ namespace mm.Tests
                 // Semicolons and decimal commas; the default roles (number, code, N, E, Z) stay.
                 Get<ComboBox>(form, "ColumnSeparator").SelectedItem = "Puolipiste";
                 Get<ComboBox>(form, "DecimalSeparator").SelectedItem = "Pilkku";
-                // The preview, which a background worker fills, shows the file's first lines.
+                // The preview, which a background worker fills on this thread, shows the file's
+                // first lines; the check waits for it between the worker's calls.
                 var table = Get<ListView>(form, "PointsTable");
-                for (int i = 0; i < 3000 && Row(table, 2) != "A-102 PUU 6672350.500 385440.250 13.000"; i++)
+                int tries = 0;
+                void Check()
                 {
-                    System.Threading.Thread.Sleep(10);
+                    if (tries++ < 3000 && Row(table, 2) != "A-102 PUU 6672350.500 385440.250 13.000")
+                    {
+                        System.Threading.Thread.Sleep(10);
+                        form.BeginInvoke((Action)Check);
+                        return;
+                    }
+                    preview.AddRange(new[] { Row(table, 0), Row(table, 1), Row(table, 2) });
+                    TypeName(form, " A-");
+                    saveEnabled.Add(Get<Control>(form, "FormatSave").Enabled);
+                    TypeName(form, "Oma");
+                    saveEnabled.Add(Get<Control>(form, "FormatSave").Enabled);
+                    Click(form, "FormatSave");
+                    Get<Button>(form, "OKButton").PerformClick();
                 }
-                preview.AddRange(new[] { Row(table, 0), Row(table, 1), Row(table, 2) });
-                TypeName(form, " A-");
-                saveEnabled.Add(Get<Control>(form, "FormatSave").Enabled);
-                TypeName(form, "Oma");
-                saveEnabled.Add(Get<Control>(form, "FormatSave").Enabled);
-                Click(form, "FormatSave");
-                Get<Button>(form, "OKButton").PerformClick();
+                Check();
             }), Message(messages, DialogResult.Yes), Message(messages), FileAnswer(second, 18), Message(messages));
             Assert.Equal(new[] { "Tallenna nimellä Oma?", "Tuotu 2 mittapistettä.", "Tuotu 1 mittapistettä." }, messages);
             Assert.Equal(new[] { "Numero Koodi N E Z", "101 KIVI 6672345.678 385432.100 12.345", "A-102 PUU 6672350.500 385440.250 13.000" }, preview);

@@ -330,10 +330,13 @@ namespace mm
               g.FillRectangle(sb, bounds);
               sb.Dispose();
             }
-            // Centres the image, offset by 1 pixel. This fails when a tool has no Image.
-            int x = bounds.Left + (bounds.Width - tool.Image.Width) / 2 + 1;
-            int y = bounds.Top + (bounds.Height - tool.Image.Height) / 2 + 1;
-            g.DrawImage(tool.Image, x, y, tool.Image.Width, tool.Image.Height);
+            // Centres the image, offset by 1 pixel. A tool with no Image draws no image.
+            if (tool.Image != null)
+            {
+              int x = bounds.Left + (bounds.Width - tool.Image.Width) / 2 + 1;
+              int y = bounds.Top + (bounds.Height - tool.Image.Height) / 2 + 1;
+              g.DrawImage(tool.Image, x, y, tool.Image.Width, tool.Image.Height);
+            }
           }
         }
         render.Lock();

@@ -385,6 +385,8 @@ namespace mm.Tests
             List<string> coordinates = null, heights = null, plans = null;
             Run(master =>
             {
+                // A stored fixed-width plan file layout that lost its widths is not used.
+                Utility.PropertySet(master.Document.Layers.FindName("0"), "MM_CTLSTGA", "1,2,3,4,0,1,2,9,0");
                 Host.Type(master, "PointsControl");
                 coordinates = Symbols(master, "MM_CTL");
                 plans = Symbols(master, "MM_PLN");
@@ -595,6 +597,31 @@ namespace mm.Tests
             {
                 Assert.Equal(10000 + corner.y - 100000, corner.z, 3);
             }
+        }
+
+        /// <summary>
+        /// Against a vertical plane of three selected points: the outline stands in the plane over
+        /// the points, a tenth longer and higher than their extent.
+        /// </summary>
+        [Fact]
+        public void PointsLevelingAgainstAVerticalPlane()
+        {
+            string file = LevelingFile("1,100.000,202.000,12.000", "2,100.000,208.000,18.000");
+            List<vdPolyline> outline = null;
+            Run(master =>
+            {
+                master.Selection.AddItem(AddPoint(master, "P1", 200000, 100000, 10000));
+                master.Selection.AddItem(AddPoint(master, "P2", 210000, 100000, 10000));
+                master.Selection.AddItem(AddPoint(master, "P3", 200000, 100000, 20000));
+                Host.Type(master, "PointsLeveling");
+                outline = Figures<vdPolyline>(master, "_VAAITUS");
+            }, Later(dialog =>
+            {
+                Click(dialog, "ControlOpen");
+                Get<Button>(dialog, "OKButton").PerformClick();
+            }), FileAnswer(file, 3), Message(new List<string>()));
+            Assert.Equal(new[] { "199500 100000 9000", "199500 100000 21000", "210500 100000 21000", "210500 100000 9000", "199500 100000 9000" },
+                Corners(Assert.Single(outline)));
         }
 
         /// <summary>

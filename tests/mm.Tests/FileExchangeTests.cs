@@ -260,6 +260,20 @@ namespace mm.Tests
                 master.MenuCommand(master.FileSaveAs);
                 Assert.Equal("       9        1 _MAASTOT        1    6700002.000    2500002.000         10.500", File.ReadAllLines(savedPih)[0]);
                 Assert.Equal(5, File.ReadAllLines(savedPih).Length);
+
+                // A break line that follows another keeps the description line of its first point.
+                File.WriteAllLines(gt, new[]
+                {
+                    "       1       5   TAITE       1   6700002.000   2500002.000        10.500",
+                    "       1       5   TAITE       2   6700008.000   2500008.000        11.500",
+                    "       1       6   REUNA       3   6700000.000   2500000.000        10.000",
+                    "!LISAKOODI",
+                    "       1       6   REUNA       4   6700010.000   2500000.000        11.000",
+                });
+                MenuCommands.FileRemember(gt);
+                master.MenuUpdate();
+                master.MenuCommand(master.FileRecent1);
+                Assert.Equal("vdPolyline _MAASTOTASO 1: (2500000 6700000 10) (2500000 6700010 11) MM_GTCD=REUNALISAKOODI", Dump(doc)[1]);
             }, FileAnswer(saved, 24), Message(new List<string>(), DialogResult.Yes), FileAnswer(savedPih, 25), Message(new List<string>(), DialogResult.No));
         }
 
@@ -288,6 +302,12 @@ namespace mm.Tests
                 "      Point \"5\",6700008.000,2500008.000,11.500,\"TAITE\",,",
                 "    end",
                 "  end",
+                "  Line \"L2\",0,\"OJA\"",
+                "  begin",
+                "    PointList",
+                "    begin",
+                "    end",
+                "  end",
                 "end",
             });
             Host.Run(master =>
@@ -296,6 +316,7 @@ namespace mm.Tests
                 Assert.Equal(new[]
                 {
                     "vdPolyline _MAASTOTASO 3: (2500002 6700002 10.5) (2500008 6700008 11.5) MM_SBGCD=TAITE",
+                    "vdPolyline _MAASTOTASO 3: MM_SBGCD=",
                     "vdPoint _MAASTOTASO 3: (2500000 6700000 10) MM_SBGCD=KIVI MM_SBGNR=1",
                     "vdPoint _MAASTOTASO 3: (2500000 6700010 11) MM_SBGCD= MM_SBGNR=2",
                 }, Dump(master.Document));
@@ -509,7 +530,17 @@ namespace mm.Tests
                 master.Selection.AddItem(Polyline(doc, "Reuna", 100, 200, 10, 110, 200, 11));
                 surfaces = Dump(doc).Take(2).ToList();
                 master.MenuUpdate();
-                master.MenuCommand(master.ExportIM4);
+                // A decimal comma culture, as on a Finnish desktop: the file keeps decimal points.
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = new CultureInfo("fi-FI");
+                try
+                {
+                    master.MenuCommand(master.ExportIM4);
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
                 master.MenuCommand(master.ImportIM4);
                 List<string> all = Dump(doc);
                 Assert.Equal(5, all.Count);
@@ -526,6 +557,7 @@ namespace mm.Tests
             Assert.Equal("1", xml.SelectSingleNode("//i:Surface[1]/i:Feature/i:Property[@label='surfaceCoding']/@value", ns).Value);
             Assert.Null(xml.SelectSingleNode("//i:Surface[2]/i:Feature", ns));
             Assert.Equal(1, xml.SelectNodes("//i:PlanFeature/i:CoordGeom/i:Line", ns).Count);
+            Assert.Equal("10.00000", xml.SelectSingleNode("//i:PlanFeature/i:CoordGeom/i:Line/@length", ns).Value);
             // "Ei mitään" as the coordinate system names none.
             Assert.Null(xml.SelectSingleNode("//i:CoordinateSystem/@epsgCode", ns));
         }
@@ -550,6 +582,7 @@ namespace mm.Tests
         <Faces><F>10 11 12 13</F></Faces>
       </Definition>
       <Feature code=""IM_coding"" source=""inframodel"">
+        <Property label=""surfaceCoding"" value=""98""/><Property label=""huom""/>
         <Property label=""surfaceCoding"" value=""99""/><Property label=""surfaceCodingDesc"" value=""Oma""/>
       </Feature>
     </Surface>

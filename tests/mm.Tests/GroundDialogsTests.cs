@@ -342,6 +342,16 @@ namespace mm.Tests
             Assert.True(width > 150, width + " pixels");
         }
 
+        /// <summary>
+        /// A triangle that both surfaces have is kept once in the combined surface.
+        /// </summary>
+        [Fact]
+        public void CombinedSurfacesKeepACommonTriangleOnce()
+        {
+            Func<gTriangles> surface = () => new gTriangles { new gTriangle(new gPoint(0, 0, 10), new gPoint(10, 0, 10), new gPoint(0, 10, 10)) };
+            Assert.Single(GroundModeling.TrianglesCombine(surface(), surface(), true));
+        }
+
         [Fact]
         public void CombineDialogVolumesByTrianglesOfAKnownCutAndFill()
         {
@@ -644,8 +654,20 @@ namespace mm.Tests
         [Fact]
         public void ElevationColoringColoursAPointCloudByHeightAboveAPlane()
         {
+            bool drawn = false;
             Host.Run(master =>
             {
+                // Three point markers and two surfaces selected before the cloud.
+                vdBlock block = master.Document.Blocks.InsertCopyOf(Program.Defaults.Document.Blocks.FindName("MM_PT"));
+                for (int i = 0; i < 3; i++)
+                {
+                    var marker = new vdInsert(master.Document, block, new gPoint(i * M, 0, 0));
+                    marker.CreateDefaultAttributes();
+                    Utility.PropertySet(marker, "MM_PNT", 1);
+                    master.Selection.AddItem(marker);
+                }
+                Surface(master, 5, (x, y) => 0);
+                Surface(master, 5, (x, y) => 0);
                 var cloud = new vdPointCloud(master.Document);
                 var points = new gPoints();
                 double[] above = { -50, -20, 0, 10, 50 };
@@ -667,10 +689,19 @@ namespace mm.Tests
                 Assert.Equal(10 * M, Utility.PropertyGet(master.Document.Layers.FindName("0"), "MM_PTCHGT", 0.0), 6);
             }, (Action<Form>)(dialog =>
             {
+                // With a bad colour value a click on a button does nothing.
+                TextBox band = Get<TextBox[]>(Get<object>(dialog, "LevelingColors"), "heightboxes")[1];
+                string value = band.Text;
+                band.Text = "0,0x";
+                dialog.ActiveControl = Get<Control>(dialog, "DrawPlane");
+                Click(dialog, "DrawPlane");
+                drawn = ((CheckBox)Get<Control>(dialog, "DrawPlane")).Checked;
+                band.Text = value;
                 Click(dialog, "PlaneHeight");
                 Enter(dialog, "Height", "10");
                 Get<Button>(dialog, "OKButton").PerformClick();
             }));
+            Assert.True(drawn);
         }
 
         [Fact]

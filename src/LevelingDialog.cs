@@ -1193,12 +1193,12 @@ namespace mm
       this.OKButton.Enabled = ((this.PlanePoints.Checked && ok) || this.PlaneSurface.Checked || this.PlaneHeight.Checked)
         && !Utility.StringEmpty((string)this.ControlFile.Tag)
         && (this.LevelingColors.Enabled ? this.LevelingColors.ValuesOK : true);
-      // Validation issue validation; only a text box takes the focus back (a bad colour value
-      // also cancels when a button asks).
+      // Only a text box takes the focus back (a bad colour value also cancels when a button
+      // asks).
       if (e.Cancel && sender is TextBox)
       {
-        ((sender as Control) as TextBox).Focus();
-        ((sender as Control) as TextBox).SelectAll();
+        (sender as TextBox).Focus();
+        (sender as TextBox).SelectAll();
         Utility.Beep();
       }
     }

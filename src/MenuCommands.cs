@@ -827,7 +827,7 @@ namespace mm
                             if (!figure.Deleted)
                             {
                                 if (figure is vdLine)
-                                    (((figure as vdLine) as vdFigure).LineType) = line_type;
+                                    figure.LineType = line_type;
                             }
                         }
                     }

@@ -50,7 +50,7 @@ namespace mm
             bool isFirstGround = isFirstPolyface && (((vdPrimary)selection[0]).XProperties.FindName("MM_GRD") != null);
             // Constraint and crop need a surface and a polyline in either selection order.
             bool isFirstAndSecondTings = (isFirstTings && isSecondPoly) || (isSecondTings && isFirstPoly);
-            bool isFirstAndSecondCorrect = selection.Count > 0 && selection[0] is vdInsert && (((vdPrimary)selection[0]).XProperties.FindName("MM_TRICNTR") != null);
+            bool isFirstContours = selection.Count > 0 && selection[0] is vdInsert && (((vdPrimary)selection[0]).XProperties.FindName("MM_TRICNTR") != null);
             // search
             Utility.MenuEnable(Master.TriangulatePoints, isIdle);
             Utility.MenuEnable(Master.TriangulatePoly, isIdle && isFirstPoly);
@@ -88,7 +88,7 @@ namespace mm
             Utility.MenuEnable(Master.VisualizeDialog, isIdle && isFirstPolyface);
             // info
             bool isWorkingContourTextLine = Master.Action("ContourTextLine");
-            Utility.MenuEnable(Master.ContourTextLine, isIdle && isFirstAndSecondCorrect || isWorkingContourTextLine);
+            Utility.MenuEnable(Master.ContourTextLine, isIdle && isFirstContours || isWorkingContourTextLine);
             Utility.MenuCheck(Master.ContourTextLine, isWorkingContourTextLine);
             Utility.MenuEnable(Master.QueryPointElevation, isIdle && isFirstTings);
             // import export

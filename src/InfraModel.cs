@@ -662,15 +662,8 @@ namespace mm
                             }
                             // The line type is copied into this document before it is assigned, so
                             // the layer does not refer to an item from another document.
-                            vdLineType linetype = Master.Document.LineTypes.FindName(pl.LineType.Name);
-                            if (linetype == null)
-                            {
-                                linetype = pl.LineType.Clone(Master.Document) as vdLineType;
-                                Master.Document.LineTypes.AddItem(linetype);
-                            }
-
                             layer.Deleted = false;
-                            layer.LineType = linetype;
+                            layer.LineType = Utility.LineTypeEnsure(Master.Document, pl.LineType);
                             layer.LineWeight = pl.LineWeight;
 
                             layer.PenColor.ByColorIndex = true;

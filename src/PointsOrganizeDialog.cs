@@ -363,10 +363,8 @@ namespace mm
                                     // The line type is cloned into this document first, so the
                                     // layer does not point at an object owned by the defaults
                                     // document.
-                                    VectorDraw.Professional.vdObjects.vdLineType lt = doc.LineTypes.FindName(d.LineType.Name);
-                                    if (lt == null) { lt = (VectorDraw.Professional.vdObjects.vdLineType)d.LineType.Clone(doc); doc.LineTypes.AddItem(lt); }
                                     layer.Deleted = false;
-                                    layer.LineType = lt;
+                                    layer.LineType = Utility.LineTypeEnsure(doc, d.LineType);
                                     layer.LineWeight = d.LineWeight;
                                     layer.PenColor = d.PenColor;
                                 }

@@ -410,6 +410,21 @@ namespace mm
         // ---------------------------------------- Layers ----------------------------------------
 
         /// <summary>
+        /// The drawing's own line type of the model's name, else a copy of the model's (for
+        /// example from the defaults drawing) added to the drawing.
+        /// </summary>
+        public static vdLineType LineTypeEnsure(vdDocument doc, vdLineType model)
+        {
+            vdLineType lineType = doc.LineTypes.FindName(model.Name);
+            if (lineType == null)
+            {
+                lineType = (vdLineType)model.Clone(doc);
+                doc.LineTypes.AddItem(lineType);
+            }
+            return lineType;
+        }
+
+        /// <summary>
         /// The layer of that name, made (or undeleted) when needed with the line type, weight and
         /// colour of the same layer in the defaults drawing, or of its "Uusi" layer.
         /// </summary>
@@ -424,14 +439,7 @@ namespace mm
                 vdLayer model = Program.Defaults.Document.Layers.FindName(name) ?? Program.Defaults.Document.Layers.FindName("Uusi");
                 if (model != null)
                 {
-                    // The drawing's own line type of that name, else a copy of the model's.
-                    vdLineType lineType = doc.LineTypes.FindName(model.LineType.Name);
-                    if (lineType == null)
-                    {
-                        lineType = (vdLineType)model.LineType.Clone(doc);
-                        doc.LineTypes.AddItem(lineType);
-                    }
-                    layer.LineType = lineType;
+                    layer.LineType = LineTypeEnsure(doc, model.LineType);
                     layer.LineWeight = model.LineWeight;
                     layer.PenColor = model.PenColor;
                 }

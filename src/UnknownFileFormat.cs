@@ -65,9 +65,8 @@ namespace mm
             {
                 if (ColumnSeparator == ColumnSeparators.FixedWidth)
                 {
-                    // Fails with a null reference when FixedWidths is null and the layout is
-                    // fixed-width.
-                    return Math.Min(_maxcolumns, FixedWidths.Length);
+                    // A fixed-width layout without widths has no columns.
+                    return FixedWidths == null ? 0 : Math.Min(_maxcolumns, FixedWidths.Length);
                 }
                 return _maxcolumns;
             }
@@ -90,7 +89,7 @@ namespace mm
         public virtual bool IsValid(out bool[] usedcolumns)
         {
             bool _valid = true;
-            int n = ColumnSeparator == ColumnSeparators.FixedWidth && FixedWidths == null ? 0 : MaxColumns;
+            int n = MaxColumns;
 
             if (ColumnSeparator == ColumnSeparators.FixedWidth)
             {

@@ -165,7 +165,8 @@ namespace mm
                     {
                         // process tail from the description lines
                         prevpt.Code += line.Substring(1);
-                        if (bline != null && bline.Points[bline.Points.Count - 1].BreakLineNumber == prevpt.BreakLineNumber)
+                        // an open break line always ends with this point, which it holds as a copy
+                        if (bline != null)
                             bline.Points[bline.Points.Count - 1] = prevpt;
                     }
                 }

@@ -58,21 +58,6 @@ namespace mm.Tests
         }
 
         /// <summary>
-        /// A survey point as the drawing keeps it: an MM_PT insert carrying MM_PNT and its number.
-        /// </summary>
-        private static vdInsert AddPoint(MasterForm master, string number, double x, double y, double z)
-        {
-            vdDocument doc = master.Document;
-            vdBlock block = doc.Blocks.FindName("MM_PT") ?? doc.Blocks.InsertCopyOf(Program.Defaults.Document.Blocks.FindName("MM_PT"));
-            var insert = new vdInsert(doc, block, new gPoint(x, y, z));
-            insert.CreateDefaultAttributes();
-            Utility.PropertySet(insert, "MM_PNT", 1);
-            Utility.PropertySet(insert, "MM_NR", number);
-            doc.ActiveLayOut.Entities.AddItem(insert);
-            return insert;
-        }
-
-        /// <summary>
         /// A building model in metres attached to the drawing.
         /// </summary>
         private static XBimModel Model(MasterForm master)

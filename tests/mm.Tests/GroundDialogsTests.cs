@@ -658,13 +658,9 @@ namespace mm.Tests
             Host.Run(master =>
             {
                 // Three point markers and two surfaces selected before the cloud.
-                vdBlock block = master.Document.Blocks.InsertCopyOf(Program.Defaults.Document.Blocks.FindName("MM_PT"));
                 for (int i = 0; i < 3; i++)
                 {
-                    var marker = new vdInsert(master.Document, block, new gPoint(i * M, 0, 0));
-                    marker.CreateDefaultAttributes();
-                    Utility.PropertySet(marker, "MM_PNT", 1);
-                    master.Selection.AddItem(marker);
+                    master.Selection.AddItem(AddPoint(master, "P" + i, i * M, 0, 0));
                 }
                 Surface(master, 5, (x, y) => 0);
                 Surface(master, 5, (x, y) => 0);

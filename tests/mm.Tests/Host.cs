@@ -7,6 +7,9 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using VectorDraw.Geometry;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -193,6 +196,21 @@ namespace mm.Tests
                 messages.Add(Get<string>(form, "msgbox_text"));
                 form.DialogResult = result;
             };
+        }
+
+        /// <summary>
+        /// A survey point as the drawing keeps it: an MM_PT insert carrying MM_PNT and its number.
+        /// </summary>
+        public static vdInsert AddPoint(MasterForm master, string number, double x, double y, double z)
+        {
+            vdDocument doc = master.Document;
+            vdBlock block = doc.Blocks.FindName("MM_PT") ?? doc.Blocks.InsertCopyOf(Program.Defaults.Document.Blocks.FindName("MM_PT"));
+            var insert = new vdInsert(doc, block, new gPoint(x, y, z));
+            insert.CreateDefaultAttributes();
+            Utility.PropertySet(insert, "MM_PNT", 1);
+            Utility.PropertySet(insert, "MM_NR", number);
+            doc.ActiveLayOut.Entities.AddItem(insert);
+            return insert;
         }
 
         /// <summary>

@@ -27,6 +27,7 @@ namespace mm.Tests
         public static readonly object Esc = new object();
         private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private static MasterForm master;
+        private static readonly HashSet<Form> handling = new HashSet<Form>();
 
         static Host()
         {
@@ -215,11 +216,27 @@ namespace mm.Tests
 
         /// <summary>
         /// Handles a dialog after the answer returns, so that the dialogs it opens in turn get
-        /// their answers too.
+        /// their answers too. Until the handling ends, the dialog itself gets no further answer:
+        /// when one of its dialogs has closed and the next is yet to open, it is the last window
+        /// open, and the answer waits for that next dialog.
         /// </summary>
         public static Action<Form> Later(Action<Form> handle)
         {
-            return form => form.BeginInvoke((Action)(() => handle(form)));
+            return form =>
+            {
+                handling.Add(form);
+                form.BeginInvoke((Action)(() =>
+                {
+                    try
+                    {
+                        handle(form);
+                    }
+                    finally
+                    {
+                        handling.Remove(form);
+                    }
+                }));
+            };
         }
 
         /// <summary>
@@ -278,7 +295,7 @@ namespace mm.Tests
                         dialog = form;
                     }
                 }
-                if (dialog != null)
+                if (dialog != null && !handling.Contains(dialog))
                 {
                     queue.Dequeue();
                     handle(dialog);

@@ -28,6 +28,7 @@ namespace mm.Tests
         private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private static MasterForm master;
         private static readonly HashSet<Form> handling = new HashSet<Form>();
+        private static Exception laterError;
 
         static Host()
         {
@@ -87,8 +88,14 @@ namespace mm.Tests
                     Utility.SelectNone(master.Selection);
                     master.Document.TryOpen(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "New.vdcl"));
                     master.Document.UndoHistory.Clear();
+                    laterError = null;
                     timer.Start();
                     body(master);
+                    // An exception in a posted handler does not reach the test by itself.
+                    if (laterError != null)
+                    {
+                        throw new Exception(laterError.Message, laterError);
+                    }
                     if (late)
                     {
                         throw new TimeoutException("the job waited for an input or a dialog that the test did not answer");
@@ -230,6 +237,11 @@ namespace mm.Tests
                     try
                     {
                         handle(form);
+                    }
+                    catch (Exception e)
+                    {
+                        laterError = e;
+                        form.Close();
                     }
                     finally
                     {

@@ -808,21 +808,25 @@ namespace mm
             var doc = Master.Document;
             if (pt1 == null || pt2 == null)
             {
-                // A selected point is already in world coordinates. Only points the user picks
-                // need the user-to-world transform.
+                // A selected point is in world coordinates. The picks are in user coordinates, so a
+                // selected first point is taken to them as the second pick's reference point.
                 if (pt1 == null)
                 {
                     doc.Prompt("Osoita ensimmäinen piste");
                     doc.ActionUtility.getUserPoint(out pt1);
                     doc.Prompt(null);
                 }
+                else
+                {
+                    pt1 = doc.World2UserMatrix.Transform(pt1);
+                }
                 if (pt1 != null)
                 {
                     doc.Prompt("Osoita toinen piste");
                     doc.ActionUtility.getUserRefPoint(pt1, out pt2);
                     doc.Prompt(null);
-                    // When both are picked, both are transformed. When only the second is picked,
-                    // it is left untransformed.
+                    // Both points are now in user coordinates, a selected first point too, and
+                    // both are transformed back to world.
                     if (pt2 != null)
                     {
                         pt1 = doc.User2WorldMatrix.Transform(pt1);
@@ -2408,7 +2412,7 @@ namespace mm
                 // ±tolerance in height. For example, a 2 m line searches a 80 m square.
                 double searchR = line.Length() * 20.0;
                 gPoint p = new gPoint(userpoint);
-                master.Document.User2WorldMatrix.Transform(p);
+                p = master.Document.User2WorldMatrix.Transform(p);
                 Box searchBox = new Box(new gPoint(p.x - searchR, p.y - searchR, z - tol), new gPoint(p.x + searchR, p.y + searchR, z + tol));
                 vdSelection sel = master.Selection;
                 findclosestlinesreccallcount = 0;
@@ -2484,19 +2488,18 @@ namespace mm
             double sensitivity = 0.01;
 
             gPoint start = new gPoint(sp);
-            master.Document.World2UserMatrix.Transform(start);
+            start = master.Document.World2UserMatrix.Transform(start);
             gPoints pts = new gPoints();
             pts.Add(new gPoint(start.x - sensitivity, start.y - sensitivity));
             pts.Add(new gPoint(start.x + sensitivity, start.y + sensitivity));
             Utility.SelectNone(sel);
             sel.Select(RenderSelect.SelectingMode.CrossingWindowRectangle, pts);
-            foreach (vdFigure el in sel)
+            foreach (vdFigure el in new List<vdFigure>(sel))
             {
                 vdLine l = el as vdLine;
                 if (l != null)
                 {
-                    // The same sel is cleared and reselected inside the recursion while this
-                    // foreach walks it.
+                    // The recursion clears and reselects sel, so this walks a copy of it.
                     FindClosestLinesRec(master, sel, l, layer, color, limits_w, ref lines, ref connections, out cancel);
                     if (cancel)
                     {
@@ -2506,13 +2509,13 @@ namespace mm
             }
 
             gPoint end = new gPoint(ep);
-            master.Document.World2UserMatrix.Transform(end);
+            end = master.Document.World2UserMatrix.Transform(end);
             pts = new gPoints();
             pts.Add(new gPoint(end.x - sensitivity, end.y - sensitivity));
             pts.Add(new gPoint(end.x + sensitivity, end.y + sensitivity));
             Utility.SelectNone(sel);
             sel.Select(RenderSelect.SelectingMode.CrossingWindowRectangle, pts);
-            foreach (vdFigure el in sel)
+            foreach (vdFigure el in new List<vdFigure>(sel))
             {
                 vdLine l = el as vdLine;
                 if (l != null)
